@@ -226,10 +226,10 @@ namespace _ChatPanel
         private Image HandleImage(Image img, Color col11)
         {
             Image image = (Image) img.Clone();
-            image = ChatPanelImageOperation1.CreateRoundedCorner(image, ChatPanelImageOperation1.RoundRectanglePosition.TopLeft, 1, col11);
-            image = ChatPanelImageOperation1.CreateRoundedCorner(image, ChatPanelImageOperation1.RoundRectanglePosition.TopRight, 1, col11);
-            image = ChatPanelImageOperation1.CreateRoundedCorner(image, ChatPanelImageOperation1.RoundRectanglePosition.BottomLeft, 1, col11);
-            return ChatPanelImageOperation1.CreateRoundedCorner(image, ChatPanelImageOperation1.RoundRectanglePosition.BottomRight, 1, col11);
+            image = ImageOperation.CreateRoundedCorner(image, ImageOperation.RoundRectanglePosition.TopLeft, 1, col11);
+            image = ImageOperation.CreateRoundedCorner(image, ImageOperation.RoundRectanglePosition.TopRight, 1, col11);
+            image = ImageOperation.CreateRoundedCorner(image, ImageOperation.RoundRectanglePosition.BottomLeft, 1, col11);
+            return ImageOperation.CreateRoundedCorner(image, ImageOperation.RoundRectanglePosition.BottomRight, 1, col11);
         }
 
         private void InitializeComponent()
@@ -534,6 +534,46 @@ namespace _ChatPanel
             set
             {
                 this.chatVScroll.SliderDownColor = value;
+            }
+        }
+
+        /// <summary>
+        /// 快速入口的集合
+        /// </summary>
+        public class ChatListItemCollection : System.Collections.IEnumerable
+        {
+            private System.Collections.Generic.List<QuickEntryItem> m_arrItem = new System.Collections.Generic.List<QuickEntryItem>();
+            private QuickEntryControl owner;
+
+            public ChatListItemCollection(QuickEntryControl owner)
+            {
+                this.owner = owner;
+            }
+
+            public int Count
+            {
+                get { return m_arrItem.Count; }
+            }
+
+            public QuickEntryItem this[int index]
+            {
+                get { return m_arrItem[index]; }
+            }
+
+            public void Add(QuickEntryItem item)
+            {
+                if (item == null)
+                    throw new ArgumentNullException("Item cannot be null");
+                if (m_arrItem.Contains(item))
+                    return;
+                item.OwnerChatListBox = owner;
+                m_arrItem.Add(item);
+                owner.Invalidate();
+            }
+
+            System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+            {
+                return m_arrItem.GetEnumerator();
             }
         }
 

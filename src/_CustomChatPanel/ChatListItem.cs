@@ -60,7 +60,7 @@ namespace _CustomChatPanel
         }
 
         [System.ComponentModel.Browsable(false)]
-        public _ChatPanel OwnerChatListBox
+        public _ChatPanel11 OwnerChatListBox
         {
             get
             {
@@ -152,7 +152,7 @@ namespace _CustomChatPanel
 
         private Rectangle headRect;
         private Rectangle bounds;
-        private _ChatPanel ownerChatListBox;
+        private _ChatPanel11 ownerChatListBox;
 
         /// <summary>
         /// The second argument becomes the displayed text.

@@ -6,11 +6,8 @@ using System.Timers;
 using System.Net.Sockets;
 using System.ComponentModel;
 
-using _ChatPanel.JYDataSet;
 using _ChatPanel.ChatSet;
-using _ChatPanel.NetSet;
 using _ChatPanel.Properties;
-using _ChatPanel.Common;
 
 using _CustomChatPanel;
 

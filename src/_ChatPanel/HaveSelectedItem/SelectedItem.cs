@@ -49,6 +49,7 @@ namespace _ChatPanel.HaveSelectedItem
         }
 
         Rectangle imageClickRect;
+        Rectangle bounds;
         Image imageClick;
 
         public bool IsQunItem
