@@ -70,8 +70,9 @@ namespace _ChatPanel
                 if (width > maxwidth)
                 {
                     int length;
-                    // Stops at the first prefix that is too wide and keeps one character fewer.
-                    for (length = 1; length < this.m_Title.Length; length++)
+                    // Stops at the first prefix that is too wide, the whole title included, and
+                    // keeps one character fewer.
+                    for (length = 1; length <= this.m_Title.Length; length++)
                     {
                         string part = this.m_Title.Substring(0, length);
                         width = g.MeasureString(part, font).Width;

@@ -473,6 +473,7 @@ namespace _ChatPanel.ChatSet
         {
             if (isqun)
             {
+                XiuGaiQun = false;
                 for (int i = 0; i < items.Count; i++)
                 {
                     if (items[i].ItemState == GroupDetailItemState.QunTitle)
@@ -500,7 +501,6 @@ namespace _ChatPanel.ChatSet
                         return;
                     }
                 }
-                XiuGaiQun = false;
             }
             else
             {

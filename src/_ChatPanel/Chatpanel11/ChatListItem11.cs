@@ -615,7 +615,7 @@ namespace _ChatPanel.Chatpanel11 {
                     if (_maxcontrolwidth > maxwidth) {
                         maxwidth = _maxcontrolwidth;
                     }
-                    TextWidth = controlwidth - bordwidth - 2 * ContentMargin;
+                    TextWidth = _maxcontrolwidth - bordwidth - 2 * ContentMargin;
                     contentStrSize = g.MeasureString("好", font);
 
                     int substrlength = Convert.ToInt32(_maxcontrolwidth / contentStrSize.Width) - 10;

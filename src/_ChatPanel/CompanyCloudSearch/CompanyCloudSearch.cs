@@ -129,11 +129,12 @@ namespace _ChatPanel.CompanyCloudSearch
                     {
 
                         string ss = ellipsisString + m_TitleName.Substring(0, i);
-                        size = g.MeasureString(m_TitleName, font).Width;
+                        size = g.MeasureString(ss, font).Width;
 
                         if (size > maxwidth)
                         {
                             m_ShowContent = m_TitleName.Substring(0, i - 1) + ellipsisString;
+                            break;
                         }
                     }
                 }

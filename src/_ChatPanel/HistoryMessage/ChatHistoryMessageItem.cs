@@ -746,7 +746,7 @@ namespace _ChatPanel.HistoryMessage
 
                     oneWord = g.MeasureString(stmp, MyFont1);
 
-                    if (oneWord.Width >= _maxcontrolwidth)
+                    if (oneWord.Width >= _maxcontrolwidth1)
                     {
                         Substring[2] = stmp;
                         break;

@@ -247,7 +247,7 @@ namespace _ChatPanel.PhoneCombox
 
             bool IList.Contains(object value)
             {
-                if (!(value is ChatListItem))
+                if (!(value is ChatListPhoneItem))
                     throw new ArgumentException("Value cannot convert to ListItem");
                 return Contains((ChatListPhoneItem)value);
             }
@@ -285,7 +285,7 @@ namespace _ChatPanel.PhoneCombox
 
             void IList.Remove(object value)
             {
-                if (!(value is ChatListItem))
+                if (!(value is ChatListPhoneItem))
                     throw new ArgumentException("Value cannot convert to ListItem");
                 Remove((ChatListPhoneItem)value);
             }
@@ -303,7 +303,7 @@ namespace _ChatPanel.PhoneCombox
                 }
                 set
                 {
-                    if (!(value is ChatListItem))
+                    if (!(value is ChatListPhoneItem))
                         throw new ArgumentException("Value cannot convert to ListItem");
                     this[index] = (ChatListPhoneItem)value;
                 }
@@ -493,6 +493,7 @@ namespace _ChatPanel.PhoneCombox
         }
 
         public PhoneCombox(string maxCountryName1, string maxAreaCode1)
+            : this()
         {
             maxCountryName = maxCountryName1;
             maxAreaCode = maxAreaCode1;

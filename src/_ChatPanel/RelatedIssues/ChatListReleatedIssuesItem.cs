@@ -151,7 +151,7 @@ namespace _ChatPanel.RelatedIssues
                             else
                             {
                                 m_Content = m_Content.Remove(0, length - 1);
-                                arraysubstr[RowNum] = substr;
+                                arraysubstr[RowNum] = substr.Substring(0, length - 1);
                                 RowNum++;
                                 subindex = subindex + length - 1;
                                 break;

@@ -621,12 +621,12 @@ namespace _ChatPanel.RelatedIssues
             void IList.Clear() { Clear(); }
             bool IList.Contains(object value)
             {
-                if (!(value is ChatListItem)) throw new ArgumentException("Value cannot convert to ListItem");
+                if (!(value is ChatListReleatedIssuesItem)) throw new ArgumentException("Value cannot convert to ListItem");
                 return Contains((ChatListReleatedIssuesItem)value);
             }
             int IList.IndexOf(object value)
             {
-                if (!(value is ChatListItem)) throw new ArgumentException("Value cannot convert to ListItem");
+                if (!(value is ChatListReleatedIssuesItem)) throw new ArgumentException("Value cannot convert to ListItem");
                 return IndexOf((ChatListReleatedIssuesItem)value);
             }
             void IList.Insert(int index, object value)
@@ -638,7 +638,7 @@ namespace _ChatPanel.RelatedIssues
             bool IList.IsReadOnly { get { return false; } }
             void IList.Remove(object value)
             {
-                if (!(value is ChatListItem)) throw new ArgumentException("Value cannot convert to ListItem");
+                if (!(value is ChatListReleatedIssuesItem)) throw new ArgumentException("Value cannot convert to ListItem");
                 Remove((ChatListReleatedIssuesItem)value);
             }
             void IList.RemoveAt(int index) { RemoveAt(index); }
@@ -647,7 +647,7 @@ namespace _ChatPanel.RelatedIssues
                 get { return this[index]; }
                 set
                 {
-                    if (!(value is ChatListItem)) throw new ArgumentException("Value cannot convert to ListItem");
+                    if (!(value is ChatListReleatedIssuesItem)) throw new ArgumentException("Value cannot convert to ListItem");
                     this[index] = (ChatListReleatedIssuesItem)value;
                 }
             }
