@@ -1,0 +1,65 @@
+using System;
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace ChatPanelTests
+{
+    /// <summary>
+    /// Drives a control as its host would: paints it on a bitmap and sends it mouse events.
+    /// </summary>
+    static class Host
+    {
+        static void Call(Control c, string name, EventArgs e)
+        {
+            MethodInfo m = typeof(Control).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic);
+            try { m.Invoke(c, new object[] { e }); }
+            catch (TargetInvocationException ex) { throw ex.InnerException; }
+        }
+
+        public static Bitmap Paint(Control c)
+        {
+            Bitmap bmp = new Bitmap(c.Width, c.Height);
+            using (Graphics g = Graphics.FromImage(bmp))
+                Call(c, "OnPaint", new PaintEventArgs(g, c.ClientRectangle));
+            return bmp;
+        }
+
+        public static void Move(Control c, Point p) { Call(c, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, p.X, p.Y, 0)); }
+        public static void Down(Control c, Point p) { Call(c, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0)); }
+        public static void Up(Control c, Point p) { Call(c, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0)); }
+        public static void Leave(Control c) { Call(c, "OnMouseLeave", EventArgs.Empty); }
+        public static void Wheel(Control c, int delta) { Call(c, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 1, 1, delta)); }
+
+        /// <summary>Move, press, click and release at one point, in the order WinForms raises them.</summary>
+        public static void Click(Control c, Point p)
+        {
+            Move(c, p);
+            Down(c, p);
+            Call(c, "OnClick", EventArgs.Empty);
+            Up(c, p);
+        }
+
+        public static Point Center(Rectangle r) { return new Point(r.X + r.Width / 2, r.Y + r.Height / 2); }
+
+        /// <summary>A point in content coordinates shown at client coordinates for a scroll offset.</summary>
+        public static Point Shown(Rectangle content, int scroll) { Point p = Center(content); p.Y -= scroll; return p; }
+
+        public static Bitmap Image(int size, Color color)
+        {
+            Bitmap b = new Bitmap(size, size);
+            using (Graphics g = Graphics.FromImage(b)) g.Clear(color);
+            return b;
+        }
+
+        public static object Field(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (f != null) return f.GetValue(o);
+            }
+            throw new MissingFieldException(name);
+        }
+    }
+}
