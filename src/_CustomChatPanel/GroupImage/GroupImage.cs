@@ -277,6 +277,12 @@ namespace _CustomChatPanel.GroupImage
         #endregion
         protected override void OnMouseDown(MouseEventArgs e)
         {
+            // A left press on the slider starts a drag, which OnMouseMove follows and OnMouseUp ends.
+            if (e.Button == MouseButtons.Left && chatVScroll.SliderBounds.Contains(e.Location))
+            {
+                chatVScroll.IsMouseDown = true;
+                chatVScroll.MouseDownY = e.Y;
+            }
             base.OnMouseDown(e);
         }
         /// <summary>
