@@ -3,6 +3,9 @@ using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 
+// GDI+ and WinForms under Mono are not safe to drive from several threads at once.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace ChatPanelTests
 {
     /// <summary>
