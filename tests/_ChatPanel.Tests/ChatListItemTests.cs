@@ -22,7 +22,7 @@ namespace ChatPanelTests
             item.GetSubString(g, 400);
             Assert.Equal(new[] { "你好" }, item.SubContent);
             Assert.Equal(Convert.ToInt32(g.MeasureString("你好", font).Width + 49 + 24), item.ControlWidth);
-            Assert.Equal(36, Math.Min(36, item.ControlHeight));
+            Assert.Equal(Math.Max(36, Convert.ToInt32(g.MeasureString("你好", font).Height + 16)), item.ControlHeight);
 
             string text = string.Concat(System.Linq.Enumerable.Repeat("这是一段很长的聊天内容", 5));
             var wrapped = new ChatListItem(ChatListItem.MessageType.Receive, text, null);

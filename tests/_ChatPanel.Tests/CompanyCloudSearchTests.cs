@@ -119,6 +119,15 @@ namespace ChatPanelTests
                 Assert.Equal(Color.Gray.ToArgb(), bmp.GetPixel(c.Width - 5, slider.Height / 2).ToArgb());
                 Assert.Equal(Color.LightYellow.ToArgb(), bmp.GetPixel(c.Width - 2, c.Height - 2).ToArgb());
             }
+
+            // Hovering the slider shows it in its hover colour until the pointer leaves the bar.
+            Point slider2 = Host.Center(scroll.SliderBounds);
+            Host.Move(c, slider2);
+            using (Bitmap bmp = Host.Paint(c))
+                Assert.Equal(Color.DarkGray.ToArgb(), bmp.GetPixel(slider2.X, slider2.Y).ToArgb());
+            Host.Move(c, new Point(5, 5));
+            using (Bitmap bmp = Host.Paint(c))
+                Assert.Equal(Color.Gray.ToArgb(), bmp.GetPixel(slider2.X, slider2.Y).ToArgb());
         }
 
         [Fact]
