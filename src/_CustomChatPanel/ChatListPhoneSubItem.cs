@@ -167,9 +167,9 @@ namespace _CustomChatPanel
         /// <returns></returns>
         int IComparable.CompareTo(object obj)
         {
-            if (!(obj is ChatListSubItem))
-                throw new System.NotImplementedException("obj is not ChatListSubItem");
-            ChatListSubItem o = obj as ChatListSubItem;
+            if (!(obj is ChatListPhoneSubItem))
+                throw new System.NotImplementedException("obj is not ChatListPhoneSubItem");
+            ChatListPhoneSubItem o = obj as ChatListPhoneSubItem;
             return 1;
         }
         #endregion

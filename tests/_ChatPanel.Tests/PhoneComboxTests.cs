@@ -101,6 +101,12 @@ namespace ChatPanelTests
             list.Remove(b);
             Assert.Equal(0, c.Items.Count);
             Assert.Throws<System.ArgumentException>(() => list.Contains("中国"));
+
+            // A row's sub-entries sort among themselves.
+            a.SubItems.Add(new ChatListPhoneSubItem("甲", null, "1"));
+            a.SubItems.Add(new ChatListPhoneSubItem("乙", null, "2"));
+            a.SubItems.Sort();
+            Assert.Equal(2, a.SubItems.Count);
         }
     }
 }
