@@ -5,21 +5,15 @@ using Xunit;
 
 namespace ChatPanelTests
 {
-    public class ChatHistoryMessageItemTests : IDisposable
+    public class ChatHistoryMessageItemTests
     {
-        readonly Bitmap bmp = new Bitmap(1, 1);
-        readonly Graphics g;
+        readonly Graphics g = Host.Measurer;
         readonly Font font = new Font("微软雅黑", 10);
-
-        public ChatHistoryMessageItemTests() { g = Graphics.FromImage(bmp); }
-        public void Dispose() { g.Dispose(); bmp.Dispose(); }
-
-        static string Latin(int count) { return string.Concat(System.Linq.Enumerable.Repeat("The quick brown fox jumps over the lazy dog. ", count)); }
 
         [Fact]
         public void ATextRowIsWrappedAndGetsOneRowMoreThanItsLines()
         {
-            string text = string.Concat(System.Linq.Enumerable.Repeat("这是一段很长的聊天内容", 4));
+            string text = Host.Repeat("这是一段很长的聊天内容", 4);
             var item = new ChatHistoryMessageItem("第一行\n" + text, ChatHistoryMessageItem.HistoryMessageType.You, "12:00");
             int height = item.GetHeight(font, g, 300, "nick", 20);
             string[] rows = item.Substring;
@@ -36,8 +30,8 @@ namespace ChatPanelTests
         [Fact]
         public void ASharedLinkWithALongSummaryShowsThreeLinesEndingInAnEllipsis()
         {
-            string summary = Latin(3);
-            var item = new ChatHistoryMessageItem(Host.Image(54, Color.Gray), ChatHistoryMessageItem.HistoryMessageType.MySelf, "12:00", "http://localhost/", summary, Latin(4));
+            string summary = Host.Repeat(ChatListItem11Tests.Latin, 3);
+            var item = new ChatHistoryMessageItem(Host.Image(54, Color.Gray), ChatHistoryMessageItem.HistoryMessageType.MySelf, "12:00", "http://localhost/", summary, Host.Repeat(ChatListItem11Tests.Latin, 4));
             item.GetTitle(g);
             Assert.Equal(2, item.Title.Length);
             Assert.EndsWith("...", item.Title[1]);

@@ -8,21 +8,17 @@ namespace ChatPanelTests
     /// <summary>
     /// Chat rows laid out as their panel does it: a Graphics, the panel width and the font.
     /// </summary>
-    public class ChatListItem11Tests : IDisposable
+    public class ChatListItem11Tests
     {
-        readonly Bitmap bmp = new Bitmap(1, 1);
-        readonly Graphics g;
+        readonly Graphics g = Host.Measurer;
         readonly Font font = new Font("微软雅黑", 10);
         const int Width = 400, TextWidth = 400 - 49 - 24;
 
-        public ChatListItem11Tests() { g = Graphics.FromImage(bmp); }
-        public void Dispose() { g.Dispose(); bmp.Dispose(); }
+        float Measure(string s) { return Host.Width(s, font); }
 
-        float Measure(string s) { return g.MeasureString(s, font).Width; }
+        internal const string Latin = "The quick brown fox jumps over the lazy dog. ";
 
-        string Long(int count) { return string.Concat(System.Linq.Enumerable.Repeat("这是一段很长的聊天内容", count)); }
-
-        static string Latin(int count) { return string.Concat(System.Linq.Enumerable.Repeat("The quick brown fox jumps over the lazy dog. ", count)); }
+        static string Long(int count) { return Host.Repeat("这是一段很长的聊天内容", count); }
 
         ChatListItem11 Text(ChatListItem11.MessageType type, string text)
         {
@@ -142,7 +138,7 @@ namespace ChatPanelTests
         public void ASharedLinkGetsItsTitleAndSummaryThenItsSize()
         {
             var head = Host.Image(36, Color.Gray);
-            string title = Latin(4), summary = Latin(3);
+            string title = Host.Repeat(Latin, 4), summary = Host.Repeat(Latin, 3);
             var share = new ChatListItem11(ChatListItem11.MessageType.Send, head, new Bitmap(52, 52), "m1", title, summary, "http://localhost/", "", "nick");
             share.GetTitle(g);
             Assert.Equal(2, share.Title.Length);

@@ -1,19 +1,16 @@
 using System;
 using System.Collections;
 using System.Drawing;
+using System.Linq;
 using _CustomChatPanel;
 using Xunit;
 
 namespace ChatPanelTests
 {
-    public class ChatListItemTests : IDisposable
+    public class ChatListItemTests
     {
-        readonly Bitmap bmp = new Bitmap(1, 1);
-        readonly Graphics g;
+        readonly Graphics g = Host.Measurer;
         readonly Font font = new Font("微软雅黑", 10);
-
-        public ChatListItemTests() { g = Graphics.FromImage(bmp); }
-        public void Dispose() { g.Dispose(); bmp.Dispose(); }
 
         [Fact]
         public void GetSubStringKeepsAShortTextOnOneRowAndWrapsALongOne()
@@ -24,7 +21,7 @@ namespace ChatPanelTests
             Assert.Equal(Convert.ToInt32(g.MeasureString("你好", font).Width + 49 + 24), item.ControlWidth);
             Assert.Equal(Math.Max(36, Convert.ToInt32(g.MeasureString("你好", font).Height + 16)), item.ControlHeight);
 
-            string text = string.Concat(System.Linq.Enumerable.Repeat("这是一段很长的聊天内容", 5));
+            string text = Host.Repeat("这是一段很长的聊天内容", 5);
             var wrapped = new ChatListItem(ChatListItem.MessageType.Receive, text, null);
             wrapped.GetSubString(g, 400);
             Assert.Equal(400, wrapped.ControlWidth);
@@ -56,14 +53,6 @@ namespace ChatPanelTests
             Assert.Throws<ArgumentNullException>(() => item.SubItems.Add(null));
             Assert.Throws<ArgumentException>(() => ((IList)item.SubItems).Add("a"));
             Assert.Null(item.SubItems[5]);
-        }
-    }
-
-    static class EnumerableExtensions
-    {
-        public static System.Collections.Generic.IEnumerable<object> Cast<T>(this IEnumerable e)
-        {
-            foreach (object o in e) yield return o;
         }
     }
 }

@@ -38,16 +38,12 @@ namespace ChatPanelTests
             Assert.Equal("短名", c.Items[0].ShowContent);
 
             var font = new Font("微软雅黑", 14, GraphicsUnit.Pixel);
-            using (var bmp = new Bitmap(1, 1))
-            using (var g = Graphics.FromImage(bmp))
-            {
-                string shown = c.Items[1].ShowContent;
-                Assert.EndsWith("...", shown);
-                Assert.StartsWith(shown.Substring(0, shown.Length - 3), longName);
-                Assert.True(g.MeasureString(shown, font).Width <= 150);
-                string oneMore = longName.Substring(0, shown.Length - 2) + "...";
-                Assert.True(g.MeasureString(oneMore, font).Width > 150);
-            }
+            string shown = c.Items[1].ShowContent;
+            Assert.EndsWith("...", shown);
+            Assert.StartsWith(shown.Substring(0, shown.Length - 3), longName);
+            Assert.True(Host.Width(shown, font) <= 150);
+            string oneMore = longName.Substring(0, shown.Length - 2) + "...";
+            Assert.True(Host.Width(oneMore, font) > 150);
             Assert.Empty(events);
         }
 

@@ -60,18 +60,15 @@ namespace ChatPanelTests
             Assert.Equal(new Rectangle(0, 0, 300, 60), title.Bounds);
             using (var shown = Host.Paint(c))
                 Assert.Equal(Color.Orange.ToArgb(), shown.GetPixel(13 + 19, 19).ToArgb());
-            using (var bmp = new Bitmap(1, 1))
-            using (var g = Graphics.FromImage(bmp))
-            {
-                float nameWidth = g.MeasureString("产品组", nameFont).Width;
-                Assert.Equal(new Rectangle((int)(13 + 38 + 12 + nameWidth + 8), (60 - 14) / 2, 15, 14), title.ImageClickRect);
-                Assert.Equal("产品组", c.GetShowGroupName(g, nameFont, 170, "产品组"));
-                string longName = "一个名字非常非常非常非常非常长的群";
-                string shortened = c.GetShowGroupName(g, nameFont, 170, longName);
-                Assert.EndsWith("...", shortened);
-                Assert.StartsWith(shortened.Substring(0, shortened.Length - 3), longName);
-                Assert.True(shortened.Length < longName.Length + 3);
-            }
+            Graphics g = Host.Measurer;
+            float nameWidth = Host.Width("产品组", nameFont);
+            Assert.Equal(new Rectangle((int)(13 + 38 + 12 + nameWidth + 8), (60 - 14) / 2, 15, 14), title.ImageClickRect);
+            Assert.Equal("产品组", c.GetShowGroupName(g, nameFont, 170, "产品组"));
+            string longName = "一个名字非常非常非常非常非常长的群";
+            string shortened = c.GetShowGroupName(g, nameFont, 170, longName);
+            Assert.EndsWith("...", shortened);
+            Assert.StartsWith(shortened.Substring(0, shortened.Length - 3), longName);
+            Assert.True(shortened.Length < longName.Length + 3);
 
             Host.Click(c, At(title.ImageClickRect));
             var e = Assert.Single(events);

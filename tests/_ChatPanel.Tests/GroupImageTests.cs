@@ -39,9 +39,7 @@ namespace ChatPanelTests
             string shown = c.Items[3].ShowNickContent;
             Assert.EndsWith("...", shown);
             Assert.StartsWith(shown.Substring(0, shown.Length - 3), longName);
-            using (var bmp = new Bitmap(1, 1))
-            using (var g = Graphics.FromImage(bmp))
-                Assert.True(g.MeasureString(shown, new Font("微软雅黑", 9)).Width <= 50);
+            Assert.True(Host.Width(shown, new Font("微软雅黑", 9)) <= 50);
         }
 
         [Fact]

@@ -10,7 +10,7 @@ namespace ChatPanelTests
         [Fact]
         public void TheNoticeIsWrappedToTheWidthOnItsOwnLinesAndScrollsWhenTaller()
         {
-            string longLine = string.Concat(System.Linq.Enumerable.Repeat("本周五下午三点开会请准时参加", 4));
+            string longLine = Host.Repeat("本周五下午三点开会请准时参加", 4);
             var c = new GroupNotice();
             c.Size = new Size(200, 100);
             c.ShowNotice = true;
@@ -24,9 +24,7 @@ namespace ChatPanelTests
             Assert.Equal("", lines[1]);
             Assert.Equal(longLine, string.Join("", lines, 2, lines.Length - 2));
             var font = new Font("微软雅黑", 10f);
-            using (var bmp = new Bitmap(1, 1))
-            using (var g = Graphics.FromImage(bmp))
-                foreach (string line in lines) Assert.True(g.MeasureString(line, font).Width <= 200 - 23);
+            foreach (string line in lines) Assert.True(Host.Width(line, font) <= 200 - 23);
 
             var scroll = (ChatListVScroll)Host.Field(c, "chatVScroll");
             Assert.Equal((1 + lines.Length) * 24, scroll.VirtualHeight);

@@ -55,6 +55,13 @@ namespace ChatPanelTests
             return b;
         }
 
+        /// <summary>A Graphics to measure text with, as the controls measure it while painting.</summary>
+        public static readonly Graphics Measurer = Graphics.FromImage(new Bitmap(1, 1));
+
+        public static float Width(string text, Font font) { return Measurer.MeasureString(text, font).Width; }
+
+        public static string Repeat(string text, int count) { return string.Concat(System.Linq.Enumerable.Repeat(text, count)); }
+
         public static object Field(object o, string name)
         {
             for (Type t = o.GetType(); t != null; t = t.BaseType)

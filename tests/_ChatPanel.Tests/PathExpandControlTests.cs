@@ -9,12 +9,7 @@ namespace ChatPanelTests
     {
         readonly Font font = new Font("微软雅黑", 12, FontStyle.Regular, GraphicsUnit.Pixel, (byte)134);
 
-        float Measure(string s)
-        {
-            using (var bmp = new Bitmap(1, 1))
-            using (var g = Graphics.FromImage(bmp))
-                return g.MeasureString(s, font).Width;
-        }
+        float Measure(string s) { return Host.Width(s, font); }
 
         PathExpandControl Make(List<PathExpandControl.PathExpandClickEventArgs> events, string deepest)
         {

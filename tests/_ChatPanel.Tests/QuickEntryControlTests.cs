@@ -28,14 +28,10 @@ namespace ChatPanelTests
         {
             var c = Make(0, 400, new List<QuickEntryControl.QuickEntryClickArgs>());
             var font = new Font("微软雅黑", 13f, GraphicsUnit.Pixel);
-            string edge = "", longTitle = "";
-            using (var bmp = new Bitmap(1, 1))
-            using (var g = Graphics.FromImage(bmp))
-            {
-                // The first title too wide for one line, all of whose shorter prefixes fit.
-                while (g.MeasureString(edge, font).Width <= 100) edge += "宽";
-                longTitle = edge + edge + edge;
-            }
+            // The first title too wide for one line, all of whose shorter prefixes fit.
+            string edge = "";
+            while (Host.Width(edge, font) <= 100) edge += "宽";
+            string longTitle = edge + edge + edge;
             var indexed = new Bitmap(52, 52, PixelFormat.Format8bppIndexed);
             c.Items.Add(new QuickEntryItem(indexed, "短", false));
             c.Items.Add(Tile(edge, 1));
@@ -61,9 +57,7 @@ namespace ChatPanelTests
             string[] two = c.Items[2].ShowContent;
             Assert.Equal(edge.Substring(0, edge.Length - 1), two[0]);
             Assert.EndsWith("...", two[1]);
-            using (var bmp = new Bitmap(1, 1))
-            using (var g = Graphics.FromImage(bmp))
-                Assert.True(g.MeasureString(two[1], font).Width <= 100);
+            Assert.True(Host.Width(two[1], font) <= 100);
         }
 
         [Fact]

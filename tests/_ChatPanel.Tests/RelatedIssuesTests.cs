@@ -41,9 +41,7 @@ namespace ChatPanelTests
             Assert.Equal(new Rectangle(0, 58, 300, 22 * item.RowNum), item.Bounds);
             Assert.Equal(LongQuestion, string.Concat(item.Substring));
             var font = new Font("微软雅黑", 14, FontStyle.Regular, GraphicsUnit.Pixel, 134);
-            using (var bmp = new Bitmap(1, 1))
-            using (var g = Graphics.FromImage(bmp))
-                foreach (string row in item.Substring) Assert.True(g.MeasureString(row, font).Width <= 300 - 40);
+            foreach (string row in item.Substring) Assert.True(Host.Width(row, font) <= 300 - 40);
         }
 
         [Fact]

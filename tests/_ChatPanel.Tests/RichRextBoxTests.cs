@@ -7,7 +7,7 @@ namespace ChatPanelTests
 {
     public class RichRextBoxTests
     {
-        static string Text(int count) { return string.Concat(System.Linq.Enumerable.Repeat("这是一段说明文字", count)); }
+        static string Text(int count) { return Host.Repeat("这是一段说明文字", count); }
 
         static RichRextBox Make(string text)
         {
@@ -46,9 +46,7 @@ namespace ChatPanelTests
             Assert.True(lines.Length > 3);
             Assert.Equal(longText, string.Concat(lines));
             var font = new Font("微软雅黑", 14, FontStyle.Regular, GraphicsUnit.Pixel, 134);
-            using (var bmp = new Bitmap(1, 1))
-            using (var g = Graphics.FromImage(bmp))
-                foreach (string line in lines) Assert.True(g.MeasureString(line, font).Width < 190 + 6);
+            foreach (string line in lines) Assert.True(Host.Width(line, font) < 190 + 6);
         }
 
         [Fact]

@@ -21,12 +21,8 @@ namespace ChatPanelTests
 
         static int TagWidth(string name)
         {
-            using (var bmp = new Bitmap(1, 1))
-            using (var g = Graphics.FromImage(bmp))
-            {
-                var font = new Font("微软雅黑", 12f, FontStyle.Regular, GraphicsUnit.Pixel, 134);
-                return (int)System.Math.Ceiling(9 + g.MeasureString(name, font).Width + 24) - 3;
-            }
+            var font = new Font("微软雅黑", 12f, FontStyle.Regular, GraphicsUnit.Pixel, 134);
+            return (int)System.Math.Ceiling(9 + Host.Width(name, font) + 24) - 3;
         }
 
         [Fact]
