@@ -26,8 +26,9 @@ namespace _ChatPanel
         /// </summary>
         private Color ColorFont2 = Color.FromArgb(Convert.ToInt32("55", 0x10), Convert.ToInt32("55", 0x10), Convert.ToInt32("55", 0x10));
         private Color ColorFont3 = Color.FromArgb(Convert.ToInt32("77", 0x10), Convert.ToInt32("77", 0x10), Convert.ToInt32("77", 0x10));
-        private Image DefaultImageState2 = null;
-        private Image DefaultImageState3 = null;
+        // Blank placeholders of the icon size for the missing hover and pressed art of default tiles.
+        private Image DefaultImageState2 = new Bitmap(0x34, 0x34);
+        private Image DefaultImageState3 = new Bitmap(0x34, 0x34);
         private int[] ColumnWidth = null;
         private ChatListItemCollection items;
         private QuickEntryItem m_mouseDowntem = null;

@@ -110,5 +110,30 @@ namespace ChatPanelTests
             Host.Click(c, Host.Shown(c.Items[4].ImageClickRect, scroll.Value));
             Assert.Equal(ChatSet.ChatSetClickType.ShowPhone, Assert.Single(events).clicktye);
         }
+
+        [Fact]
+        public void DraggingTheSliderScrollsTheRowsUntilReleased()
+        {
+            var events = new List<ChatSet.ClickItemEventArgs>();
+            var c = Make(100, events);
+            Host.Paint(c);
+            var scroll = (ChatListVScroll)Host.Field(c, "chatVScroll");
+            Rectangle slider = scroll.SliderBounds;
+            Point p = Host.Center(slider);
+            Host.Move(c, p);
+            Host.Down(c, p);
+            Host.Move(c, new Point(p.X, p.Y + 30));
+            Assert.Equal(30, scroll.SliderBounds.Y);
+            int dragged = 30 * (250 - 100) / (100 - slider.Height);
+            Assert.Equal(dragged, scroll.Value);
+            Host.Release(c, new Point(p.X, p.Y + 30));
+            Assert.Empty(events);
+            Host.Move(c, new Point(p.X, p.Y + 50));
+            Assert.Equal(dragged, scroll.Value);
+
+            Host.Paint(c);
+            Host.Click(c, Host.Shown(c.Items[4].ImageClickRect, scroll.Value));
+            Assert.Equal(ChatSet.ChatSetClickType.ShowPhone, Assert.Single(events).clicktye);
+        }
     }
 }

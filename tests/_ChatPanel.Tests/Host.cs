@@ -39,6 +39,12 @@ namespace ChatPanelTests
         {
             Move(c, p);
             Down(c, p);
+            Release(c, p);
+        }
+
+        /// <summary>A left release: WinForms raises Click before MouseUp.</summary>
+        public static void Release(Control c, Point p)
+        {
             Call(c, "OnClick", EventArgs.Empty);
             Up(c, p);
         }

@@ -99,6 +99,42 @@ namespace ChatPanelTests
         }
 
         [Fact]
+        public void ADefaultTileHoveredOrPressedLeavesTheOtherTilesAndTheBarDrawn()
+        {
+            var c = Make(0, 150, new List<QuickEntryControl.QuickEntryClickArgs>());
+            c.Items.Add(new QuickEntryItem(Host.Image(52, Color.Blue), "默认", true));
+            for (int i = 1; i < 5; i++) c.Items.Add(Tile("入口" + i, i));
+            Host.Paint(c);
+            var scroll = (ChatListVScroll)Host.Field(c, "chatVScroll");
+            Point icon = Host.Center(c.Items[0].ImageRect);
+            Rectangle caption = new Rectangle(c.Items[0].Bounds.X, c.Items[0].ImageRect.Bottom, c.Items[0].Bounds.Width, 30);
+
+            Host.Move(c, icon);
+            AssertAllDrawn(c, scroll, caption);
+            Host.Down(c, icon);
+            AssertAllDrawn(c, scroll, caption);
+        }
+
+        static void AssertAllDrawn(QuickEntryControl c, ChatListVScroll scroll, Rectangle caption)
+        {
+            using (Bitmap shown = Host.Paint(c))
+            {
+                Assert.NotEqual(Color.Blue.ToArgb(), shown.GetPixel(c.Items[0].ImageRect.X + 26, 44).ToArgb());
+                bool captionDrawn = false;
+                for (int x = caption.Left; x < caption.Right; x++)
+                    for (int y = caption.Top; y < caption.Bottom; y++)
+                        captionDrawn |= shown.GetPixel(x, y).A > 0;
+                Assert.True(captionDrawn);
+                for (int i = 1; i < 5; i++)
+                {
+                    Rectangle r = c.Items[i].ImageRect;
+                    Assert.Equal(Color.Red.ToArgb(), shown.GetPixel(r.X + 26, r.Y + 5).ToArgb());
+                }
+                Assert.Equal(scroll.BackColor.ToArgb(), shown.GetPixel(c.Width - 10, c.Height - 1).ToArgb());
+            }
+        }
+
+        [Fact]
         public void TheWheelScrollsTheGrid()
         {
             var events = new List<QuickEntryControl.QuickEntryClickArgs>();

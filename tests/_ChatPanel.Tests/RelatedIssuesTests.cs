@@ -86,6 +86,33 @@ namespace ChatPanelTests
         }
 
         [Fact]
+        public void DraggingTheSliderScrollsTheQuestionsAndPressesNone()
+        {
+            var clicked = new List<string>();
+            var c = Make(60, clicked);
+            Host.Paint(c);
+            var scroll = (ChatListVScroll)Host.Field(c, "chatVScroll");
+            Rectangle slider = scroll.SliderBounds;
+            Point p = Host.Center(slider);
+            Host.Move(c, p);
+            Host.Down(c, p);
+            // Released where the first question is drawn before scrolling.
+            Point end = new Point(p.X, 45);
+            Host.Move(c, end);
+            int max = scroll.VirtualHeight - 60;
+            int dragged = System.Math.Min(max, (end.Y - p.Y) * max / (60 - slider.Height));
+            Assert.Equal(dragged, scroll.Value);
+            Host.Release(c, end);
+            Assert.Empty(clicked);
+            Host.Move(c, new Point(p.X, 1));
+            Assert.Equal(dragged, scroll.Value);
+
+            Host.Paint(c);
+            Host.Click(c, new Point(100, 58));
+            Assert.Equal(new List<string> { LongQuestion }, clicked);
+        }
+
+        [Fact]
         public void TheListInterfaceAcceptsItsOwnItems()
         {
             var c = new RelatedIssues();

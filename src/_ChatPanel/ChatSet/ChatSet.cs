@@ -539,6 +539,23 @@ namespace _ChatPanel.ChatSet
             base.OnMouseMove(e);
         }
 
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            // A left press on the slider starts a drag, which OnMouseMove follows and OnMouseUp ends.
+            if (e.Button == MouseButtons.Left && chatVScroll.SliderBounds.Contains(e.Location))
+            {
+                chatVScroll.IsMouseDown = true;
+                chatVScroll.MouseDownY = e.Y;
+            }
+            base.OnMouseDown(e);
+        }
+
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            if (e.Button == MouseButtons.Left)
+                chatVScroll.IsMouseDown = false;
+            base.OnMouseUp(e);
+        }
        
         protected override void OnClick(EventArgs e)//鼠标点击处理
         {

@@ -324,6 +324,15 @@ namespace _ChatPanel.RelatedIssues
         }
         protected override void OnMouseDown(MouseEventArgs e)
         {
+            // A left press on the slider starts a drag, which OnMouseMove follows and OnMouseUp
+            // ends; it presses no question.
+            if (e.Button == MouseButtons.Left && chatVScroll.SliderBounds.Contains(e.Location))
+            {
+                chatVScroll.IsMouseDown = true;
+                chatVScroll.MouseDownY = e.Y;
+                base.OnMouseDown(e);
+                return;
+            }
             //鼠标点中item的处理
             if (items != null && items.Count > 0)
             {
@@ -351,6 +360,13 @@ namespace _ChatPanel.RelatedIssues
 
         protected override void OnMouseUp(MouseEventArgs e)
         {
+            // The release that ends a slider drag clicks no question.
+            if (e.Button == MouseButtons.Left && chatVScroll.IsMouseDown)
+            {
+                chatVScroll.IsMouseDown = false;
+                base.OnMouseUp(e);
+                return;
+            }
             //鼠标点中item的处理
             for (int idx = 0, Len = items.Count; idx < Len; idx++)
             {
