@@ -63,6 +63,7 @@ static class Program
         menu.ClickMenu += (s, e) => Log("MenuClassify", e);
 
         var quick = Place(form, new QuickEntryControl(), 1, 0);
+        quick.Items.Add(new QuickEntryItem(Square(52, Color.Gray), "默认入口", true));
         for (int i = 0; i < 5; i++)
             quick.Items.Add(new QuickEntryItem(Square(52, Color.FromArgb(40 * i, 120, 200)), "快捷入口" + i, false, "0", "menu", "id" + i, "http://localhost/" + i, i % 2));
         quick.ClickSend += (s, e) => Log("QuickEntryControl", e);
@@ -104,6 +105,7 @@ static class Program
         related.Items.Add(new ChatListReleatedIssuesItem("相关问题"));
         related.Items.Add(new ChatListReleatedIssuesItem("如何修改登录密码"));
         related.Items.Add(new ChatListReleatedIssuesItem("为什么收不到验证码短信，已经等了很久了"));
+        related.Height = 90;
         related.ClickQuestionItem += (s, q) => Log("RelatedIssues", q);
 
         var text = Place(form, new RichRextBox { MessageContent = "这是一段会按控件宽度自动换行的说明文字，超过三行以后可以用滚轮或者滚动条查看剩下的内容。" }, 0, 2);
@@ -115,6 +117,7 @@ static class Program
         set.Items.Add(new ChatSetItem("聊天置顶", 30, 10, font, Color.Black, 1, off, SetRow.Check));
         set.Items.Add(new ChatSetItem("消息免打扰", 30, 10, font, Color.Black, 4, on, SetRow.Check));
         set.Items.Add(new ChatSetItem("一周", 40, 10, font, Color.Black, 1, Square(20, Color.Gray), SetRow.XiaLaKuang));
+        set.Height = 120;
         set.ClickImage += (s, e) => Log("ChatSet", e);
 
         var group = Place(form, new GroupDeatail("产品组", "某公司", true, false, Square(38, Color.Orange)), 2, 2);
