@@ -98,7 +98,7 @@ namespace ChatPanelTests
             var events = new List<ChatSet.ClickItemEventArgs>();
             var c = Make(100, events);
             Host.Paint(c);
-            var scroll = (ChatListVScroll)Host.Field(c, "chatVScroll");
+            var scroll = Host.Scroll(c);
             // The last row, 40 high, ends at 250.
             Assert.Equal(250, scroll.VirtualHeight);
             Host.Click(c, new Point(295, 99));
@@ -117,18 +117,15 @@ namespace ChatPanelTests
             var events = new List<ChatSet.ClickItemEventArgs>();
             var c = Make(100, events);
             Host.Paint(c);
-            var scroll = (ChatListVScroll)Host.Field(c, "chatVScroll");
-            Rectangle slider = scroll.SliderBounds;
-            Point p = Host.Center(slider);
-            Host.Move(c, p);
-            Host.Down(c, p);
-            Host.Move(c, new Point(p.X, p.Y + 30));
+            var scroll = Host.Scroll(c);
+            int track = 100 - scroll.SliderBounds.Height;
+            Point end = Host.DragSlider(c, 30);
             Assert.Equal(30, scroll.SliderBounds.Y);
-            int dragged = 30 * (250 - 100) / (100 - slider.Height);
+            int dragged = 30 * (250 - 100) / track;
             Assert.Equal(dragged, scroll.Value);
-            Host.Release(c, new Point(p.X, p.Y + 30));
+            Host.Release(c, end);
             Assert.Empty(events);
-            Host.Move(c, new Point(p.X, p.Y + 50));
+            Host.Move(c, new Point(end.X, end.Y + 20));
             Assert.Equal(dragged, scroll.Value);
 
             Host.Paint(c);

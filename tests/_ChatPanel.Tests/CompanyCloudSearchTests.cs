@@ -18,7 +18,7 @@ namespace ChatPanelTests
             return c;
         }
 
-        static ChatListVScroll Scroll(CompanyCloudSearch c) { return (ChatListVScroll)Host.Field(c, "chatVScroll"); }
+        static ChatListVScroll Scroll(CompanyCloudSearch c) { return Host.Scroll(c); }
 
         [Fact]
         public void AvatarsAreLaidOutInColumnsWithNamesShortenedToFit()
@@ -69,7 +69,7 @@ namespace ChatPanelTests
             var events = new List<CompanyCloudSearch.CloudSearchClickArgs>();
             var c = Make(20, 200, events);
             Host.Paint(c);
-            var scroll = Scroll(c);
+            var scroll = Host.Scroll(c);
             int max = scroll.VirtualHeight - c.Height;
             Assert.True(max > 0);
             Assert.Empty(events);
@@ -107,7 +107,7 @@ namespace ChatPanelTests
             Assert.Equal(0, Scroll(low).Value);
 
             var c = Make(20, 200, events);
-            var scroll = Scroll(c);
+            var scroll = Host.Scroll(c);
             using (Bitmap bmp = Host.Paint(c))
             {
                 Rectangle slider = scroll.SliderBounds;
@@ -132,21 +132,19 @@ namespace ChatPanelTests
             var events = new List<CompanyCloudSearch.CloudSearchClickArgs>();
             var c = Make(20, 200, events);
             Host.Paint(c);
-            var scroll = Scroll(c);
+            var scroll = Host.Scroll(c);
             int max = scroll.VirtualHeight - c.Height;
             Rectangle slider = scroll.SliderBounds;
             int track = c.Height - slider.Height;
 
-            Point p = Host.Center(slider);
-            Host.Move(c, p);
-            Host.Down(c, p);
+            Point p = Host.DragSlider(c, 30);
             Assert.True(scroll.IsMouseDown);
-            Host.Move(c, new Point(p.X, p.Y + 30));
             Assert.Equal(30 * max / track, scroll.Value);
             Assert.InRange(scroll.SliderBounds.Y, 29, 30);
-            Host.Move(c, new Point(p.X, p.Y + 1000));
+            p.Y += 970;
+            Host.Move(c, p);
             Assert.Equal(max, scroll.Value);
-            Host.Up(c, new Point(p.X, p.Y + 1000));
+            Host.Up(c, p);
             Assert.False(scroll.IsMouseDown);
             Assert.Empty(events);
 

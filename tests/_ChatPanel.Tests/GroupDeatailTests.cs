@@ -85,12 +85,8 @@ namespace ChatPanelTests
             c.Height = 200;
             Host.Paint(c);
             events.Clear();
-            var scroll = (ChatListVScroll)Host.Field(c, "chatVScroll");
-            Point p = Host.Center(scroll.SliderBounds);
-            Host.Move(c, p);
-            Host.Down(c, p);
-            Host.Move(c, new Point(p.X, p.Y + 20));
-            Host.Up(c, new Point(p.X, p.Y + 20));
+            var scroll = Host.Scroll(c);
+            Host.Up(c, Host.DragSlider(c, 20));
             Assert.True(scroll.Value > 0);
             Assert.Empty(events);
 
@@ -181,7 +177,7 @@ namespace ChatPanelTests
         {
             var events = new List<Args>();
             var c = Make(true, 200, events);
-            var scroll = (ChatListVScroll)Host.Field(c, "chatVScroll");
+            var scroll = Host.Scroll(c);
             Assert.Equal(c.Items[9].Bounds.Bottom + 24, scroll.VirtualHeight);
             Host.Wheel(c, -120);
             Assert.Equal(scroll.VirtualHeight / 8, scroll.Value);

@@ -99,7 +99,7 @@ namespace ChatPanelTests
             var c = Make(30, 150, events);
             c.IsGuanLiYuan = false;
             Host.Paint(c);
-            var scroll = (ChatListVScroll)Host.Field(c, "chatVScroll");
+            var scroll = Host.Scroll(c);
             int max = scroll.VirtualHeight - c.Height;
             Assert.True(max > 0);
 
@@ -108,12 +108,7 @@ namespace ChatPanelTests
             Host.Wheel(c, 120);
             Assert.Equal(0, scroll.Value);
 
-            Rectangle slider = scroll.SliderBounds;
-            Point p = Host.Center(slider);
-            Host.Move(c, p);
-            Host.Down(c, p);
-            Host.Move(c, new Point(p.X, p.Y + 500));
-            Host.Up(c, new Point(p.X, p.Y + 500));
+            Host.Up(c, Host.DragSlider(c, 500));
             Assert.Equal(max, scroll.Value);
 
             Host.Click(c, new Point(c.Width - 5, 2));

@@ -26,7 +26,7 @@ namespace ChatPanelTests
             var font = new Font("微软雅黑", 10f);
             foreach (string line in lines) Assert.True(Host.Width(line, font) <= 200 - 23);
 
-            var scroll = (ChatListVScroll)Host.Field(c, "chatVScroll");
+            var scroll = Host.Scroll(c);
             Assert.Equal((1 + lines.Length) * 24, scroll.VirtualHeight);
             Assert.True(scroll.ShouldBeDraw);
             Host.Wheel(c, -120);

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
+using _CustomChatPanel;
 
 // GDI+ and WinForms under Mono are not safe to drive from several threads at once.
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -67,6 +68,20 @@ namespace ChatPanelTests
         public static float Width(string text, Font font) { return Measurer.MeasureString(text, font).Width; }
 
         public static string Repeat(string text, int count) { return string.Concat(System.Linq.Enumerable.Repeat(text, count)); }
+
+        /// <summary>The scroll bar each control keeps in its chatVScroll field.</summary>
+        public static ChatListVScroll Scroll(Control c) { return (ChatListVScroll)Field(c, "chatVScroll"); }
+
+        /// <summary>Presses the slider at its centre and drags it dy down; returns where the pointer is.</summary>
+        public static Point DragSlider(Control c, int dy)
+        {
+            Point p = Center(Host.Scroll(c).SliderBounds);
+            Move(c, p);
+            Down(c, p);
+            p.Y += dy;
+            Move(c, p);
+            return p;
+        }
 
         public static object Field(object o, string name)
         {

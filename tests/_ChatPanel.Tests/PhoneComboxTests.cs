@@ -16,7 +16,7 @@ namespace ChatPanelTests
             return c;
         }
 
-        static ChatListVScroll Scroll(PhoneCombox c) { return (ChatListVScroll)Host.Field(c, "chatVScroll"); }
+        static ChatListVScroll Scroll(PhoneCombox c) { return Host.Scroll(c); }
 
         [Fact]
         public void RowsAreStackedAndClickingOneRaisesItsCountryAndCode()
@@ -63,7 +63,7 @@ namespace ChatPanelTests
             for (int i = 0; i < 10; i++)
                 c.Items.Add(new ChatListPhoneItem("国家" + i, "+" + i, ChatListPhoneItem.ComboxType.Two));
             Host.Paint(c);
-            var scroll = Scroll(c);
+            var scroll = Host.Scroll(c);
             Assert.Equal(360, scroll.VirtualHeight);
             Assert.Equal(0, asked);
 

@@ -105,17 +105,16 @@ namespace ChatPanelTests
             c.Items.Add(new QuickEntryItem(Host.Image(52, Color.Blue), "默认", true));
             for (int i = 1; i < 5; i++) c.Items.Add(Tile("入口" + i, i));
             Host.Paint(c);
-            var scroll = (ChatListVScroll)Host.Field(c, "chatVScroll");
             Point icon = Host.Center(c.Items[0].ImageRect);
             Rectangle caption = new Rectangle(c.Items[0].Bounds.X, c.Items[0].ImageRect.Bottom, c.Items[0].Bounds.Width, 30);
 
             Host.Move(c, icon);
-            AssertAllDrawn(c, scroll, caption);
+            AssertAllDrawn(c, caption);
             Host.Down(c, icon);
-            AssertAllDrawn(c, scroll, caption);
+            AssertAllDrawn(c, caption);
         }
 
-        static void AssertAllDrawn(QuickEntryControl c, ChatListVScroll scroll, Rectangle caption)
+        static void AssertAllDrawn(QuickEntryControl c, Rectangle caption)
         {
             using (Bitmap shown = Host.Paint(c))
             {
@@ -130,7 +129,7 @@ namespace ChatPanelTests
                     Rectangle r = c.Items[i].ImageRect;
                     Assert.Equal(Color.Red.ToArgb(), shown.GetPixel(r.X + 26, r.Y + 5).ToArgb());
                 }
-                Assert.Equal(scroll.BackColor.ToArgb(), shown.GetPixel(c.Width - 10, c.Height - 1).ToArgb());
+                Assert.Equal(Host.Scroll(c).BackColor.ToArgb(), shown.GetPixel(c.Width - 10, c.Height - 1).ToArgb());
             }
         }
 
@@ -140,7 +139,7 @@ namespace ChatPanelTests
             var events = new List<QuickEntryControl.QuickEntryClickArgs>();
             var c = Make(30, 300, events);
             Host.Paint(c);
-            var scroll = (ChatListVScroll)Host.Field(c, "chatVScroll");
+            var scroll = Host.Scroll(c);
             Assert.Equal(10 * 112 + 112, scroll.VirtualHeight);
             Host.Wheel(c, -120);
             Assert.Equal(1232 / 20, scroll.Value);

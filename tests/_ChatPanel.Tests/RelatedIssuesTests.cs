@@ -74,7 +74,7 @@ namespace ChatPanelTests
             var clicked = new List<string>();
             var c = Make(60, clicked);
             Host.Paint(c);
-            var scroll = (ChatListVScroll)Host.Field(c, "chatVScroll");
+            var scroll = Host.Scroll(c);
             int content = 58 + 22 * c.Items[2].RowNum;
             Assert.Equal(content, scroll.VirtualHeight);
             Host.Wheel(c, -120);
@@ -91,20 +91,17 @@ namespace ChatPanelTests
             var clicked = new List<string>();
             var c = Make(60, clicked);
             Host.Paint(c);
-            var scroll = (ChatListVScroll)Host.Field(c, "chatVScroll");
+            var scroll = Host.Scroll(c);
             Rectangle slider = scroll.SliderBounds;
-            Point p = Host.Center(slider);
-            Host.Move(c, p);
-            Host.Down(c, p);
             // Released where the first question is drawn before scrolling.
-            Point end = new Point(p.X, 45);
-            Host.Move(c, end);
+            int dy = 45 - Host.Center(slider).Y;
+            Point end = Host.DragSlider(c, dy);
             int max = scroll.VirtualHeight - 60;
-            int dragged = System.Math.Min(max, (end.Y - p.Y) * max / (60 - slider.Height));
+            int dragged = System.Math.Min(max, dy * max / (60 - slider.Height));
             Assert.Equal(dragged, scroll.Value);
             Host.Release(c, end);
             Assert.Empty(clicked);
-            Host.Move(c, new Point(p.X, 1));
+            Host.Move(c, new Point(end.X, 1));
             Assert.Equal(dragged, scroll.Value);
 
             Host.Paint(c);

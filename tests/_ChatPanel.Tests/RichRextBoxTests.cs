@@ -57,7 +57,7 @@ namespace ChatPanelTests
             c.GetActureHeight(ref rows);
             c.Width = 200;
             Host.Paint(c);
-            var scroll = (ChatListVScroll)Host.Field(c, "chatVScroll");
+            var scroll = Host.Scroll(c);
             int lines = ((string[])Host.Field(c, "m_SubContent")).Length;
             Assert.Equal(lines * 22, scroll.VirtualHeight);
             int max = lines * 22 - 66;
@@ -67,11 +67,7 @@ namespace ChatPanelTests
             Host.Wheel(c, 120);
             Assert.Equal(0, scroll.Value);
 
-            Point p = Host.Center(scroll.SliderBounds);
-            Host.Move(c, p);
-            Host.Down(c, p);
-            Host.Move(c, new Point(p.X, p.Y + 100));
-            Host.Up(c, new Point(p.X, p.Y + 100));
+            Host.Up(c, Host.DragSlider(c, 100));
             Assert.Equal(max, scroll.Value);
 
             Host.Click(c, new Point(195, 1));

@@ -110,7 +110,7 @@ namespace ChatPanelTests
             var c = Make(60, new List<ClickItemEventArgs>());
             for (int i = 0; i < 20; i++) c.Items.Add(new SelectedItem("m" + i, "成员" + i, false, null));
             Host.Paint(c);
-            var scroll = (ChatListVScroll)Host.Field(c, "chatVScroll");
+            var scroll = Host.Scroll(c);
             Assert.True(scroll.VirtualHeight > 60);
             Host.Wheel(c, -120);
             Assert.Equal(scroll.VirtualHeight / 8, scroll.Value);
