@@ -55,6 +55,30 @@ namespace ChatPanelTests
         }
 
         [Fact]
+        public void TheClickedRowStaysDrawnAsSelectedUntilAnotherIsClicked()
+        {
+            var c = Make(300);
+            c.ClickItem += (s, e) => { };
+            var china = new ChatListPhoneItem("中国", "+86", ChatListPhoneItem.ComboxType.Two);
+            var japan = new ChatListPhoneItem("日本", "+81", ChatListPhoneItem.ComboxType.Two);
+            c.Items.Add(china);
+            c.Items.Add(japan);
+            Host.Paint(c);
+            Color selected = Color.FromArgb(0x1e, 0xc9, 0xd5);
+            System.Func<ChatListPhoneItem, Color> colour = item => Host.Paint(c).GetPixel(item.Bounds.X + 1, item.Bounds.Y + 1);
+
+            Host.Click(c, Host.Center(china.Bounds));
+            Host.Leave(c);
+            Assert.Equal(selected.ToArgb(), colour(china).ToArgb());
+            Assert.Equal(Color.White.ToArgb(), colour(japan).ToArgb());
+
+            Host.Click(c, Host.Center(japan.Bounds));
+            Host.Leave(c);
+            Assert.Equal(Color.White.ToArgb(), colour(china).ToArgb());
+            Assert.Equal(selected.ToArgb(), colour(japan).ToArgb());
+        }
+
+        [Fact]
         public void TheWheelScrollsAndTheBottomAsksForMore()
         {
             var c = Make(100);

@@ -741,6 +741,7 @@ namespace _ChatPanel.PhoneCombox
                     // point is reported.
                     if (this.ClickItem != null && item.ComType != ChatListPhoneItem.ComboxType.FenGexian)
                     {
+                        selectItem = item;
                         ClickItem(null, new SelectItemEventArgs(item.CountryName, item.AreaCode, ClickType.Select, name));
                         this.Invalidate();
                         return;
