@@ -234,8 +234,9 @@ namespace _CustomChatPanel
                     {
                         _imgaccount = 1;
                     }
-                    // The row array gets two spare slots over the estimated row count. Only the
-                    // first Rows entries are filled, and any later slots stay null.
+                    // The row array gets two spare slots over the estimated row count, and grows
+                    // when the rows outrun it. Only the first Rows entries are filled, and any
+                    // later slots stay null.
                     int _newarraylength = Convert.ToInt32(MessageContent.Length / _imgaccount) + 2;
                     message = new string[_newarraylength];
                     string StrTemp = string.Empty;
@@ -259,7 +260,7 @@ namespace _CustomChatPanel
                                 {
                                     if (Rows >= message.Length)
                                     {
-                                        m_SubContent = message;
+                                        Array.Resize(ref message, Rows + 1);
                                     }
 
                                     message[Rows] = StrTemp;
@@ -280,9 +281,10 @@ namespace _CustomChatPanel
                             }
                             else
                             {
-                                // An exact fit keeps every character. A wider candidate drops its
-                                // last character, which goes to the next row.
-                                if (sizef.Width == TextWidth)
+                                // An exact fit, or a single character wider than the row, keeps
+                                // every character. A wider candidate drops its last character,
+                                // which goes to the next row.
+                                if (sizef.Width == TextWidth || _length == 1)
                                 {
                                     message[Rows] = StrTemp;
                                     Rows++;
@@ -294,7 +296,7 @@ namespace _CustomChatPanel
                                     sourceString = sourceString.Remove(0, _length - 1);
                                     if (Rows >= message.Length)
                                     {
-                                        m_SubContent = message;
+                                        Array.Resize(ref message, Rows + 1);
                                     }
 
                                     message[Rows] = StrTemp.Substring(0, _length - 1);
@@ -338,7 +340,7 @@ namespace _CustomChatPanel
 
         /// <summary>
         /// A growable array of sub-entries. Only the first count slots are live, and IndexOf
-        /// searches the whole backing array.
+        /// searches only those.
         /// </summary>
         public class ChatListSubItemCollection : System.Collections.IList
         {
@@ -369,7 +371,8 @@ namespace _CustomChatPanel
             {
                 // Sorts only the live range, using the elements' default comparison, then repaints
                 // just this entry's bounds.
-                System.Array.Sort(this.m_arrSubItems, 0, this.count);
+                if (this.m_arrSubItems != null)
+                    System.Array.Sort(this.m_arrSubItems, 0, this.count);
 
                 if (this.owner.ownerChatListBox != null)
                     this.owner.ownerChatListBox.Invalidate(this.owner.bounds);
@@ -391,7 +394,7 @@ namespace _CustomChatPanel
 
             public int IndexOf(ChatListSubItem subItem)
             {
-                return System.Array.IndexOf(this.m_arrSubItems, subItem);
+                return this.m_arrSubItems == null ? -1 : System.Array.IndexOf(this.m_arrSubItems, subItem, 0, this.count);
             }
 
             public void Add(ChatListSubItem subItem)
@@ -504,7 +507,8 @@ namespace _CustomChatPanel
                 if (array == null)
                     throw new System.ArgumentNullException("Array cannot be null");
 
-                this.m_arrSubItems.CopyTo(array, index);
+                if (this.m_arrSubItems != null)
+                    System.Array.Copy(this.m_arrSubItems, 0, array, index, this.count);
             }
 
             public bool Contains(ChatListSubItem subItem)

@@ -127,7 +127,8 @@ namespace _CustomChatPanel
             {
                 // Sorts only the live slots, using the sub-items' own comparison. Only this
                 // entry's last-drawn bounds are repainted, not the whole dropdown.
-                System.Array.Sort(m_arrSubItems, 0, count);
+                if (m_arrSubItems != null)
+                    System.Array.Sort(m_arrSubItems, 0, count);
                 if (owner.ownerChatListBox != null)
                     owner.ownerChatListBox.Invalidate(owner.bounds);
             }
@@ -150,7 +151,7 @@ namespace _CustomChatPanel
             }
             public int IndexOf(ChatListPhoneSubItem subItem)
             {
-                return System.Array.IndexOf(m_arrSubItems, subItem);
+                return m_arrSubItems == null ? -1 : System.Array.IndexOf(m_arrSubItems, subItem, 0, count);
             }
             public void Add(ChatListPhoneSubItem subItem)
             {
@@ -250,7 +251,8 @@ namespace _CustomChatPanel
             {
                 if (array == null)
                     throw new ArgumentNullException("Array cannot be null");
-                m_arrSubItems.CopyTo(array, index);
+                if (m_arrSubItems != null)
+                    System.Array.Copy(m_arrSubItems, 0, array, index, count);
             }
             public bool Contains(ChatListPhoneSubItem subItem)
             {
@@ -371,7 +373,7 @@ namespace _CustomChatPanel
 
             bool System.Collections.ICollection.IsSynchronized
             {
-                get { return true; }
+                get { return false; }
             }
 
             object System.Collections.ICollection.SyncRoot

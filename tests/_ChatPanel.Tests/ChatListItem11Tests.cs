@@ -67,6 +67,24 @@ namespace ChatPanelTests
         }
 
         [Fact]
+        public void AThaiTextWhoseRowsOutrunTheFirstGuessWrapsWhole()
+        {
+            string text = Host.Repeat("ทำน้ำ", 78);
+            var item = Text(ChatListItem11.MessageType.Send, text);
+            Host.Finishes(() => item.GetSubString(g, Width, ChatListItem11.MessageType.Send, 20, 30, font));
+            Assert.Equal(item.Rows, item.SubContent.Length);
+            Assert.Equal(text, string.Concat(item.SubContent));
+        }
+
+        [Fact]
+        public void SubItemsWorkWhileEmptyAfterTheLastIsRemovedAndWhenCopied()
+        {
+            var subItems = new ChatListItem11.ChatListSubItemCollection11(Text(ChatListItem11.MessageType.Send, "你好"));
+            subItems.Sort();
+            Host.CheckList(subItems, new ChatListSubItem11(), new ChatListSubItem11());
+        }
+
+        [Fact]
         public void ATextWithLineBreaksKeepsItsLinesAndWrapsALongOne()
         {
             string text = Long(5);

@@ -54,5 +54,24 @@ namespace ChatPanelTests
             Assert.Throws<ArgumentException>(() => ((IList)item.SubItems).Add("a"));
             Assert.Null(item.SubItems[5]);
         }
+
+        [Fact]
+        public void SubItemsWorkWhileEmptyAfterTheLastIsRemovedAndWhenCopied()
+        {
+            var item = new ChatListItem(ChatListItem.MessageType.Send, "你好", null);
+            item.SubItems.Sort();
+            Host.CheckList(item.SubItems, new ChatListSubItem(), new ChatListSubItem());
+            item.SubItems.Sort();
+        }
+
+        [Fact]
+        public void AThaiMessageWhoseRowsOutrunTheFirstGuessWrapsWhole()
+        {
+            // Thai rows hold fewer characters than the guess taken from one wide glyph.
+            string text = Host.Repeat("ทำน้ำ", 78);
+            var item = new ChatListItem(ChatListItem.MessageType.Send, text, null);
+            Host.Finishes(() => item.GetSubString(g, 400));
+            Assert.Equal(text, string.Concat(item.SubContent.Take(item.Rows)));
+        }
     }
 }

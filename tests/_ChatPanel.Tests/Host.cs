@@ -83,6 +83,35 @@ namespace ChatPanelTests
             return p;
         }
 
+        /// <summary>Runs a layout that must end, so that a hang fails the test instead of the run.</summary>
+        public static void Finishes(Action layout)
+        {
+            Xunit.Assert.True(System.Threading.Tasks.Task.Run(layout).Wait(10000), "the layout did not finish");
+        }
+
+        /// <summary>
+        /// Uses a control's item list as a caller does: while empty, after its last item is removed
+        /// and added again, copied into an array of its own size, and after Clear.
+        /// </summary>
+        public static void CheckList(System.Collections.IList list, object a, object b)
+        {
+            Xunit.Assert.False(list.Contains(a));
+            Xunit.Assert.Equal(-1, list.IndexOf(a));
+            list.Remove(a);
+            list.CopyTo(new object[0], 0);
+            list.Add(a);
+            list.Add(b);
+            list.Remove(b);
+            Xunit.Assert.False(list.Contains(b));
+            list.Add(b);
+            object[] copy = new object[list.Count];
+            list.CopyTo(copy, 0);
+            Xunit.Assert.Equal(new[] { a, b }, copy);
+            list.Clear();
+            Xunit.Assert.False(list.Contains(a));
+            list.Remove(a);
+        }
+
         public static object Field(object o, string name)
         {
             for (Type t = o.GetType(); t != null; t = t.BaseType)

@@ -131,6 +131,10 @@ namespace ChatPanelTests
             a.SubItems.Add(new ChatListPhoneSubItem("乙", null, "2"));
             a.SubItems.Sort();
             Assert.Equal(2, a.SubItems.Count);
+
+            b.SubItems.Sort();
+            Host.CheckList(b.SubItems, new ChatListPhoneSubItem("甲", null, "1"), new ChatListPhoneSubItem("乙", null, "2"));
+            b.SubItems.Sort();
         }
     }
 }

@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Linq;
 using _ChatPanel.RichTextBoxEX;
 using _CustomChatPanel;
 using Xunit;
@@ -47,6 +48,16 @@ namespace ChatPanelTests
             Assert.Equal(longText, string.Concat(lines));
             var font = new Font("微软雅黑", 14, FontStyle.Regular, GraphicsUnit.Pixel, 134);
             foreach (string line in lines) Assert.True(Host.Width(line, font) < 190 + 6);
+        }
+
+        [Fact]
+        public void ABoxNarrowerThanOneCharacterGivesEachCharacterItsRow()
+        {
+            var c = Make(Text(1));
+            c.Width = 20;
+            int rows = 0;
+            Assert.Equal(66, c.GetActureHeight(ref rows));
+            Assert.Equal(Text(1).Select(ch => ch.ToString()), (string[])Host.Field(c, "m_SubContent"));
         }
 
         [Fact]

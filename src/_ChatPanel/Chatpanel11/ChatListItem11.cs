@@ -31,7 +31,8 @@ namespace _ChatPanel.Chatpanel11 {
             public void Sort() {
                 // Passing null as the comparer sorts with the default comparer, so the sub-items
                 // must implement IComparable or the sort throws.
-                Array.Sort( m_arrSubItems, 0, count, null );
+                if ( m_arrSubItems != null )
+                    Array.Sort( m_arrSubItems, 0, count, null );
                 // After a sort only this entry's own rectangle is repainted, not the whole panel.
                 if ( owner.ownerChatListBox != null )
                     owner.ownerChatListBox.Invalidate( owner.bounds );
@@ -56,9 +57,8 @@ namespace _ChatPanel.Chatpanel11 {
             }
 
             public int IndexOf( ChatListSubItem11 subItem ) {
-                // This searches the whole backing array, not just the first count slots. It gives
-                // -1 when nothing is found.
-                return Array.IndexOf( m_arrSubItems, subItem );
+                // This searches only the first count slots. It gives -1 when nothing is found.
+                return m_arrSubItems == null ? -1 : Array.IndexOf( m_arrSubItems, subItem, 0, count );
             }
 
             /// <summary>
@@ -161,7 +161,8 @@ namespace _ChatPanel.Chatpanel11 {
             public void CopyTo( Array array, int index ) {
                 if ( array == null )
                     throw new ArgumentNullException( "Array cannot be null" );
-                m_arrSubItems.CopyTo( array, index );
+                if ( m_arrSubItems != null )
+                    Array.Copy( m_arrSubItems, 0, array, index, count );
             }
 
             public bool Contains( ChatListSubItem11 subItem ) {
@@ -476,7 +477,8 @@ namespace _ChatPanel.Chatpanel11 {
                     if (substrlength <= 0) {
                         substrlength = 1;
                     }
-                    // The row array is sized from the estimate plus 2 spare slots.
+                    // The row array is sized from the estimate plus 2 spare slots, and grows
+                    // when the rows outrun it.
                     // MessageContent.Length / substrlength is already integer division.
                     int arrlength = Convert.ToInt32(MessageContent.Length / substrlength) + 2;
                     tempSubContent = new string[arrlength];
@@ -486,18 +488,17 @@ namespace _ChatPanel.Chatpanel11 {
                     while (tempstring.Length > 0) {
                         int lengthtemp = (tempstring.Length > substrlength) ? substrlength : tempstring.Length;
                         // The probe grows one character at a time while its measured width is
-                        // below TextWidth. An exact match is kept whole. Otherwise the last
-                        // character is dropped and carried over to the next line. The remaining
-                        // tail is taken whole once the probe reaches its end.
+                        // below TextWidth. An exact match, or a single character wider than the
+                        // row, is kept whole. Otherwise the last character is dropped and carried
+                        // over to the next line. The remaining tail is taken whole once the probe
+                        // reaches its end. The row array grows when the rows outrun it.
                         while (true) {
                             tempstlstr = tempstring.Substring(0, lengthtemp);
                             contentStrSize = g.MeasureString(tempstlstr, font);
                             if (lengthtemp == tempstring.Length) {
-                                // An overflowing row index is absorbed here, so the row is lost
-                                // instead of stopping the layout.
                                 try {
                                     if (Rows >= tempSubContent.Length) {
-                                        m_SubContent = tempSubContent;
+                                        Array.Resize(ref tempSubContent, Rows + 1);
                                     }
                                     tempSubContent[Rows] = tempstlstr;
                                     Rows++;
@@ -512,7 +513,7 @@ namespace _ChatPanel.Chatpanel11 {
                                     lengthtemp++;
                                 }
                                 else {
-                                    if (contentStrSize.Width == TextWidth) {
+                                    if (contentStrSize.Width == TextWidth || lengthtemp == 1) {
                                         tempSubContent[Rows] = tempstlstr;
                                         Rows++;
                                         tempstring = tempstring.Remove(0, lengthtemp);
@@ -520,7 +521,7 @@ namespace _ChatPanel.Chatpanel11 {
                                     else {
                                         tempstring = tempstring.Remove(0, lengthtemp - 1);
                                         if (Rows >= tempSubContent.Length) {
-                                            m_SubContent = tempSubContent;
+                                            Array.Resize(ref tempSubContent, Rows + 1);
                                         }
                                         tempSubContent[Rows] = tempstlstr.Substring(0, tempstlstr.Length - 1);
                                         Rows++;
@@ -622,8 +623,8 @@ namespace _ChatPanel.Chatpanel11 {
                     if (substrlength <= 0) {
                         substrlength = 1;
                     }
-                    // The spare-slot sizing uses the whole message length, not this one line, so
-                    // the array is never smaller than the rows this line needs.
+                    // The spare-slot sizing uses the whole message length, not this one line, and
+                    // the array grows when this line's rows outrun it.
                     int arrlength = Convert.ToInt32(MessageContent.Length / substrlength) + 2;
                     string[] tempSubContent = new string[arrlength];
                     string tempstlstr = string.Empty;
@@ -635,6 +636,9 @@ namespace _ChatPanel.Chatpanel11 {
                             tempstlstr = tempstring.Substring(0, lengthtemp);
                             contentStrSize = g.MeasureString(tempstlstr, font);
                             if (lengthtemp == tempstring.Length) {
+                                if (Rows >= tempSubContent.Length) {
+                                    Array.Resize(ref tempSubContent, Rows + 1);
+                                }
                                 tempSubContent[Rows] = tempstlstr;
                                 Rows++;
                                 tempstring = tempstring.Remove(0, lengthtemp);
@@ -646,7 +650,7 @@ namespace _ChatPanel.Chatpanel11 {
                                     lengthtemp++;
                                 }
                                 else {
-                                    if (contentStrSize.Width == TextWidth) {
+                                    if (contentStrSize.Width == TextWidth || lengthtemp == 1) {
                                         tempSubContent[Rows] = tempstlstr;
                                         Rows++;
                                         tempstring = tempstring.Remove(0, lengthtemp);
@@ -655,7 +659,7 @@ namespace _ChatPanel.Chatpanel11 {
                                     else {
                                         tempstring = tempstring.Remove(0, lengthtemp - 1);
                                         if (Rows >= tempSubContent.Length) {
-                                            m_SubContent = tempSubContent;
+                                            Array.Resize(ref tempSubContent, Rows + 1);
                                         }
                                         tempSubContent[Rows] = tempstlstr.Substring(0, tempstlstr.Length - 1);
                                         Rows++;
@@ -778,6 +782,9 @@ namespace _ChatPanel.Chatpanel11 {
                             tempstlstr = tempstring.Substring(0, lengthtemp);
                             contentStrSize = g.MeasureString(tempstlstr, NoticeFont);
                             if (lengthtemp == tempstring.Length) {
+                                if (Rows >= tempSubContent.Length) {
+                                    Array.Resize(ref tempSubContent, Rows + 1);
+                                }
                                 tempSubContent[Rows] = tempstlstr;
                                 Rows++;
                                 tempstring = tempstring.Remove(0, lengthtemp);
@@ -789,7 +796,7 @@ namespace _ChatPanel.Chatpanel11 {
                                     lengthtemp++;
                                 }
                                 else {
-                                    if (contentStrSize.Width == TextWidth) {
+                                    if (contentStrSize.Width == TextWidth || lengthtemp == 1) {
                                         tempSubContent[Rows] = tempstlstr;
                                         Rows++;
                                         tempstring = tempstring.Remove(0, lengthtemp);
@@ -798,7 +805,7 @@ namespace _ChatPanel.Chatpanel11 {
                                     else {
                                         tempstring = tempstring.Remove(0, lengthtemp - 1);
                                         if (Rows >= tempSubContent.Length) {
-                                            m_SubContent = tempSubContent;
+                                            Array.Resize(ref tempSubContent, Rows + 1);
                                         }
                                         tempSubContent[Rows] = tempstlstr.Substring(0, tempstlstr.Length - 1);
                                         Rows++;

@@ -307,6 +307,8 @@ namespace _ChatPanel.HistoryMessage
                         {
                             try
                             {
+                                if (RowNum >= substringsz.Length)
+                                    Array.Resize(ref substringsz, RowNum + 1);
                                 substringsz[RowNum] = showstring;
                                 RowNum++;
                                 sssss = sssss.Remove(0, qq);
@@ -326,9 +328,10 @@ namespace _ChatPanel.HistoryMessage
                         }
                         else
                         {
-                            // An exact fit keeps all qq characters. Otherwise the last character
-                            // overflowed and goes back to the rest.
-                            if (s1.Width == _maxcontrolwidth)
+                            // An exact fit, or a single character wider than the limit, keeps all
+                            // qq characters. Otherwise the last character overflowed and goes back
+                            // to the rest.
+                            if (s1.Width == _maxcontrolwidth || qq == 1)
                             {
                                 substringsz[RowNum] = showstring;
                                 RowNum++;
@@ -339,6 +342,8 @@ namespace _ChatPanel.HistoryMessage
 
                             //需要退后
                             sssss = sssss.Remove(0, qq - 1);
+                            if (RowNum >= substringsz.Length)
+                                Array.Resize(ref substringsz, RowNum + 1);
                             substringsz[RowNum] = showstring.Substring(0, qq - 1);
                             RowNum++;
                             break;
@@ -760,6 +765,8 @@ namespace _ChatPanel.HistoryMessage
                 Array.Copy(trances, 0, myNewArray, 0, asasa);
                 Substring = myNewArray;
             }
+            MyFont.Dispose();
+            MyFont1.Dispose();
 
             #endregion
         }

@@ -230,9 +230,9 @@ namespace _ChatPanel.RichTextBoxEX
                     size = g.MeasureString("好", MessageFont);
                     //每一行能显示的最大的字数
                     int maxrowstrnum = Convert.ToInt32(_maxcontrolwidth / size.Width) - 2;
-                    // A zero estimate would make the row-count division fail and would cut empty
-                    // rows, so it is raised to 1.
-                    if (maxrowstrnum == 0)
+                    // A zero or negative estimate would make the row-count division fail and would
+                    // cut empty rows, so it is raised to 1.
+                    if (maxrowstrnum <= 0)
                     {
                         maxrowstrnum = 1;
                     }
@@ -270,7 +270,7 @@ namespace _ChatPanel.RichTextBoxEX
                                 {
                                     if (!(Rows < arraysubstr.Length))  //判断一维数组的长度 
                                     {
-                                        m_SubContent = arraysubstr;
+                                        Array.Resize(ref arraysubstr, Rows + 1);
                                     }
                                     arraysubstr[Rows] = substr;
                                     Rows++;
@@ -298,14 +298,15 @@ namespace _ChatPanel.RichTextBoxEX
                             {
                                 if (!(Rows < arraysubstr.Length))  //判断一维数组的长度 
                                 {
-                                    break;
+                                    Array.Resize(ref arraysubstr, Rows + 1);
                                 }
 
                                 // An overshoot under 6 pixels is tolerated and the row keeps every
-                                // character. A larger overshoot drops the last character back into
-                                // the remainder. For example, with a limit of 290, a row measuring
-                                // 294 stays whole, but one measuring 300 loses its last character.
-                                if (size.Width - width < 6)
+                                // character, as does a single character wider than the limit. A
+                                // larger overshoot drops the last character back into the
+                                // remainder. For example, with a limit of 290, a row measuring 294
+                                // stays whole, but one measuring 300 loses its last character.
+                                if (size.Width - width < 6 || length == 1)
                                 {
                                     m_Content = m_Content.Remove(0, length);
                                     arraysubstr[Rows] = substr.Substring(0, substr.Length);
@@ -360,6 +361,7 @@ namespace _ChatPanel.RichTextBoxEX
             // what is drawn.
             int maxcontrolwidth = Width - 10;
             GetSubString(g, maxcontrolwidth);
+            g.Dispose();
 
             // The height is capped at three rows (66 with ItemHeight 22), and the rest is reached
             // by scrolling. In this case rows is left as the caller passed it.
@@ -580,6 +582,7 @@ namespace _ChatPanel.RichTextBoxEX
                     if (chatVScroll.ShouldBeDraw)
                         chatVScroll.ReDrawScroll(g);
                 }
+                MessageContentBrush.Dispose();
             }
             catch (Exception)
             {
