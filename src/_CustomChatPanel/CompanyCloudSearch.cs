@@ -162,10 +162,11 @@ namespace _CustomChatPanel
 
         private void CalutePerColummWidth()
         {
-            // Packs as many MinWidth columns as fit and spreads the leftover pixels so the widths
-            // sum to Width. With Width 400: 3 columns, 13 spare, 4 each plus 1 extra for the first
-            // column, giving 134, 133, 133.
-            OneLineCout = Width / MinWidth;
+            // Packs as many MinWidth columns as fit, at least one, and spreads the leftover pixels
+            // so the widths sum to Width. With Width 400: 3 columns, 13 spare, 4 each plus 1 extra
+            // for the first column, giving 134, 133, 133. A narrower control gets one column of
+            // its own width.
+            OneLineCout = Math.Max(1, Width / MinWidth);
             ColumnWidth = new int[OneLineCout];       //每一列的长度
 
             int MoreWidth = Width - OneLineCout * MinWidth;
@@ -662,7 +663,7 @@ namespace _CustomChatPanel
             public void CopyTo(Array array, int index)
             {
                 if (array == null) throw new ArgumentNullException("array cannot be null");
-                m_arrItem.CopyTo(array, index);
+                if (m_arrItem != null) Array.Copy(m_arrItem, 0, array, index, count);
             }
 
             /// <summary>

@@ -40,12 +40,13 @@ namespace _CustomChatPanel
                 }
             }
             /// <summary>
-            /// Searches the whole backing array, spare slots included. Array.IndexOf throws on a
-            /// null array, so the array must exist before this is called.
+            /// Searches only the live slots, and gives -1 while there is no array.
             /// </summary>
             public int IndexOf(MenuItem11 item)
             {
-                return Array.IndexOf(m_arrItem, item);
+                if (m_arrItem == null)
+                    return -1;
+                return Array.IndexOf(m_arrItem, item, 0, count);
             }
             public void Add(MenuItem11 item)
             {
@@ -141,15 +142,14 @@ namespace _CustomChatPanel
                 return (IndexOf(item) == -1) ? false : true;
             }
             /// <summary>
-            /// Copies the whole backing array, so the destination needs room for its capacity, not
-            /// just Count.
+            /// Copies the Count live entries.
             /// </summary>
             public void CopyTo(Array array, int index)
             {
                 if (array == null)
                     throw new ArgumentNullException(
                         "array cannot be null");
-                m_arrItem.CopyTo(array, index);
+                if (m_arrItem != null) Array.Copy(m_arrItem, 0, array, index, count);
             }
             public MenuItem11 this[int index]
             {
@@ -165,7 +165,11 @@ namespace _CustomChatPanel
                     if (index < 0 || index >= count)
                         throw new IndexOutOfRangeException(
                             "Index was outside the bounds of the array");
+                    if (value == null)
+                        throw new ArgumentNullException("Item cannot be null");
+                    value.OwnerChatListBox = owner;
                     m_arrItem[index] = value;
+                    owner.Invalidate();
                 }
             }
 
@@ -250,7 +254,7 @@ namespace _CustomChatPanel
 
             bool ICollection.IsSynchronized
             {
-                get { return true; }
+                get { return false; }
             }
 
             object ICollection.SyncRoot

@@ -48,6 +48,22 @@ namespace ChatPanelTests
         }
 
         [Fact]
+        public void AControlNarrowerThanOneColumnStacksTheAvatars()
+        {
+            var c = Make(2, 400, new List<CompanyCloudSearch.CloudSearchClickArgs>());
+            c.Width = 100;
+            Host.Paint(c);
+            Assert.Equal(new Rectangle(30, 36, 40, 40), c.Items[0].RectImage);
+            Assert.Equal(new Rectangle(30, 148, 40, 40), c.Items[1].RectImage);
+        }
+
+        [Fact]
+        public void TheItemListWorksWhileEmptyAfterTheLastIsRemovedAndWhenCopied()
+        {
+            Host.CheckList(new CompanyCloudSearch().Items, new CloudSearchItem("a", "甲", null), new CloudSearchItem("b", "乙", null));
+        }
+
+        [Fact]
         public void ClickingAnAvatarRaisesItsIdAndName()
         {
             var events = new List<CompanyCloudSearch.CloudSearchClickArgs>();

@@ -57,6 +57,7 @@ namespace ChatPanelTests
             var c = Make(events, "测试组");
             Host.Paint(c);
             events.Clear();
+            PathExpandItem deepest = c.Items[2];
             string name = null, parent = null, company = null;
             Assert.Equal("d2", c.GetLastDepartment(ref name, ref parent, ref company));
             Assert.Equal(new[] { "测试组", "d1", "co" }, new[] { name, parent, company });
@@ -75,6 +76,21 @@ namespace ChatPanelTests
             Host.Click(c, new Point(190, 90));
             Assert.Empty(events);
             Assert.Equal(2, c.Items.Count);
+
+            // The level clicked away can be opened again.
+            c.Items.Add(deepest);
+            Assert.Equal(3, c.Items.Count);
+            Assert.Equal("d2", c.GetLastDepartment(ref name, ref parent));
+            Host.CheckList(new PathExpandControl().Items, new PathExpandItem("a", "甲", ""), new PathExpandItem("b", "乙", "a"));
+        }
+
+        [Fact]
+        public void ANameOnAControlNarrowerThanOneCharacterGetsARowForEachCharacter()
+        {
+            var c = Make(new List<PathExpandControl.PathExpandClickEventArgs>(), "测试组");
+            c.Width = 30;
+            Host.Finishes(() => Host.Paint(c));
+            Assert.Equal(new[] { "测", "试", "组" }, c.Items[2].m_SubContent);
         }
     }
 }

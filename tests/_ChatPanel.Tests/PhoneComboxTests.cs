@@ -125,6 +125,7 @@ namespace ChatPanelTests
             list.Remove(b);
             Assert.Equal(0, c.Items.Count);
             Assert.Throws<System.ArgumentException>(() => list.Contains("中国"));
+            Host.CheckList(Make(100).Items, new ChatListPhoneItem("甲", "+1", ChatListPhoneItem.ComboxType.Two), new ChatListPhoneItem("乙", "+2", ChatListPhoneItem.ComboxType.Two));
 
             // A row's sub-entries sort among themselves.
             a.SubItems.Add(new ChatListPhoneSubItem("甲", null, "1"));

@@ -42,6 +42,14 @@ namespace ChatPanelTests
             Assert.Equal(LongQuestion, string.Concat(item.Substring));
             var font = new Font("微软雅黑", 14, FontStyle.Regular, GraphicsUnit.Pixel, 134);
             foreach (string row in item.Substring) Assert.True(Host.Width(row, font) <= 300 - 40);
+
+            // With no bullet assigned, the built-in one is drawn and the questions are laid out.
+            var plain = new RelatedIssues();
+            plain.Size = new Size(300, 300);
+            plain.Items.Add(new ChatListReleatedIssuesItem("相关问题"));
+            plain.Items.Add(new ChatListReleatedIssuesItem("怎么注册"));
+            Host.Paint(plain);
+            Assert.Equal(new Rectangle(0, 36, 300, 22), plain.Items[1].Bounds);
         }
 
         [Fact]
@@ -107,6 +115,14 @@ namespace ChatPanelTests
             Host.Paint(c);
             Host.Click(c, new Point(100, 58));
             Assert.Equal(new List<string> { LongQuestion }, clicked);
+
+            // A click on the bar below the slider, beside a question, clicks none.
+            clicked.Clear();
+            Host.Scroll(c).Value = 0;
+            Host.Paint(c);
+            Rectangle bar = Host.Scroll(c).Bounds;
+            Host.Click(c, new Point(bar.X + bar.Width / 2, 58));
+            Assert.Empty(clicked);
         }
 
         [Fact]

@@ -44,7 +44,8 @@ namespace ChatPanelTests
             // Too long for any row: a row of its own, shortened with "...".
             Assert.Equal(new Rectangle(6, 34, 184, 28), c.Items[2].Bounds);
             Assert.EndsWith("...", c.Items[2].ShowContent);
-            Assert.StartsWith(c.Items[2].ShowContent.Substring(0, c.Items[2].ShowContent.Length - 4), longName);
+            Assert.StartsWith(c.Items[2].ShowContent.Substring(0, c.Items[2].ShowContent.Length - 3), longName);
+            Assert.True(Host.Width(c.Items[2].ShowContent, new Font("微软雅黑", 12f, FontStyle.Regular, GraphicsUnit.Pixel, 134)) <= 184 - 9 - 24);
 
             // Hovering and pressing the icon change its image.
             Point icon = Host.Center(c.Items[1].ImageClickRect);
@@ -102,6 +103,8 @@ namespace ChatPanelTests
             c.RemoveItem(new Dictionary<string, bool> { { "4", true }, { "5", false }, { "x", true } });
             c.GetAllItem(ref all);
             Assert.Equal(new List<string> { "g2" }, all);
+
+            Host.CheckList(new SelectedListBox().Items, new SelectedItem("a", "甲", false, null), new SelectedItem("b", "乙", false, null));
         }
 
         [Fact]

@@ -1658,7 +1658,9 @@ namespace _ChatPanel.ChatSet
             }
             public int IndexOf(GroupDetailItem item)
             {
-                return Array.IndexOf(m_arrItem, item);
+                if (m_arrItem == null)
+                    return -1;
+                return Array.IndexOf(m_arrItem, item, 0, count);
             }
             /// <summary>
             /// Items already present (Array.IndexOf, which uses Equals) are silently ignored.
@@ -1753,7 +1755,7 @@ namespace _ChatPanel.ChatSet
             {
                 if (array == null)
                     throw new ArgumentNullException("array cannot be null");
-                m_arrItem.CopyTo(array, index);
+                if (m_arrItem != null) Array.Copy(m_arrItem, 0, array, index, count);
             }
             public GroupDetailItem this[int index]
             {

@@ -134,8 +134,9 @@ namespace _ChatPanel.HaveSelectedItem
 
                         int waa = _maxcontrolwidth - LeftMargin - qingchuwidth;
 
-                        // Stops at the first prefix whose text plus "..." is wider than waa. If
-                        // none is, ShowContent keeps its previous value.
+                        // Stops at the first prefix whose text plus "..." is wider than waa and
+                        // shows the prefix one character shorter, with "...". The whole name plus
+                        // "..." is always wider, so the loop always ends here.
                         for (int qq = 1; qq <= _name.Length; qq++)
                         {
                             string qq11 = _name.Substring(0, qq) + moreqq;
@@ -144,7 +145,7 @@ namespace _ChatPanel.HaveSelectedItem
 
                             if (s1.Width > waa)
                             {
-                                m_showContent = qq11;
+                                m_showContent = _name.Substring(0, qq - 1) + moreqq;
                                 break;
                             }
                         }

@@ -156,12 +156,14 @@ namespace _ChatPanel.HaveSelectedItem
                 Color penColor = Color.FromArgb(Convert.ToInt32("ee", 16), Convert.ToInt32("ee", 16), Convert.ToInt32("ee", 16));
                 System.Drawing.Pen myPen = new System.Drawing.Pen(penColor, 1);
                 g.DrawRectangle(myPen, rectItem);
+                myPen.Dispose();
 
                 float rectItemHeight = g.MeasureString(item.Name, this.FontContent).Height;
 
                 SolidBrush textbrush = new SolidBrush(Color.Black);
                 PointF textloc = new PointF(rectItem.Location.X + this.LeftMargin, rectItem.Location.Y + (ItemHeight - rectItemHeight) / 2);
                 g.DrawString(item.ShowContent, FontContent, textbrush, textloc);
+                textbrush.Dispose();
 
                 // The clear icon is a qingchuwidth square at the right edge of the tag, centred
                 // vertically. With ItemHeight 28 and width 24 it sits 2 pixels below the tag top.
@@ -927,7 +929,7 @@ namespace _ChatPanel.HaveSelectedItem
             {
                 if (array == null)
                     throw new ArgumentNullException("array cannot be null");
-                m_arrItem.CopyTo(array, index);
+                if (m_arrItem != null) Array.Copy(m_arrItem, 0, array, index, count);
             }
 
             /// <summary>

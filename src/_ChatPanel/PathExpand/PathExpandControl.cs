@@ -394,7 +394,7 @@ namespace _ChatPanel.PathExpand
                                 }
 
                                 nameSize = g.MeasureString(items[i].m_SubContent[items[i].m_SubContent.Length - 1], FontContent);
-                                items[i].EndPos = new PointF(rf.Location.X + nameSize.Width, rf.Location.Y + yPos);
+                                items[i].EndPos = new PointF(rf.Location.X + nameSize.Width, rf.Location.Y);
 
                             }
             
@@ -412,6 +412,7 @@ namespace _ChatPanel.PathExpand
                                 Pen mypen1 = new Pen(BrushDefault);
                                 mypen1.Width = 1f;
                                 g.DrawLine(mypen1, new Point(0, ControlHeight - 1), new Point(Width, ControlHeight - 1));
+                                mypen1.Dispose();
                                 }
                         
                             else
@@ -426,6 +427,7 @@ namespace _ChatPanel.PathExpand
                             Height = ControlHeight;
 
                         }
+                        BrushDefault.Dispose();
                     }
 
                 }
@@ -663,7 +665,9 @@ namespace _ChatPanel.PathExpand
 
             public int IndexOf(PathExpandItem item)
             {
-                return Array.IndexOf(m_arrItem, item);
+                if (m_arrItem == null)
+                    return -1;
+                return Array.IndexOf(m_arrItem, item, 0, count);
             }
 
             /// <summary>
@@ -774,7 +778,7 @@ namespace _ChatPanel.PathExpand
             {
                 if (array == null)
                     throw new ArgumentNullException("array cannot be null");
-                m_arrItem.CopyTo(array, index);
+                if (m_arrItem != null) Array.Copy(m_arrItem, 0, array, index, count);
             }
 
             /// <summary>

@@ -177,7 +177,9 @@ namespace _ChatPanel.PathExpand
                 // The starting chunk length is the full width divided by one CJK glyph width,
                 // minus 10, with a minimum of 1. For example, 176 / 13 rounds to 14, giving a
                 // start of 4 characters.
-                SizeF TempSize = g.MeasureString("好", new Font("微软雅黑", 10));
+                Font TempFont = new Font("微软雅黑", 10);
+                SizeF TempSize = g.MeasureString("好", TempFont);
+                TempFont.Dispose();
                 int _falglen = Convert.ToInt32(_maxcontrolwidth / TempSize.Width) - 10;
                 if (_falglen <= 0)
                 {
@@ -197,7 +199,8 @@ namespace _ChatPanel.PathExpand
                         len = OtherSplitString.Length;
                     }
                     // Extends the chunk until it is wider than the full width, then drops its last
-                    // character. At the end of the text, the remainder is taken whole.
+                    // character; a single character wider than the width is kept whole. At the end
+                    // of the text, the remainder is taken whole.
                     while (true)
                     {
                         ss = OtherSplitString.Substring(0, len);
@@ -224,7 +227,7 @@ namespace _ChatPanel.PathExpand
                             continue;
                         }
 
-                        else if (TempSize.Width == _maxcontrolwidth)
+                        else if (TempSize.Width == _maxcontrolwidth || len == 1)
                         {
                             li_SplitString.Add(ss);
                             OtherSplitString = OtherSplitString.Remove(0, len);

@@ -67,9 +67,9 @@ namespace _ChatPanel.RelatedIssues
         private Font QuestionFont = new Font("微软雅黑", 14, FontStyle.Regular, GraphicsUnit.Pixel, ((System.Byte)(134)));
         private int TitleHeight = 36;
         private int QuestionHeight = 22;
-        private Image mQuestionImage1 = null;
-        private Image mQuestionImage2 = null;
-        private Image mQuestionImage3 = null;
+        private Image mQuestionImage1 = Resources.yuan_dian_1;
+        private Image mQuestionImage2 = Resources.yuan_dian_1;
+        private Image mQuestionImage3 = Resources.yuan_dian_1;
         private int LeftMargin = 13;
 
         private ChatListReleatedIssuesItem m_mouseOnItem = null;
@@ -360,8 +360,9 @@ namespace _ChatPanel.RelatedIssues
 
         protected override void OnMouseUp(MouseEventArgs e)
         {
-            // The release that ends a slider drag clicks no question.
-            if (e.Button == MouseButtons.Left && chatVScroll.IsMouseDown)
+            // The release that ends a slider drag, or any release on the scroll bar, clicks no
+            // question.
+            if (e.Button == MouseButtons.Left && chatVScroll.IsMouseDown || chatVScroll.ShouldBeDraw && chatVScroll.Bounds.Contains(e.Location))
             {
                 chatVScroll.IsMouseDown = false;
                 base.OnMouseUp(e);

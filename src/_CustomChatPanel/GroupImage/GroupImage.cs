@@ -647,7 +647,9 @@ namespace _CustomChatPanel.GroupImage
             }
             public int IndexOf(GroupImageItem item)
             {
-                return Array.IndexOf(m_arrItem, item);
+                if (m_arrItem == null)
+                    return -1;
+                return Array.IndexOf(m_arrItem, item, 0, count);
             }
             public void Add(GroupImageItem item)
             {
@@ -733,7 +735,7 @@ namespace _CustomChatPanel.GroupImage
             {
                 if (array == null)
                     throw new ArgumentNullException("array cannot be null");
-                m_arrItem.CopyTo(array, index);
+                if (m_arrItem != null) Array.Copy(m_arrItem, 0, array, index, count);
             }
             public GroupImageItem this[int index]
             {
