@@ -173,6 +173,12 @@ namespace ChatPanelTests
         }
 
         [Fact]
+        public void TheRowListWorksWhileEmptyAfterTheLastIsRemovedAndWhenCopied()
+        {
+            Host.CheckList(new GroupDeatail().Items, new GroupDetailItem("m1", "甲", null, Row.HeadImage, 62), new GroupDetailItem("m2", "乙", null, Row.HeadImage, 62));
+        }
+
+        [Fact]
         public void TheWheelAndTheBarScrollThePanel()
         {
             var events = new List<Args>();

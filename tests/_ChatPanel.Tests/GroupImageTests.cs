@@ -31,9 +31,10 @@ namespace ChatPanelTests
 
             Assert.Equal(new Rectangle(0, 0, 50, 62), c.Items[0].Bounds);
             Assert.Equal(new Rectangle(58, 0, 50, 62), c.Items[1].Bounds);
-            Assert.Equal(new Rectangle(116, 0, 50, 62), c.Items[2].Bounds);
-            Assert.Equal(new Rectangle(0, 69, 50, 62), c.Items[3].Bounds);
-            Assert.Equal(new Rectangle(6, 69, 38, 38), c.Items[3].HeadRect);
+            // A third card would run past the control, so the row wraps.
+            Assert.Equal(new Rectangle(0, 69, 50, 62), c.Items[2].Bounds);
+            Assert.Equal(new Rectangle(58, 69, 50, 62), c.Items[3].Bounds);
+            Assert.Equal(new Rectangle(64, 69, 38, 38), c.Items[3].HeadRect);
             Assert.Equal("n0", c.Items[0].ShowNickContent);
 
             string shown = c.Items[3].ShowNickContent;
@@ -90,6 +91,12 @@ namespace ChatPanelTests
             Host.Click(c, new Point(c.Items[0].Bounds.Right - 6, 35));
             Assert.Equal(GroupImageControl.GroupImageClickType.ClickCard, Assert.Single(events).clicktype);
             Assert.Equal(2, c.Items.Count);
+        }
+
+        [Fact]
+        public void TheCardListWorksWhileEmptyAfterTheLastIsRemovedAndWhenCopied()
+        {
+            Host.CheckList(new GroupImageControl().Items, new GroupImageItem("a", "甲", null), new GroupImageItem("b", "乙", null));
         }
 
         [Fact]

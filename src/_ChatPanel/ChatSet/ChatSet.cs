@@ -360,8 +360,8 @@ namespace _ChatPanel.ChatSet
                     if (items != null && items.Count > 0)
                     {
                         // With those rows the loop ends with rectTem at Y 120 and height 30, so
-                        // the virtual height is 150 - 40 = 110.
-                        chatVScroll.VirtualHeight = rectTem.Bottom - items[0].ListItemHight;                      //计算虚拟高度
+                        // the virtual height is 150 - 30 = 120, the last row's bottom.
+                        chatVScroll.VirtualHeight = rectTem.Bottom - items[items.Count - 1].ListItemHight;                      //计算虚拟高度
                     }
 
                     if (chatVScroll.ShouldBeDraw)//画滚动条
@@ -657,13 +657,13 @@ namespace _ChatPanel.ChatSet
                             //下拉类型点击处理
                             if (ClickImage != null)
                             {
-                                // The row becomes selected only when a handler is attached. Only
-                                // the arrow image area is repainted, not the whole row.
+                                // The row becomes selected only when a handler is attached. The
+                                // whole control is repainted, so the selection moves across rows.
                                 ClickImage(this, new ClickItemEventArgs(item.Bounds, ChatSetClickType.ClickChatSetXiaLa));
                                 //切换状态选中条目
                                 selectItem = item;
                                 //刷新状态
-                                Invalidate(new Rectangle(item.ImageClickRect.X, item.ImageClickRect.Y - chatVScroll.Value, item.ImageClickRect.Width, item.ImageClickRect.Height));
+                                Invalidate();
                             }
                         }
                     }

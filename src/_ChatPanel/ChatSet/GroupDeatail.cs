@@ -140,6 +140,7 @@ namespace _ChatPanel.ChatSet
         public GroupDeatail()
         {
             InitializeComponent();
+            items = new GroupDetailItemCollection(this);
             chatVScroll = new _CustomChatPanel.ChatListVScroll(this);
             this.SetStyle(ControlStyles.ResizeRedraw, true);
             this.SetStyle(ControlStyles.OptimizedDoubleBuffer, true);
@@ -159,6 +160,7 @@ namespace _ChatPanel.ChatSet
             m_IsGuanLiYuan = IsGuanLiYuan1;
             m_IsDepartment = IsDepartment1;
             m_GroupImage = GroupImage1;
+            items = new GroupDetailItemCollection(this);
             chatVScroll = new _CustomChatPanel.ChatListVScroll(this);
             this.SetStyle(ControlStyles.ResizeRedraw, true);
             this.SetStyle(ControlStyles.OptimizedDoubleBuffer, true);
@@ -276,7 +278,7 @@ namespace _ChatPanel.ChatSet
         [DesignerSerializationVisibilityAttribute(DesignerSerializationVisibility.Content)]
         public GroupDetailItemCollection Items
         {
-            // Created on first access. OnPaint treats a null field as an empty list.
+            // The constructors create it, so the mouse handlers find it before any access.
             get
             {
                 if (items == null)
@@ -339,7 +341,8 @@ namespace _ChatPanel.ChatSet
                 {
                     string end = "...";
                     // This loop always returns, because the full text plus "..." is wider still
-                    // than the text alone.
+                    // than the text alone. It shows the prefix one character shorter than the first
+                    // one that is too wide.
                     for (int j = 1; j <= content.Length; j++)
                     {
                         string shortcontent = content.Substring(0, j) + end;
@@ -348,7 +351,7 @@ namespace _ChatPanel.ChatSet
                         if (widthC > maxlength)
                         {
 
-                            ShowContent = shortcontent;
+                            ShowContent = content.Substring(0, j - 1) + end;
                             return ShowContent;
 
                         }

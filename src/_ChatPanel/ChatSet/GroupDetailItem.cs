@@ -427,7 +427,7 @@ namespace _ChatPanel.ChatSet
                                     sf1 = g.MeasureString(temp, font);
 
                                     //如果这个长度正好就是字符串总长度，这意味着这些字符显示时，刚刚只有一行，直接赋值结束
-                                    if (len == text1.Length)
+                                    if (len == text1.Length && (sf1.Width <= _maxcontrolwidth || len == 1))
                                     {
                                         infos[count] = temp;
                                         count++;
@@ -583,6 +583,7 @@ namespace _ChatPanel.ChatSet
                     //如果需要绘制滚动条，那么绘制
                     if (chatVScroll.ShouldBeDraw)
                         chatVScroll.ReDrawScroll(gs);
+                    sb.Dispose();
                 }
                 
 
@@ -666,7 +667,7 @@ namespace _ChatPanel.ChatSet
             {
                 if (chatVScroll.Bounds.Contains(m_ptMousePos))
                 {
-                    if (chatVScroll.SliderBounds.Contains(m_ptMousePos)) chatVScroll.IsMouseOnSlider = true;
+                    chatVScroll.IsMouseOnSlider = chatVScroll.SliderBounds.Contains(m_ptMousePos);
                 }
                 else chatVScroll.ClearAllMouseOn();
             }

@@ -94,9 +94,9 @@ namespace _ChatPanel.RelatedIssues
                     size = g.MeasureString("好", font);
                     // 每一行能显示的最大的字数
                     int maxrowstrnum = Convert.ToInt32(_maxcontrolwidth / size.Width) - 10;
-                    // A zero estimate would make the row-count division fail, so it is raised to
-                    // 1.
-                    if (maxrowstrnum == 0)
+                    // A zero or negative estimate would make the row-count division fail, so it is
+                    // raised to 1.
+                    if (maxrowstrnum <= 0)
                     {
                         maxrowstrnum = 1;
                     }
@@ -127,6 +127,8 @@ namespace _ChatPanel.RelatedIssues
                                 // row without being measured.
                                 try
                                 {
+                                    if (RowNum >= arraysubstr.Length)
+                                        Array.Resize(ref arraysubstr, RowNum + 1);
                                     arraysubstr[RowNum] = substr;
                                     RowNum++;
                                     m_Content = m_Content.Remove(0, length);

@@ -136,6 +136,8 @@ namespace _CustomChatPanel.GroupImage
             Item.HeadRect = new Rectangle(LeftMargin + rectItem.X, rectItem.Top, HeadImageHeight, HeadImageHeight);
 
             g.DrawImage(s,Item.HeadRect);
+            b.Dispose();
+            s.Dispose();
 
 
             if (m_IsGuanLiYuan)
@@ -159,7 +161,7 @@ namespace _CustomChatPanel.GroupImage
 
             }
 
-            sb = new SolidBrush(Color.Black);
+            sb.Color = Color.Black;
             // Name strip below the avatar: full card width, 24 pixels high.
             Rectangle rectName = new Rectangle(new Point(rectItem.X, rectItem.Y + HeadImageHeight), new Size(SizeItem.Width, SizeItem.Height - HeadImageHeight));
             SizeF sizeName = g.MeasureString(Item.NickName, FontNick);
@@ -555,10 +557,10 @@ namespace _CustomChatPanel.GroupImage
                         // Bounds comes from this paint's layout, so hit tests always use the
                         // layout of the last paint.
                         items[i].Bounds = new Rectangle(rectItem.Location, rectItem.Size);
-                        // Moves right while the current card's left edge plus card width and gap
-                        // stays under Width - 9; otherwise a new row starts. Example: at Width 150
-                        // cards go at X 0, 58 and 116, then wrap.
-                        if (rectItem.Location.X + SizeItem.Width + MiddleHorizontalMargin < Width - 9)
+                        // Moves right while the next card's right edge stays under Width - 9;
+                        // otherwise a new row starts. Example: at Width 150 cards go at X 0 and
+                        // 58, then wrap.
+                        if (rectItem.Location.X + SizeItem.Width + MiddleHorizontalMargin + SizeItem.Width < Width - 9)
                         {
                             rectItem.X += (SizeItem.Width + MiddleHorizontalMargin);
                         }
