@@ -77,11 +77,11 @@ namespace _ChatPanel
         /// Splits Width into OneLineCout columns of at least MinWidth and hands out the spare
         /// pixels so the widths sum to Width exactly. Example: Width 400 gives 3 columns and 16
         /// spare pixels. Each column gets 5 and the first also gets the last 1, giving 134, 133,
-        /// 133.
+        /// 133. A control narrower than MinWidth gets one column of its own width.
         /// </summary>
         private void CalutePerColummWidth()
         {
-            this.OneLineCout = base.Width / this.MinWidth;
+            this.OneLineCout = Math.Max(1, base.Width / this.MinWidth);
             this.ColumnWidth = new int[this.OneLineCout];
             int remainder = base.Width - (this.OneLineCout * this.MinWidth);
             int extraCount = remainder % this.OneLineCout;
@@ -175,6 +175,7 @@ namespace _ChatPanel
                 {
                     Image rounded = this.HandleImage(item.HeadImage, Color.White);
                     image = new Bitmap(rounded);
+                    rounded.Dispose();
                     int valBrightness = -20;
                     this.BrightnessP(image, valBrightness);
                 }
@@ -190,6 +191,7 @@ namespace _ChatPanel
                 {
                     Image rounded = this.HandleImage(item.HeadImage, Color.White);
                     image = new Bitmap(rounded);
+                    rounded.Dispose();
                     int valBrightness = 20;
                     this.BrightnessP(image, valBrightness);
                 }
@@ -198,10 +200,12 @@ namespace _ChatPanel
             {
                 Image rounded = this.HandleImage(item.HeadImage, Color.White);
                 image = new Bitmap(rounded);
+                rounded.Dispose();
             }
             if (image != null)
             {
                 g.DrawImage(image, item.ImageRect);
+                image.Dispose();
             }
             for (int i = 0; i < 2; i++)
             {
@@ -215,6 +219,7 @@ namespace _ChatPanel
                     };
                     PointF textPoint = new PointF(rectItem.Location.X + offsetX, (((((rectItem.Location.Y + offsetY) + (i * this.TextHeight)) + this.topmargin) + this.ImageSize.Height) + this.TextTopMargin));
                     g.DrawString(item.ShowContent[i], this.ContentFont, brush, textPoint);
+                    brush.Dispose();
                 }
             }
             item.Bounds = rectItem;

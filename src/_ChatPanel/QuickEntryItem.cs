@@ -87,7 +87,7 @@ namespace _ChatPanel
                     if (width > maxwidth)
                     {
                         string ellipsis = "...";
-                        for (int i = 1; i < rest.Length; i++)
+                        for (int i = 1; i <= rest.Length; i++)
                         {
                             string candidate = rest.Substring(0, i) + ellipsis;
                             width = g.MeasureString(candidate, font).Width;

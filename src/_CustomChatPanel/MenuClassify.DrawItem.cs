@@ -89,7 +89,7 @@ namespace _CustomChatPanel
             //画矩形
             g.FillRectangle(sb, rectItem);
             //画字符
-            g.DrawString(item.MenuTitle, FontFirstMenu, new SolidBrush(fontColor), ptTitle);
+            using (SolidBrush fontBrush = new SolidBrush(fontColor)) g.DrawString(item.MenuTitle, FontFirstMenu, fontBrush, ptTitle);
             //将菜单的区域，更新，用于后续响应
             item.Bounds = new Rectangle(rectItem.Location, rectItem.Size);
         }
@@ -118,7 +118,7 @@ namespace _CustomChatPanel
 
             int offsetY = (int)(rectSubItem.Height - sizeheight) / 2;
             Point ptTitle = new Point(rectSubItem.X + leftmargin, rectSubItem.Y + offsetY);
-            g.DrawString(subItem.SubItemTitle, FontSecondMenu, new SolidBrush(fontColor), ptTitle);
+            using (SolidBrush fontBrush = new SolidBrush(fontColor)) g.DrawString(subItem.SubItemTitle, FontSecondMenu, fontBrush, ptTitle);
             subItem.Bounds = new Rectangle(rectSubItem.Location, rectSubItem.Size);
         }
     }

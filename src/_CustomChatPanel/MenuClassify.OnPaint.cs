@@ -73,8 +73,9 @@ namespace _CustomChatPanel
                             //将一级菜单的栏目的距离的菜单就是为了可以走动
                             for (int j = 0, Len2 = items[i].SubItems.Count; j < Len2; j++)
                             {
-                                // Restores the row height, which compact mode set to zero.
-                                rectSubItem.Height = SecondMenuHeight;
+                                // Restores the row height; compact mode keeps it at zero, so no
+                                // sub-entry is drawn or hit over the tab strip.
+                                rectSubItem.Height = this.Height < 108 ? 0 : SecondMenuHeight;
                                 //二级菜单的显示位置
                                 DrawSubItem(g, items[i].SubItems[j], ref rectSubItem, sb);
                                 Rectangle rectSubx = items[i].SubItems[j].Bounds;
@@ -114,9 +115,9 @@ namespace _CustomChatPanel
                         items[i].Bounds = new Rectangle(rectItem.Location, rectItem.Size);
                         rectItem.Width = firstitemwidth;
                         rectItem.X = rectItem.X + firstitemwidth;
-                        // After the fifth tab (i == 4), the next rectangle gets the remainder
-                        // Width - 4 * firstitemwidth; Width 403 gives 80 per tab and 83 here.
-                        if (i == 4)
+                        // After the fourth tab (i == 3), the fifth rectangle gets the remainder
+                        // Width - 4 * firstitemwidth; Width 403 gives 80 per tab and 83 there.
+                        if (i == 3)
                         {
                             rectItem.Width = Width - 4 * firstitemwidth;
                         }

@@ -52,6 +52,33 @@ namespace ChatPanelTests
 
             Host.Paint(c);
             Assert.Equal(new Rectangle(100, 0, 100, 34), c.Items[1].SubItems[1].Bounds);
+
+            // A compact control shows no sub-entries, so the pointer on a tab hovers and presses
+            // the tab.
+            events.Clear();
+            var compact = Make(events);
+            compact.Height = 40;
+            Host.Paint(compact);
+            Host.Move(compact, Host.Center(compact.Items[1].Bounds));
+            using (var bmp = Host.Paint(compact))
+                Assert.Equal(Color.FromArgb(0xee, 0xee, 0xee).ToArgb(), bmp.GetPixel(compact.Items[1].Bounds.X + 1, 1).ToArgb());
+            Host.Click(compact, Host.Center(compact.Items[1].Bounds));
+            Assert.Equal(MenuClassify.MenuType.First, Assert.Single(events).type);
+            Assert.Equal("B", compact.GetMenuFirstName());
+        }
+
+        [Fact]
+        public void TheTabListWorksWhileEmptyAfterTheLastIsRemovedAndWhenCopied()
+        {
+            var c = new MenuClassify();
+            Host.CheckList(c.Items, new _ChatPanel.MenuClassify.MenuItem11("甲"), new _ChatPanel.MenuClassify.MenuItem11("乙"));
+
+            // A tab put in another's place belongs to the control; null is refused.
+            c.Items.Add(new _ChatPanel.MenuClassify.MenuItem11("甲"));
+            var replacement = new _ChatPanel.MenuClassify.MenuItem11("乙");
+            c.Items[0] = replacement;
+            Assert.Same(c, replacement.OwnerChatListBox);
+            Assert.Throws<System.ArgumentNullException>(() => c.Items[0] = null);
         }
 
         [Fact]

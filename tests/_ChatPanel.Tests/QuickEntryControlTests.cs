@@ -61,6 +61,16 @@ namespace ChatPanelTests
         }
 
         [Fact]
+        public void AControlNarrowerThanOneColumnStacksTheTiles()
+        {
+            var c = Make(2, 400, new List<QuickEntryControl.QuickEntryClickArgs>());
+            c.Width = 100;
+            Host.Paint(c);
+            Assert.Equal(new Rectangle(24, 18, 52, 52), c.Items[0].ImageRect);
+            Assert.Equal(new Rectangle(24, 112 + 18, 52, 52), c.Items[1].ImageRect);
+        }
+
+        [Fact]
         public void PressingAndReleasingOnAnIconSendsTheTilesAction()
         {
             var events = new List<QuickEntryControl.QuickEntryClickArgs>();
