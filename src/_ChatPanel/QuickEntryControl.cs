@@ -232,7 +232,10 @@ namespace _ChatPanel
         private Image HandleImage(Image img, Color col11)
         {
             Image image = (Image) img.Clone();
-            image = ImageOperation.CreateRoundedCorner(image, ImageOperation.RoundRectanglePosition.TopLeft, 1, col11);
+            // An indexed clone comes back as a new 32-bit copy, and the clone is freed.
+            Image corner = ImageOperation.CreateRoundedCorner(image, ImageOperation.RoundRectanglePosition.TopLeft, 1, col11);
+            if (corner != image) image.Dispose();
+            image = corner;
             image = ImageOperation.CreateRoundedCorner(image, ImageOperation.RoundRectanglePosition.TopRight, 1, col11);
             image = ImageOperation.CreateRoundedCorner(image, ImageOperation.RoundRectanglePosition.BottomLeft, 1, col11);
             return ImageOperation.CreateRoundedCorner(image, ImageOperation.RoundRectanglePosition.BottomRight, 1, col11);
