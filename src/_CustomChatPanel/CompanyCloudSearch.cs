@@ -29,7 +29,7 @@ namespace _CustomChatPanel
         private int ContentHeight = 30;
         private int ListHeight = 70;
 
-        private int OneLineCout = 0;
+        private int OneLineCount = 0;
         private Size HeadImageSize = new Size(40, 40);
         private int[] ColumnWidth = null;
 
@@ -160,28 +160,28 @@ namespace _CustomChatPanel
         /// </summary>
         public event ClickVScrollHandler ClickVScroll;
 
-        private void CalutePerColummWidth()
+        private void CalculateColumnWidths()
         {
             // Packs as many MinWidth columns as fit, at least one, and spreads the leftover pixels
             // so the widths sum to Width. With Width 400: 3 columns, 13 spare, 4 each plus 1 extra
             // for the first column, giving 134, 133, 133. A narrower control gets one column of
             // its own width.
-            OneLineCout = Math.Max(1, Width / MinWidth);
-            ColumnWidth = new int[OneLineCout];       //每一列的长度
+            OneLineCount = Math.Max(1, Width / MinWidth);
+            ColumnWidth = new int[OneLineCount];       //每一列的长度
 
-            int MoreWidth = Width - OneLineCout * MinWidth;
+            int MoreWidth = Width - OneLineCount * MinWidth;
 
-            int PerMoreWidth = MoreWidth % OneLineCout;
-            int PerMoreWidth1 = MoreWidth / OneLineCout;
+            int RemainderWidth = MoreWidth % OneLineCount;
+            int PerMoreWidth = MoreWidth / OneLineCount;
 
-            for (int i = 0; i < PerMoreWidth; i++)
+            for (int i = 0; i < RemainderWidth; i++)
             {
-                ColumnWidth[i] = (int)(MinWidth + 1 + PerMoreWidth1);
+                ColumnWidth[i] = MinWidth + 1 + PerMoreWidth;
             }
 
-            for (int i = PerMoreWidth; i < OneLineCout; i++)
+            for (int i = RemainderWidth; i < OneLineCount; i++)
             {
-                ColumnWidth[i] = (int)(MinWidth + PerMoreWidth1);
+                ColumnWidth[i] = MinWidth + PerMoreWidth;
             }
         }
 
@@ -200,11 +200,11 @@ namespace _CustomChatPanel
             g.DrawImage(item.HeadImage, item.RectImage);                
               
             SizeF szeMainTitle = g.MeasureString(item.ShowContent, ContentFont);
-            float f = (rectItem.Width - szeMainTitle.Width) / 2;
+            float offsetX = (rectItem.Width - szeMainTitle.Width) / 2;
             // The caption is centred within a ContentHeight band placed directly under the avatar.
-            float f1 = (ContentHeight - szeMainTitle.Height) / 2;
+            float offsetY = (ContentHeight - szeMainTitle.Height) / 2;
             Brush hBrush = new SolidBrush(Color.Black);
-            PointF hPoint = new PointF((float)(rectItem.Location.X + f), rectItem.Location.Y + f1 + HeadImageSize.Height);
+            PointF hPoint = new PointF(rectItem.Location.X + offsetX, rectItem.Location.Y + offsetY + HeadImageSize.Height);
             g.DrawString(item.ShowContent, ContentFont, hBrush, hPoint);
         }
 
@@ -225,32 +225,32 @@ namespace _CustomChatPanel
                     && items.Count > 0)
                 {
                     //计算每行有几列，每一列宽度是多少
-                    CalutePerColummWidth();
+                    CalculateColumnWidths();
                     //绘制item
-                    Rectangle hUintRect = new Rectangle(0, 0, 0, 0);
+                    Rectangle hUnitRect = new Rectangle(0, 0, 0, 0);
                     for (int i = 0, nCount = items.Count; i < nCount; i++)
                     {
                         if (i == 0)
                         {
-                            hUintRect = new Rectangle(0, FirstMargin, ColumnWidth[0], ListHeight);
+                            hUnitRect = new Rectangle(0, FirstMargin, ColumnWidth[0], ListHeight);
                         }
                        
-                        items[i].Interstring(g, ContentFont, hUintRect.Width);
-                        DrawListItem(g, items[i], hUintRect);
+                        items[i].Interstring(g, ContentFont, hUnitRect.Width);
+                        DrawListItem(g, items[i], hUnitRect);
 
                         // After the last column of a row, the next cell returns to X 0 one row
                         // pitch lower. The pitch is ListHeight + TopMargin = 112, so rows start at
                         // Y 36, 148, 260.
-                        if ((i + 1) % OneLineCout == 0)
+                        if ((i + 1) % OneLineCount == 0)
                         {
-                            hUintRect = new Rectangle(0, hUintRect.Location.Y + hUintRect.Height + TopMargin,            
+                            hUnitRect = new Rectangle(0, hUnitRect.Location.Y + hUnitRect.Height + TopMargin,            
                                 ColumnWidth[0], ListHeight);
                         }
 
                         else
                         {
-                            int nIndex = i % OneLineCout;
-                            hUintRect = new Rectangle(hUintRect.Location.X + ColumnWidth[nIndex], hUintRect.Location.Y,
+                            int nIndex = i % OneLineCount;
+                            hUnitRect = new Rectangle(hUnitRect.Location.X + ColumnWidth[nIndex], hUnitRect.Location.Y,
                                 ColumnWidth[nIndex], ListHeight);       //item的位置
 
                         }
@@ -261,10 +261,10 @@ namespace _CustomChatPanel
                     g.ResetTransform();
                     if (items != null && items.Count > 0)
                     {
-                        // hUintRect is now the slot after the last item, so its bottom sets the
+                        // hUnitRect is now the slot after the last item, so its bottom sets the
                         // scrollable height. With 3 columns and 3 items it is the next row's slot,
                         // Bottom 148 + 70 = 218.
-                        chatVScroll.VirtualHeight = hUintRect.Bottom;     //设置vscroll的虚拟区域的高度
+                        chatVScroll.VirtualHeight = hUnitRect.Bottom;     //设置vscroll的虚拟区域的高度
                     }
 
                     if (chatVScroll.ShouldBeDraw)//绘制滚动条
@@ -404,11 +404,7 @@ namespace _CustomChatPanel
                     //点击头像或名字触发事件
                     if (ClickVScroll != null)
                     {
-                        CloudSearchClickArgs er = null;
-                        
-                        er = new CloudSearchClickArgs(item.ID, item.TitleName);
-                     
-                        ClickVScroll(this, er);
+                        ClickVScroll(this, new CloudSearchClickArgs(item.ID, item.TitleName));
                     }
                 }
             }
@@ -516,9 +512,9 @@ namespace _CustomChatPanel
                     m_arrItem = new CloudSearchItem[Math.Max(elements, 4)];
                 else if (count + elements > m_arrItem.Length)
                 {
-                    CloudSearchItem[] aThingList = new CloudSearchItem[Math.Max(count + elements, m_arrItem.Length * 2)];
-                    m_arrItem.CopyTo(aThingList, 0);
-                    m_arrItem = aThingList;
+                    CloudSearchItem[] newItems = new CloudSearchItem[Math.Max(count + elements, m_arrItem.Length * 2)];
+                    m_arrItem.CopyTo(newItems, 0);
+                    m_arrItem = newItems;
                 }
             }
 
