@@ -35,7 +35,7 @@ namespace _CustomChatPanel
                 // In compact mode the sub-entry rectangle starts at zero size.
                 if (this.Height < 108)
                 {
-                    rectItem = new Rectangle(0, 0, firstitemwidth, 40);
+                    rectItem = new Rectangle(0, 0, firstitemwidth, FirstMenuHeight);
                     rectSubItem = new Rectangle(0, 0, 0, 0);
                 }
                 SolidBrush sb = new SolidBrush(MenuFirstBackColor1);
@@ -51,12 +51,12 @@ namespace _CustomChatPanel
                     // shows MenuFirstBackColor1.
                     if (this.Height < 108)
                     {
-                        g.FillRectangle(sb, new Rectangle(0, 0, this.Width, 40));
+                        g.FillRectangle(sb, new Rectangle(0, 0, this.Width, FirstMenuHeight));
 
                     }
                     else
                     {
-                        g.FillRectangle(sb, new Rectangle(0, 68, this.Width, 40));
+                        g.FillRectangle(sb, new Rectangle(0, 68, this.Width, FirstMenuHeight));
                     }
                     for (int i = 0, Len = items.Count; i < Len; i++)
                     {

@@ -59,26 +59,26 @@ namespace _CustomChatPanel
             // Items creates the collection on first access, so this also makes sure it exists
             // before the adds below.
             this.Items.Clear();
-            int temp = 0;
+            int keyIndex = 0;
             foreach (var menunames in Menufirst1.Keys)
             {
 
                 MenuItem11 item1 = new MenuItem11(menunames);
-                // temp counts the keys already seen, so only the first key's tab gets sub-entries.
-                if (temp == 0)
+                // keyIndex counts the keys already seen, so only the first key's tab gets sub-entries.
+                if (keyIndex == 0)
                 {
                     // A null or empty list leaves the first tab with no sub-entries.
                     if (Secondmenuname != null && Secondmenuname.Count > 0)
                     {
                         for (int j = 0; j < Secondmenuname.Count; j++)
                         {
-                            MenuSubItem11 chatItem = new MenuSubItem11(Secondmenuname[j]);
-                            item1.SubItems.Add(chatItem);
+                            MenuSubItem11 subItem = new MenuSubItem11(Secondmenuname[j]);
+                            item1.SubItems.Add(subItem);
                         }
                     }
                 }
 
-                temp++;
+                keyIndex++;
 
                 this.Items.Add(item1);
             }
@@ -100,74 +100,74 @@ namespace _CustomChatPanel
 
 
             MenuItem11 item1 = new MenuItem11("一级分类");
-            MenuSubItem11 chat1 = new MenuSubItem11("公司信息");
-            item1.SubItems.Add(chat1);
-            chat1 = new MenuSubItem11("二级分类");
-            item1.SubItems.Add(chat1);
-            chat1 = new MenuSubItem11("二级分类");
-            item1.SubItems.Add(chat1);
-            chat1 = new MenuSubItem11("二级分类");
-            item1.SubItems.Add(chat1);
-            chat1 = new MenuSubItem11("二级分类");
-            item1.SubItems.Add(chat1);
-            chat1 = new MenuSubItem11("二级分类");
-            item1.SubItems.Add(chat1);
-            chat1 = new MenuSubItem11("二级分类");
-            item1.SubItems.Add(chat1);
-            chat1 = new MenuSubItem11("二级分类");
-            item1.SubItems.Add(chat1);
+            MenuSubItem11 subItem = new MenuSubItem11("公司信息");
+            item1.SubItems.Add(subItem);
+            subItem = new MenuSubItem11("二级分类");
+            item1.SubItems.Add(subItem);
+            subItem = new MenuSubItem11("二级分类");
+            item1.SubItems.Add(subItem);
+            subItem = new MenuSubItem11("二级分类");
+            item1.SubItems.Add(subItem);
+            subItem = new MenuSubItem11("二级分类");
+            item1.SubItems.Add(subItem);
+            subItem = new MenuSubItem11("二级分类");
+            item1.SubItems.Add(subItem);
+            subItem = new MenuSubItem11("二级分类");
+            item1.SubItems.Add(subItem);
+            subItem = new MenuSubItem11("二级分类");
+            item1.SubItems.Add(subItem);
             this.Items.Add(item1);
 
             //--------------------
             MenuItem11 item2 = new MenuItem11("二级分类22");
-            chat1 = new MenuSubItem11("公司信息");
-            item2.SubItems.Add(chat1);
-            chat1 = new MenuSubItem11("二级分类22");
-            item2.SubItems.Add(chat1);
-            chat1 = new MenuSubItem11("二级分类23");
-            item2.SubItems.Add(chat1);
-            chat1 = new MenuSubItem11("二级分类24");
-            item2.SubItems.Add(chat1);
+            subItem = new MenuSubItem11("公司信息");
+            item2.SubItems.Add(subItem);
+            subItem = new MenuSubItem11("二级分类22");
+            item2.SubItems.Add(subItem);
+            subItem = new MenuSubItem11("二级分类23");
+            item2.SubItems.Add(subItem);
+            subItem = new MenuSubItem11("二级分类24");
+            item2.SubItems.Add(subItem);
             this.Items.Add(item2);
 
             //------------------------
             MenuItem11 item3 = new MenuItem11("一级分类31");
-            chat1 = new MenuSubItem11("公司信息");
-            item3.SubItems.Add(chat1);
-            chat1 = new MenuSubItem11("二级32");
-            item3.SubItems.Add(chat1);
-            chat1 = new MenuSubItem11("二级33");
-            item3.SubItems.Add(chat1);
-            chat1 = new MenuSubItem11("二级34");
-            item3.SubItems.Add(chat1);
+            subItem = new MenuSubItem11("公司信息");
+            item3.SubItems.Add(subItem);
+            subItem = new MenuSubItem11("二级32");
+            item3.SubItems.Add(subItem);
+            subItem = new MenuSubItem11("二级33");
+            item3.SubItems.Add(subItem);
+            subItem = new MenuSubItem11("二级34");
+            item3.SubItems.Add(subItem);
             this.Items.Add(item3);
 
             //--------------------------
             MenuItem11 item4 = new MenuItem11("一级分类41");
-            chat1 = new MenuSubItem11("公司信息");
-            item4.SubItems.Add(chat1);
-            chat1 = new MenuSubItem11("二级42");
-            item4.SubItems.Add(chat1);
-            chat1 = new MenuSubItem11("类43");
-            item4.SubItems.Add(chat1);
-            chat1 = new MenuSubItem11("类44");
-            item4.SubItems.Add(chat1);
-            chat1 = new MenuSubItem11("类45");
-            item4.SubItems.Add(chat1);
+            subItem = new MenuSubItem11("公司信息");
+            item4.SubItems.Add(subItem);
+            subItem = new MenuSubItem11("二级42");
+            item4.SubItems.Add(subItem);
+            subItem = new MenuSubItem11("类43");
+            item4.SubItems.Add(subItem);
+            subItem = new MenuSubItem11("类44");
+            item4.SubItems.Add(subItem);
+            subItem = new MenuSubItem11("类45");
+            item4.SubItems.Add(subItem);
             this.Items.Add(item4);
 
             //-------------------------
             MenuItem11 item5 = new MenuItem11("一级分类51");
-            chat1 = new MenuSubItem11("公司信息");
-            item5.SubItems.Add(chat1);
-            chat1 = new MenuSubItem11("二级52");
-            item5.SubItems.Add(chat1);
-            chat1 = new MenuSubItem11("类53");
-            item5.SubItems.Add(chat1);
-            chat1 = new MenuSubItem11("二级分类54");
-            item5.SubItems.Add(chat1);
-            chat1 = new MenuSubItem11("二级分类55");
-            item5.SubItems.Add(chat1);
+            subItem = new MenuSubItem11("公司信息");
+            item5.SubItems.Add(subItem);
+            subItem = new MenuSubItem11("二级52");
+            item5.SubItems.Add(subItem);
+            subItem = new MenuSubItem11("类53");
+            item5.SubItems.Add(subItem);
+            subItem = new MenuSubItem11("二级分类54");
+            item5.SubItems.Add(subItem);
+            subItem = new MenuSubItem11("二级分类55");
+            item5.SubItems.Add(subItem);
 
             this.Items.Add(item5);
 
@@ -205,8 +205,8 @@ namespace _CustomChatPanel
                         i.SubItems.Clear();
                         for (int j = 0; j < MenuSecondName.Count; j++)
                         {
-                            MenuSubItem11 chatItem = new MenuSubItem11(MenuSecondName[j]);
-                            i.SubItems.Add(chatItem);
+                            MenuSubItem11 subItem = new MenuSubItem11(MenuSecondName[j]);
+                            i.SubItems.Add(subItem);
                         }
                     }
                     break;
