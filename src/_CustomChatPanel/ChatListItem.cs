@@ -229,22 +229,22 @@ namespace _CustomChatPanel
                     // A starting guess of characters per row from one wide glyph, reduced by 10
                     // and never below 1. A width of 400 and a glyph 14 wide give 29 - 10 = 19.
                     // Convert.ToInt32 rounds the float, it does not truncate it.
-                    int _imgaccount = Convert.ToInt32((_maxcontrolwidth) / sizef.Width) - 10;
-                    if (_imgaccount <= 0)
+                    int _rowlength = Convert.ToInt32((_maxcontrolwidth) / sizef.Width) - 10;
+                    if (_rowlength <= 0)
                     {
-                        _imgaccount = 1;
+                        _rowlength = 1;
                     }
                     // The row array gets two spare slots over the estimated row count, and grows
                     // when the rows outrun it. Only the first Rows entries are filled, and any
                     // later slots stay null.
-                    int _newarraylength = Convert.ToInt32(MessageContent.Length / _imgaccount) + 2;
+                    int _newarraylength = MessageContent.Length / _rowlength + 2;
                     message = new string[_newarraylength];
                     string StrTemp = string.Empty;
                     Rows = 0;
                     string sourceString = MessageContent;
                     while (sourceString.Length > 0)
                     {
-                        int _length = (sourceString.Length > _imgaccount) ? _imgaccount : sourceString.Length;
+                        int _length = (sourceString.Length > _rowlength) ? _rowlength : sourceString.Length;
                        
                         // The candidate row grows one character at a time until its measured width
                         // reaches TextWidth or it takes in all of the remaining text.

@@ -144,9 +144,9 @@ namespace _CustomChatPanel
                     m_arrSubItems = new ChatListPhoneSubItem[System.Math.Max(elements, 4)];
                 else if ((elements + count) > m_arrSubItems.Length)
                 {
-                    ChatListPhoneSubItem[] objArray = new ChatListPhoneSubItem[System.Math.Max(m_arrSubItems.Length * 2, elements + count)];
-                    m_arrSubItems.CopyTo(objArray, 0);
-                    m_arrSubItems = objArray;
+                    ChatListPhoneSubItem[] newSubItems = new ChatListPhoneSubItem[System.Math.Max(m_arrSubItems.Length * 2, elements + count)];
+                    m_arrSubItems.CopyTo(newSubItems, 0);
+                    m_arrSubItems = newSubItems;
                 }
             }
             public int IndexOf(ChatListPhoneSubItem subItem)

@@ -169,7 +169,6 @@ namespace _CustomChatPanel
         {
             if (!(obj is ChatListPhoneSubItem))
                 throw new System.NotImplementedException("obj is not ChatListPhoneSubItem");
-            ChatListPhoneSubItem o = obj as ChatListPhoneSubItem;
             return 1;
         }
         #endregion

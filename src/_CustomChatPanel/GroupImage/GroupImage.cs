@@ -129,15 +129,9 @@ namespace _CustomChatPanel.GroupImage
         /// </summary>
         protected virtual void DrawListItem(Graphics g, GroupImageItem Item, Rectangle rectItem, SolidBrush sb)
         {
-            Bitmap b = new Bitmap(Item.HeadImage);
-
-            Image s = (Image)Item.HeadImage.Clone();
-
             Item.HeadRect = new Rectangle(LeftMargin + rectItem.X, rectItem.Top, HeadImageHeight, HeadImageHeight);
 
-            g.DrawImage(s,Item.HeadRect);
-            b.Dispose();
-            s.Dispose();
+            g.DrawImage(Item.HeadImage,Item.HeadRect);
 
 
             if (m_IsGuanLiYuan)
@@ -180,22 +174,22 @@ namespace _CustomChatPanel.GroupImage
             else
             {
                 string txt = "...";
-                SizeF tmp = g.MeasureString(txt, FontNick);
-                string str1 = "";
+                SizeF ellipsisSize = g.MeasureString(txt, FontNick);
+                string prefix = "";
 
                 // Grows a prefix one character at a time and stops at the first one that leaves no
                 // room for the ellipsis. txt keeps the last prefix that fitted.
                 for (int i = 0; i < Item.NickName.Length; i++)
                 {
-                    str1 += Item.NickName[i].ToString();
+                    prefix += Item.NickName[i].ToString();
 
-                    sizeName = g.MeasureString(str1, FontNick);
+                    sizeName = g.MeasureString(prefix, FontNick);
 
-                    if (sizeName.Width > rectName.Width - tmp.Width)
+                    if (sizeName.Width > rectName.Width - ellipsisSize.Width)
                     {
                         break;
                     }
-                    txt = str1;
+                    txt = prefix;
                 }
 
                 Item.ShowNickContent = txt + "...";
@@ -220,7 +214,7 @@ namespace _CustomChatPanel.GroupImage
         {
             // Each wheel notch scrolls one eighth of the virtual height, whatever the size of
             // Delta. Example: a virtual height of 800 scrolls 100 pixels per notch.
-            int wheelDist = Convert.ToInt32(chatVScroll.VirtualHeight / 8);
+            int wheelDist = chatVScroll.VirtualHeight / 8;
             if (e.Delta > 0) chatVScroll.Value -= wheelDist;
             if (e.Delta < 0) chatVScroll.Value += wheelDist;
             this.Invalidate();
@@ -642,9 +636,9 @@ namespace _CustomChatPanel.GroupImage
                     m_arrItem = new GroupImageItem[Math.Max(elements, 4)];
                 else if ((count + elements) > m_arrItem.Length)
                 {
-                    GroupImageItem[] objArray = new GroupImageItem[Math.Max(count + elements, m_arrItem.Length * 2)];
-                    m_arrItem.CopyTo(objArray, 0);
-                    m_arrItem = objArray;
+                    GroupImageItem[] newItems = new GroupImageItem[Math.Max(count + elements, m_arrItem.Length * 2)];
+                    m_arrItem.CopyTo(newItems, 0);
+                    m_arrItem = newItems;
                 }
             }
             public int IndexOf(GroupImageItem item)
