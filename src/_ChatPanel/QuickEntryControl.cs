@@ -24,14 +24,14 @@ namespace _ChatPanel
         /// <summary>
         /// Text colour while hovering. Pressed text uses ColorFont3 and resting text is black.
         /// </summary>
-        private Color ColorFont2 = Color.FromArgb(Convert.ToInt32("55", 0x10), Convert.ToInt32("55", 0x10), Convert.ToInt32("55", 0x10));
-        private Color ColorFont3 = Color.FromArgb(Convert.ToInt32("77", 0x10), Convert.ToInt32("77", 0x10), Convert.ToInt32("77", 0x10));
+        private Color ColorFont2 = Color.FromArgb(Convert.ToInt32("55", 16), Convert.ToInt32("55", 16), Convert.ToInt32("55", 16));
+        private Color ColorFont3 = Color.FromArgb(Convert.ToInt32("77", 16), Convert.ToInt32("77", 16), Convert.ToInt32("77", 16));
         // Blank placeholders of the icon size for the missing hover and pressed art of default tiles.
-        private Image DefaultImageState2 = new Bitmap(0x34, 0x34);
-        private Image DefaultImageState3 = new Bitmap(0x34, 0x34);
+        private Image DefaultImageState2 = new Bitmap(52, 52);
+        private Image DefaultImageState3 = new Bitmap(52, 52);
         private int[] ColumnWidth = null;
         private ChatListItemCollection items;
-        private QuickEntryItem m_mouseDowntem = null;
+        private QuickEntryItem m_mouseDownItem = null;
         private QuickEntryItem m_mouseOnItem = null;
         /// <summary>
         /// Last pointer position seen by OnMouseMove, shifted into content coordinates once the
@@ -49,11 +49,11 @@ namespace _ChatPanel
         /// </summary>
         private int MaxWidth = 100;
         private int MinWidth = 128;
-        private int OneLineCout = 0;
-        private Size ImageSize = new Size(0x34, 0x34);
-        private int TextHeight = 0x10;
+        private int OneLineCount = 0;
+        private Size ImageSize = new Size(52, 52);
+        private int TextHeight = 16;
         private int TextTopMargin = 10;
-        private int topmargin = 0x12;
+        private int topmargin = 18;
 
         public QuickEntryControl()
         {
@@ -74,23 +74,23 @@ namespace _ChatPanel
         }
 
         /// <summary>
-        /// Splits Width into OneLineCout columns of at least MinWidth and hands out the spare
+        /// Splits Width into OneLineCount columns of at least MinWidth and hands out the spare
         /// pixels so the widths sum to Width exactly. Example: Width 400 gives 3 columns and 16
         /// spare pixels. Each column gets 5 and the first also gets the last 1, giving 134, 133,
         /// 133. A control narrower than MinWidth gets one column of its own width.
         /// </summary>
-        private void CalutePerColummWidth()
+        private void CalculateColumnWidths()
         {
-            this.OneLineCout = Math.Max(1, base.Width / this.MinWidth);
-            this.ColumnWidth = new int[this.OneLineCout];
-            int remainder = base.Width - (this.OneLineCout * this.MinWidth);
-            int extraCount = remainder % this.OneLineCout;
-            int extraEach = remainder / this.OneLineCout;
+            this.OneLineCount = Math.Max(1, base.Width / this.MinWidth);
+            this.ColumnWidth = new int[this.OneLineCount];
+            int remainder = base.Width - (this.OneLineCount * this.MinWidth);
+            int extraCount = remainder % this.OneLineCount;
+            int extraEach = remainder / this.OneLineCount;
             for (int i = 0; i < extraCount; i++)
             {
                 this.ColumnWidth[i] = this.MinWidth + extraEach + 1;
             }
-            for (int j = extraCount; j < this.OneLineCout; j++)
+            for (int j = extraCount; j < this.OneLineCount; j++)
             {
                 this.ColumnWidth[j] = this.MinWidth + extraEach;
             }
@@ -102,10 +102,10 @@ namespace _ChatPanel
         /// </summary>
         private void ClearItemMouseDown()
         {
-            if (this.m_mouseDowntem != null)
+            if (this.m_mouseDownItem != null)
             {
-                base.Invalidate(new Rectangle(this.m_mouseDowntem.Bounds.X, this.m_mouseDowntem.Bounds.Y - this.chatVScroll.Value, this.m_mouseDowntem.Bounds.Width, this.m_mouseDowntem.Bounds.Height));
-                this.m_mouseDowntem = null;
+                base.Invalidate(new Rectangle(this.m_mouseDownItem.Bounds.X, this.m_mouseDownItem.Bounds.Y - this.chatVScroll.Value, this.m_mouseDownItem.Bounds.Width, this.m_mouseDownItem.Bounds.Height));
+                this.m_mouseDownItem = null;
             }
         }
 
@@ -126,7 +126,7 @@ namespace _ChatPanel
         /// keeps alpha. Example: +20 turns 250 into 255, and -20 turns 10 into 0. Callers pass a
         /// fresh Bitmap copy for this reason.
         /// </summary>
-        private void BrightnessP(Bitmap bitmap, int valBrightness)
+        private void AdjustBrightness(Bitmap bitmap, int valBrightness)
         {
             for (int y = 0; y < bitmap.Height; y++)
             {
@@ -162,7 +162,7 @@ namespace _ChatPanel
             Color color = Color.Black;
             // Pressed wins over hover. Pressed icons are darkened by 20 and hovered ones
             // brightened by 20.
-            if (item.Equals(this.m_mouseDowntem))
+            if (item.Equals(this.m_mouseDownItem))
             {
                 color = this.ColorFont3;
                 // Default-image tiles switch to the state images only when hovered or pressed. At
@@ -173,11 +173,10 @@ namespace _ChatPanel
                 }
                 else
                 {
-                    Image rounded = this.HandleImage(item.HeadImage, Color.White);
+                    Image rounded = this.RoundCorners(item.HeadImage, Color.White);
                     image = new Bitmap(rounded);
                     rounded.Dispose();
-                    int valBrightness = -20;
-                    this.BrightnessP(image, valBrightness);
+                    this.AdjustBrightness(image, -20);
                 }
             }
             else if (item.Equals(this.m_mouseOnItem))
@@ -189,16 +188,15 @@ namespace _ChatPanel
                 }
                 else
                 {
-                    Image rounded = this.HandleImage(item.HeadImage, Color.White);
+                    Image rounded = this.RoundCorners(item.HeadImage, Color.White);
                     image = new Bitmap(rounded);
                     rounded.Dispose();
-                    int valBrightness = 20;
-                    this.BrightnessP(image, valBrightness);
+                    this.AdjustBrightness(image, 20);
                 }
             }
             else
             {
-                Image rounded = this.HandleImage(item.HeadImage, Color.White);
+                Image rounded = this.RoundCorners(item.HeadImage, Color.White);
                 image = new Bitmap(rounded);
                 rounded.Dispose();
             }
@@ -214,10 +212,8 @@ namespace _ChatPanel
                     SizeF textSize = g.MeasureString(item.ShowContent[i], this.ContentFont);
                     float offsetX = (rectItem.Width - textSize.Width) / 2f;
                     float offsetY = (this.TextHeight - textSize.Height) / 2f;
-                    SolidBrush brush = new SolidBrush(Color.Black) {
-                        Color = color
-                    };
-                    PointF textPoint = new PointF(rectItem.Location.X + offsetX, (((((rectItem.Location.Y + offsetY) + (i * this.TextHeight)) + this.topmargin) + this.ImageSize.Height) + this.TextTopMargin));
+                    SolidBrush brush = new SolidBrush(color);
+                    PointF textPoint = new PointF(rectItem.Location.X + offsetX, rectItem.Location.Y + offsetY + i * this.TextHeight + this.topmargin + this.ImageSize.Height + this.TextTopMargin);
                     g.DrawString(item.ShowContent[i], this.ContentFont, brush, textPoint);
                     brush.Dispose();
                 }
@@ -229,16 +225,16 @@ namespace _ChatPanel
         /// Applies the four corner passes in turn to a clone, so item.HeadImage itself is never
         /// handed to CreateRoundedCorner.
         /// </summary>
-        private Image HandleImage(Image img, Color col11)
+        private Image RoundCorners(Image img, Color cornerColor)
         {
             Image image = (Image) img.Clone();
             // An indexed clone comes back as a new 32-bit copy, and the clone is freed.
-            Image corner = ImageOperation.CreateRoundedCorner(image, ImageOperation.RoundRectanglePosition.TopLeft, 1, col11);
+            Image corner = ImageOperation.CreateRoundedCorner(image, ImageOperation.RoundRectanglePosition.TopLeft, 1, cornerColor);
             if (corner != image) image.Dispose();
             image = corner;
-            image = ImageOperation.CreateRoundedCorner(image, ImageOperation.RoundRectanglePosition.TopRight, 1, col11);
-            image = ImageOperation.CreateRoundedCorner(image, ImageOperation.RoundRectanglePosition.BottomLeft, 1, col11);
-            return ImageOperation.CreateRoundedCorner(image, ImageOperation.RoundRectanglePosition.BottomRight, 1, col11);
+            image = ImageOperation.CreateRoundedCorner(image, ImageOperation.RoundRectanglePosition.TopRight, 1, cornerColor);
+            image = ImageOperation.CreateRoundedCorner(image, ImageOperation.RoundRectanglePosition.BottomLeft, 1, cornerColor);
+            return ImageOperation.CreateRoundedCorner(image, ImageOperation.RoundRectanglePosition.BottomRight, 1, cornerColor);
         }
 
         private void InitializeComponent()
@@ -280,7 +276,7 @@ namespace _ChatPanel
                         if (item.ImageRect.Contains(point))
                         {
                             this.ClearItemMouseDown();
-                            this.m_mouseDowntem = item;
+                            this.m_mouseDownItem = item;
                             base.Invalidate(new Rectangle(item.Bounds.X, item.Bounds.Y - this.chatVScroll.Value, item.Bounds.Width, item.Bounds.Height));
                             return;
                         }
@@ -379,15 +375,14 @@ namespace _ChatPanel
                         continue;
                     }
                     // Tested against the last move position rather than e.Location. The pressed
-                    // tile must still match, because moving off it cleared m_mouseDowntem.
+                    // tile must still match, because moving off it cleared m_mouseDownItem.
                     if (item.ImageRect.Contains(this.m_ptMousePos))
                     {
-                        if ((item.Equals(this.m_mouseDowntem) && (this.ClickSend != null)))
+                        if (item.Equals(this.m_mouseDownItem) && this.ClickSend != null)
                         {
                             // Arguments follow the constructor order: URL, module id, menu type,
                             // then menu flag.
-                            QuickEntryClickArgs e2 = new QuickEntryClickArgs(item.ClickType, item.MenuUrl, item.ModuleId, item.MenuType, item.IsMenu);
-                            this.ClickSend(this, e2);
+                            this.ClickSend(this, new QuickEntryClickArgs(item.ClickType, item.MenuUrl, item.ModuleId, item.MenuType, item.IsMenu));
                         }
                         // Runs even with no subscribers, so the tile returns to its resting look.
                         this.ClearItemMouseDown();
@@ -434,11 +429,11 @@ namespace _ChatPanel
                 Graphics graphics = e.Graphics;
                 // Items are drawn in content coordinates, and shifting by the scroll value brings
                 // the visible slice into view.
-                graphics.TranslateTransform(0f, -((float) this.chatVScroll.Value));
+                graphics.TranslateTransform(0f, -this.chatVScroll.Value);
                 if ((this.items != null) && (this.items.Count > 0))
                 {
                     // Recomputed on every paint because Width may have changed since the last one.
-                    this.CalutePerColummWidth();
+                    this.CalculateColumnWidths();
                     Rectangle rectItem = new Rectangle(0, 0, 0, 0);
                     int i = 0;
                     int count = this.items.Count;
@@ -453,13 +448,13 @@ namespace _ChatPanel
                         this.DrawListItem(graphics, this.items[i], rectItem);
                         // After the last column the next slot starts a new row at X 0. Otherwise
                         // it moves right by the width of the column just filled.
-                        if (((i + 1) % this.OneLineCout) == 0)
+                        if (((i + 1) % this.OneLineCount) == 0)
                         {
                             rectItem = new Rectangle(0, rectItem.Location.Y + rectItem.Height, this.ColumnWidth[0], this.ListHeight);
                         }
                         else
                         {
-                            int index = i % this.OneLineCout;
+                            int index = i % this.OneLineCount;
                             rectItem = new Rectangle(rectItem.Location.X + this.ColumnWidth[index], rectItem.Location.Y, this.ColumnWidth[index], this.ListHeight);
                         }
                         i++;
