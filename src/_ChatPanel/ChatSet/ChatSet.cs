@@ -238,10 +238,9 @@ namespace _ChatPanel.ChatSet
         /// <param name="g">画板</param>
         /// <param name="item">预绘制列表项</param>
         /// <param name="rectItem">列表项矩形范围</param>
-        protected virtual void DrawListItem(Graphics g, ChatSetItem item, Rectangle rectItem,int LeftMargin11,int imagesize,int rightmargin)
+        protected virtual void DrawListItem(Graphics g, ChatSetItem item, Rectangle rectItem,int leftmargin,int imagesize,int rightmargin)
         {
-            Color temColor = Color.FromArgb(Convert.ToInt32("AA", 16), Convert.ToInt32("AA", 16), Convert.ToInt32("AA", 16));
-            SolidBrush sb = new SolidBrush(temColor);         //申请绘制矩形
+            SolidBrush sb = new SolidBrush(Color.FromArgb(Convert.ToInt32("AA", 16), Convert.ToInt32("AA", 16), Convert.ToInt32("AA", 16)));         //申请绘制矩形
 
             if (item.ItemState == ChatSetItem.ChatSetListItemState.XiaLaKuang)//判断状态 实现背景色
             {
@@ -267,7 +266,7 @@ namespace _ChatPanel.ChatSet
             }
 
             SizeF contentSize = g.MeasureString(item.text, item.ContentFont);            //绘制字符串
-            PointF contentPoint = new PointF(LeftMargin11, rectItem.Location.Y + (rectItem.Height - contentSize.Height) / 2);
+            PointF contentPoint = new PointF(leftmargin, rectItem.Location.Y + (rectItem.Height - contentSize.Height) / 2);
             sb = new SolidBrush(item.col);         //申请绘制矩形
             if (item.ItemState == ChatSetItem.ChatSetListItemState.XiaLaKuang)
             {
@@ -322,7 +321,7 @@ namespace _ChatPanel.ChatSet
             g.TranslateTransform(0, (-chatVScroll.Value));              //虚拟坐标 
             if (items != null && items.Count > 0)
             {
-                Rectangle rectTem = new Rectangle(0, 0, Width, items[0].ListItemHight);
+                Rectangle rectItem = new Rectangle(0, 0, Width, items[0].ListItemHight);
                 // Any exception while drawing rows is swallowed, so base.OnPaint below still runs.
                 try
                 {
@@ -333,24 +332,24 @@ namespace _ChatPanel.ChatSet
                             // The first row is laid out with left margin 13 and right margin 6,
                             // the rest with 50 and 50. The imagesize argument is overwritten from
                             // the image width for Check rows and unused for drop-down rows.
-                            DrawListItem(g, items[i], rectTem,13,30,6);
+                            DrawListItem(g, items[i], rectItem,13,30,6);
                         }
                         else
                         {
-                            DrawListItem(g, items[i], rectTem,50,18,50);
+                            DrawListItem(g, items[i], rectItem,LeftMargin,18,50);
                         }
                         if (i < items.Count - 1)
                         {
                             // The next row starts below this one plus its own top margin. Rows 40,
                             // 30 and 30 high, each with top margin 10, lie at 0, 50 and 90.
-                            rectTem.Y = rectTem.Bottom + items[i + 1].topmargin;                 //下移一行          
-                            rectTem.Height = items[i + 1].ListItemHight;
+                            rectItem.Y = rectItem.Bottom + items[i + 1].topmargin;                 //下移一行          
+                            rectItem.Height = items[i + 1].ListItemHight;
                         }
                         else
                         {
                             //最后一个处理
-                            rectTem.Height = items[i].ListItemHight;
-                            rectTem.Y = rectTem.Bottom;
+                            rectItem.Height = items[i].ListItemHight;
+                            rectItem.Y = rectItem.Bottom;
                         }
                     }
                     // The scrollbar is drawn after the reset, so it stays fixed in client
@@ -359,9 +358,9 @@ namespace _ChatPanel.ChatSet
 
                     if (items != null && items.Count > 0)
                     {
-                        // With those rows the loop ends with rectTem at Y 120 and height 30, so
+                        // With those rows the loop ends with rectItem at Y 120 and height 30, so
                         // the virtual height is 150 - 30 = 120, the last row's bottom.
-                        chatVScroll.VirtualHeight = rectTem.Bottom - items[items.Count - 1].ListItemHight;                      //计算虚拟高度
+                        chatVScroll.VirtualHeight = rectItem.Bottom - items[items.Count - 1].ListItemHight;                      //计算虚拟高度
                     }
 
                     if (chatVScroll.ShouldBeDraw)//画滚动条
@@ -473,7 +472,7 @@ namespace _ChatPanel.ChatSet
                             if (items[i].Equals(m_mouseOnItem))
                             {
                                 //重绘
-                                bool bnedinvalidate = false;
+                                bool needInvalidate = false;
                                 if (items[i].ItemState == ChatSetItem.ChatSetListItemState.Check)
                                 {
                                     #region check 处理
@@ -483,15 +482,15 @@ namespace _ChatPanel.ChatSet
                                     {
                                         items[i].ImageClick = m_SlectedStatus1;
                                         items[i].Selectedstate = 1;
-                                        bnedinvalidate = true;
+                                        needInvalidate = true;
                                     }
                                     if (items[i].Selectedstate == 5)
                                     {
                                         items[i].Selectedstate = 4;
                                         items[i].ImageClick = m_SlectedStatus4;
-                                        bnedinvalidate = true;
+                                        needInvalidate = true;
                                     }
-                                    if (bnedinvalidate)
+                                    if (needInvalidate)
                                     {
                                         Invalidate(new Rectangle(items[i].ImageClickRect.X, items[i].ImageClickRect.Y - chatVScroll.Value, items[i].ImageClickRect.Width,
                                         items[i].ImageClickRect.Height));
@@ -609,31 +608,31 @@ namespace _ChatPanel.ChatSet
                               if (ClickImage != null)
                               {
                                 //保存条目的变量
-                                ClickItemEventArgs eee = new ClickItemEventArgs(new Rectangle(0, 0, 0, 0), ChatSetClickType.NotDisturb);
-                                string messageTem = "";
+                                ClickItemEventArgs args = new ClickItemEventArgs(new Rectangle(0, 0, 0, 0), ChatSetClickType.NotDisturb);
+                                string settingName = "";
                                   // The event type is chosen by exact row text. For any other
-                                  // text, messageTem stays empty and the type stays NotDisturb.
+                                  // text, settingName stays empty and the type stays NotDisturb.
                                   // GetSetInfo then leaves Setpara at "0" unless some Check row
                                   // has empty text.
                                   if (item.text == "聊天置顶")
                                   {
-                                       eee.clicktye = ChatSetClickType.ChatTopper;
-                                       messageTem = "聊天置顶";
+                                       args.clicktye = ChatSetClickType.ChatTopper;
+                                       settingName = "聊天置顶";
                                   }
                                   else if (item.text == "消息免打扰")
                                   {
-                                      eee.clicktye = ChatSetClickType.NotDisturb;
-                                      messageTem = "消息免打扰";
+                                      args.clicktye = ChatSetClickType.NotDisturb;
+                                      settingName = "消息免打扰";
                                   }
                                   else if (item.text == "向对方显示手机号")
                                   {
-                                      eee.clicktye = ChatSetClickType.ShowPhone;
-                                      messageTem = "向对方显示手机号";
+                                      args.clicktye = ChatSetClickType.ShowPhone;
+                                      settingName = "向对方显示手机号";
                                   }
                                   //给隐藏参数赋值
-                                  GetSetInfo(messageTem, ref eee.Setpara);
+                                  GetSetInfo(settingName, ref args.Setpara);
                                 //触发事件回调
-                                ClickImage(this,eee);
+                                ClickImage(this,args);
                            }
                         }
                         else if (item.ItemState == ChatSetItem.ChatSetListItemState.Title)                 //关闭按钮点击
