@@ -363,75 +363,74 @@ namespace _ChatPanel.ChatSet
             int count = 0;
             // Each '\n' starts a new line. Lines narrower than the width are kept whole. Only
             // wider ones are cut into pieces.
-            String[] text = content.Split(new char[] { '\n' });
-            string text2 = ""; //分割后的文本
+            String[] lines = content.Split(new char[] { '\n' });
+            string line = ""; //分割后的文本
             List<string> listcollect = new List<string>();
             int realwidth = 0;
 
-            if (text == null)
+            if (lines == null)
                 return 0;
 
-            for (int i = 0; i < text.Length; i++)
+            for (int i = 0; i < lines.Length; i++)
             {
-                text2 = text[i];
+                line = lines[i];
                 System.Drawing.SizeF sf1 = new System.Drawing.SizeF(0, 0);
                 // An empty line still takes a row, so blank lines in the notice keep their
                 // vertical space.
-                if (string.IsNullOrEmpty(text2))
+                if (string.IsNullOrEmpty(line))
                 {
                     listcollect.Add("");
 
                 }
                 else
                 {
-                    sf1 = g.MeasureString(text2, font);
+                    sf1 = g.MeasureString(line, font);
 
                     if (sf1.Width < _maxcontrolwidth)
                     {
-                        int tt = System.Convert.ToInt32(sf1.Width);
-                        if (tt > realwidth)
-                            realwidth = tt;
-                        listcollect.Add(text2);
+                        int lineWidth = System.Convert.ToInt32(sf1.Width);
+                        if (lineWidth > realwidth)
+                            realwidth = lineWidth;
+                        listcollect.Add(line);
                     }
                     else
                     {
 
                         sf1 = g.MeasureString("好", font);
                         //计算出一行显示多少字符
-                        int rowLen = Convert.ToInt32(_maxcontrolwidth / (float)sf1.Width) - 10;
+                        int rowLen = Convert.ToInt32(_maxcontrolwidth / sf1.Width) - 10;
                         if (rowLen <= 0)
                             rowLen = 1;
 
 
                         //计算一共拆分几行  每一行都不超过当前控件的宽度
-                        int controlLen = Convert.ToInt32(content.Length / rowLen) + 2;
+                        int controlLen = content.Length / rowLen + 2;
 
                         string[] infos = new string[controlLen];
-                        int iii = 0;
-                        string temp = string.Empty;
+                        string row = string.Empty;
                         // The count restarts for each over-wide line because every such line fills
                         // its own fresh infos array.
                         count = 0;
 
-                        string text1 = text2;
-                            while (text1.Length > 0)
+                        string rest = line;
+                            while (rest.Length > 0)
                             {
-                                int len = text1.Length > rowLen ? rowLen : text1.Length;
+                                int len = rest.Length > rowLen ? rowLen : rest.Length;
 
                                 while (true)
                                 {
                                     //一开始 先静态获取 截取的文本文字
-                                    temp = text1.Substring(0, len);
+                                    row = rest.Substring(0, len);
 
                                     //再计算这些文字有多宽
-                                    sf1 = g.MeasureString(temp, font);
+                                    sf1 = g.MeasureString(row, font);
 
                                     //如果这个长度正好就是字符串总长度，这意味着这些字符显示时，刚刚只有一行，直接赋值结束
-                                    if (len == text1.Length && (sf1.Width <= _maxcontrolwidth || len == 1))
+                                    if (len == rest.Length && (sf1.Width <= _maxcontrolwidth || len == 1))
                                     {
-                                        infos[count] = temp;
+                                        infos[count] = row;
                                         count++;
-                                        text1 = text1.Remove(0, len);
+                                        rest = rest.Remove(0, len);
                                         break;
                                     }
 
@@ -446,22 +445,20 @@ namespace _ChatPanel.ChatSet
                                         //也许+1后的文本 刚好可以放到当前行，因为宽度正好一样
                                         if (sf1.Width == _maxcontrolwidth)
                                         {
-                                            infos[count] = temp;
+                                            infos[count] = row;
                                             count++;
-                                            text1 = text1.Remove(0, len);
+                                            rest = rest.Remove(0, len);
                                             break;
                                         }
                                         //没办法，+1后的文本 宽度比控件的宽度大，那么我们-1，就是刚开始的静态文本 是刚好可以放到当前行的
                                         else
                                         {
                                             //从总长度的文本里 剔除当前行，这时 总文本的内容 就成了 应该放到下一行的内容了
-                                            text1 = text1.Remove(0, len - 1);
+                                            rest = rest.Remove(0, len - 1);
 
                                             //去掉测试成功后， +1的文本 的最后那个测试字符  然后赋值给数组 
-                                            infos[count] = temp.Substring(0, temp.Length - 1);
+                                            infos[count] = row.Substring(0, row.Length - 1);
                                             count++;
-
-                                            iii = iii + len - 1;
                                             break;
                                         }
                                     }
@@ -481,7 +478,7 @@ namespace _ChatPanel.ChatSet
             }
 
             count = listcollect.Count;
-            string[] tempary = listcollect.ToArray();
+            string[] rows = listcollect.ToArray();
 
             // The pieces go into the field that OnPaint draws from, so this call must come before
             // that field is read. The return value is the number of rows.
@@ -489,13 +486,13 @@ namespace _ChatPanel.ChatSet
             {
                 SubstringTitle = null;
                 SubstringTitle = new string[count];
-                Array.Copy(tempary, 0, SubstringTitle, 0, count);
+                Array.Copy(rows, 0, SubstringTitle, 0, count);
             }
             else
             {
                 SubstringContent = null;
                 SubstringContent = new string[count];
-                Array.Copy(tempary, 0, SubstringContent, 0, count);
+                Array.Copy(rows, 0, SubstringContent, 0, count);
             }
 
             return count;
@@ -529,7 +526,7 @@ namespace _ChatPanel.ChatSet
                     System.Drawing.Graphics gs = e.Graphics;
                     // Shifts all text up by the scroll value, so the text is laid out in
                     // full-height coordinates.
-                    gs.TranslateTransform(0f, (float)(-(float)chatVScroll.Value));
+                    gs.TranslateTransform(0f, -chatVScroll.Value);
 
                     SolidBrush sb = new SolidBrush(ColorTitle);
                     Rectangle backImg = new Rectangle(0, 0, this.Width, this.ListHeight);
@@ -551,7 +548,7 @@ namespace _ChatPanel.ChatSet
                             System.Drawing.SizeF sf = gs.MeasureString(this.SubstringTitle[i], this.FontTitle);
                             // Centers each line in its ListHeight row. Text 17px tall in a 24px
                             // row starts 3.5px below the row top.
-                            pf1 = new PointF(LeftMargin, (float)(pf.Y + i * this.ListHeight + (this.ListHeight - sf.Height) / 2));
+                            pf1 = new PointF(LeftMargin, pf.Y + i * this.ListHeight + (this.ListHeight - sf.Height) / 2);
                             gs.DrawString(this.SubstringTitle[i], this.FontTitle, sb, pf1);
                         }
                     }
@@ -569,7 +566,7 @@ namespace _ChatPanel.ChatSet
                         for (int i = 0; i < SubstringContent.Length; i++)
                         {
                             System.Drawing.SizeF sf = gs.MeasureString(this.SubstringContent[i], this.FontContent);
-                            pf1 = new PointF(LeftMargin, (float)(pf.Y + i * this.ListHeight + (this.ListHeight - sf.Height) / 2));
+                            pf1 = new PointF(LeftMargin, pf.Y + i * this.ListHeight + (this.ListHeight - sf.Height) / 2);
                             gs.DrawString(this.SubstringContent[i], this.FontContent, sb, pf1);
                         }
                     }
@@ -603,7 +600,7 @@ namespace _ChatPanel.ChatSet
         {
             // One wheel notch moves an eighth of the whole text, whatever the size of Delta. With
             // a height of 168 the step is 21.
-            int step = Convert.ToInt32(chatVScroll.VirtualHeight / 8);
+            int step = chatVScroll.VirtualHeight / 8;
 
             if (e.Delta > 0)
             {
