@@ -15,14 +15,14 @@ namespace _ChatPanel.ChatSet
     /// </summary>
     public class GroupDeatail : Control
     {
-        Font ContentFont = new Font("微软雅黑", 14f, FontStyle.Regular, GraphicsUnit.Pixel, ((byte)(134)));//LeftBottom1117左下的相关字体设置
+        Font ContentFont = new Font("微软雅黑", 14f, FontStyle.Regular, GraphicsUnit.Pixel, ((byte)(134)));
 
         private GroupDetailItemCollection items;
         /// <summary>
         /// Maximum pixel width of the group name in the title row before it is cut with "...".
         /// </summary>
         int maxLength = 170;
-        Font CompanyNmaeFont = new Font("微软雅黑", 12f, FontStyle.Regular, GraphicsUnit.Pixel, ((byte)(134)));
+        Font CompanyNameFont = new Font("微软雅黑", 12f, FontStyle.Regular, GraphicsUnit.Pixel, ((byte)(134)));
 
         private string m_GroupName = "";
         private string m_Companyname = "";
@@ -67,7 +67,6 @@ namespace _ChatPanel.ChatSet
         private System.ComponentModel.IContainer components = null;
         #region 属性
 
-        //LeftBottom1117
         private Image m_CloseStatus1 = null;
         private Image m_CloseStatus2 = null;
         private Image m_CloseStatus3 = null;
@@ -132,7 +131,7 @@ namespace _ChatPanel.ChatSet
             get { return this.m_SlectedStatus6; }
             set { this.m_SlectedStatus6 = value; }
         }
-        #endregion LeftBottom1117左下相关字体
+        #endregion
         /// <summary>
         /// Double buffering plus AllPaintingInWmPaint keep the repeated partial Invalidate calls
         /// flicker-free. ResizeRedraw re-runs the layout, which depends on Width.
@@ -372,7 +371,7 @@ namespace _ChatPanel.ChatSet
         }
         private static class ColorStatus
         {
-            public static Color Status1 = Color.FromArgb(Convert.ToInt32("ee", 16), Convert.ToInt32("ee", 16), Convert.ToInt32("ee", 16));  // LeftBottom1117
+            public static Color Status1 = Color.FromArgb(Convert.ToInt32("ee", 16), Convert.ToInt32("ee", 16), Convert.ToInt32("ee", 16));
             public static Color Status2 = Color.FromArgb(Convert.ToInt32("f7", 16), Convert.ToInt32("f7", 16), Convert.ToInt32("f7", 16));
             public static Color Status3 = Color.FromArgb(Convert.ToInt32("e3", 16), Convert.ToInt32("e3", 16), Convert.ToInt32("e3", 16));
             public static Color FontColor1 = Color.FromArgb(Convert.ToInt32("88", 16), Convert.ToInt32("88", 16), Convert.ToInt32("88", 16));
@@ -389,16 +388,16 @@ namespace _ChatPanel.ChatSet
             Item.HeadRect = new Rectangle(HeadLeftMargin + rectItem.X, rectItem.Top, HeadImageHeight, HeadImageHeight);
             // Rounded corners are applied to a clone so the item's own HeadImage is never
             // modified.
-            Image temp = (Image)Item.HeadImage.Clone();
+            Image roundedImage = (Image)Item.HeadImage.Clone();
 
             Color radiuscolor = Color.White;
-            temp = ImageOperation.CreateRoundedCorner(temp, ImageOperation.RoundRectanglePosition.TopLeft, 1, radiuscolor);
-            temp = ImageOperation.CreateRoundedCorner(temp, ImageOperation.RoundRectanglePosition.TopRight, 1, radiuscolor);
-            temp = ImageOperation.CreateRoundedCorner(temp, ImageOperation.RoundRectanglePosition.BottomLeft, 1, radiuscolor);
-            temp = ImageOperation.CreateRoundedCorner(temp, ImageOperation.RoundRectanglePosition.BottomRight, 1, radiuscolor);
-            if (temp != null)
+            roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.TopLeft, 1, radiuscolor);
+            roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.TopRight, 1, radiuscolor);
+            roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.BottomLeft, 1, radiuscolor);
+            roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.BottomRight, 1, radiuscolor);
+            if (roundedImage != null)
             {
-                g.DrawImage(temp, Item.HeadRect);
+                g.DrawImage(roundedImage, Item.HeadRect);
             }
             // Only admins get a hit area for removing a member, and never on the manager's own
             // avatar. A zero-size rectangle never contains a point, so the corner click is
@@ -425,30 +424,30 @@ namespace _ChatPanel.ChatSet
             }
 
             SolidBrush mybrush = new SolidBrush(Color.Black);
-            Rectangle ItemRectangle3 = new Rectangle(new Point(rectItem.X, rectItem.Y + HeadImageHeight), new Size(SizeItem.Width, SizeItem.Height - HeadImageHeight));//LeftBottom1117
-            SizeF sc = g.MeasureString(Item.Nickname, CompanyNmaeFont);
+            Rectangle rectName = new Rectangle(new Point(rectItem.X, rectItem.Y + HeadImageHeight), new Size(SizeItem.Width, SizeItem.Height - HeadImageHeight));
+            SizeF sc = g.MeasureString(Item.Nickname, CompanyNameFont);
             float fx = 0, fy = 0;
             // Nicknames narrower than the 50 px band are centred as they are. Otherwise characters
             // are added until the prefix would no longer fit beside "...".
-            if (sc.Width < ItemRectangle3.Width)
+            if (sc.Width < rectName.Width)
             {
                 Item.ShowNickContent = Item.Nickname;
-                fx = (ItemRectangle3.Location.X) + (ItemRectangle3.Width - sc.Width) / 2;//开始写字符的x坐标值
-                fy = (ItemRectangle3.Location.Y) + (ItemRectangle3.Height - sc.Height) / 2;//开始写字符的y坐标值
+                fx = (rectName.Location.X) + (rectName.Width - sc.Width) / 2;//开始写字符的x坐标值
+                fy = (rectName.Location.Y) + (rectName.Height - sc.Height) / 2;//开始写字符的y坐标值
             }
             else
             {
 
 
                 string end = "...";
-                SizeF sf2 = g.MeasureString(end, CompanyNmaeFont);
+                SizeF ellipsisSize = g.MeasureString(end, CompanyNameFont);
 
                 string shortname = "";
                 for (int i = 0; i < Item.Nickname.Length; i++)
                 {
                     shortname += Item.Nickname[i].ToString();
-                    sc = g.MeasureString(shortname, CompanyNmaeFont);
-                    if (sc.Width > (ItemRectangle3.Width - sf2.Width))
+                    sc = g.MeasureString(shortname, CompanyNameFont);
+                    if (sc.Width > (rectName.Width - ellipsisSize.Width))
                     {
 
                         break;
@@ -457,15 +456,15 @@ namespace _ChatPanel.ChatSet
 
                 }
                 Item.ShowNickContent = end + "...";
-                sc = g.MeasureString(Item.ShowNickContent, CompanyNmaeFont);
-                fx = (ItemRectangle3.Location.X) + (ItemRectangle3.Width - sc.Width) / 2;//开始写字符的x坐标值
-                fy = (ItemRectangle3.Location.Y) + (ItemRectangle3.Height - sc.Height) / 2;//开始写字符的y坐标值
+                sc = g.MeasureString(Item.ShowNickContent, CompanyNameFont);
+                fx = (rectName.Location.X) + (rectName.Width - sc.Width) / 2;//开始写字符的x坐标值
+                fy = (rectName.Location.Y) + (rectName.Height - sc.Height) / 2;//开始写字符的y坐标值
             }
 
 
 
             mybrush.Color = Color.Black;
-            g.DrawString(Item.ShowNickContent, CompanyNmaeFont, mybrush, new PointF(fx, fy));//开始写字符
+            g.DrawString(Item.ShowNickContent, CompanyNameFont, mybrush, new PointF(fx, fy));//开始写字符
         }
 
         /// <summary>
@@ -548,35 +547,35 @@ namespace _ChatPanel.ChatSet
             {
                 if (m_mouseOnItem != null)
                 {
-                    int Ytemp = items.IndexOf(m_mouseOnItem);
+                    int index = items.IndexOf(m_mouseOnItem);
                     // Undoes the hover states set in OnMouseMove: 2 goes back to 1 and 5 goes back
                     // to 4. Only the icon rectangle is repainted.
                     if (m_mouseOnItem.ItemState == GroupDetailItemState.Check)
                     {
-                        bool Bchange = false;
-                        if (items[Ytemp].Selectedstate == 2)
+                        bool changed = false;
+                        if (items[index].Selectedstate == 2)
                         {
-                            items[Ytemp].ImageClick = m_SlectedStatus1;
-                            items[Ytemp].Selectedstate = 1;
-                            Bchange = true;
+                            items[index].ImageClick = m_SlectedStatus1;
+                            items[index].Selectedstate = 1;
+                            changed = true;
                         }
 
-                        if (items[Ytemp].Selectedstate == 5)
+                        if (items[index].Selectedstate == 5)
                         {
-                            items[Ytemp].Selectedstate = 4;
-                            items[Ytemp].ImageClick = m_SlectedStatus4;
-                            Bchange = true;
+                            items[index].Selectedstate = 4;
+                            items[index].ImageClick = m_SlectedStatus4;
+                            changed = true;
                         }
-                        if (Bchange)
+                        if (changed)
                         {
-                            Invalidate(new Rectangle(items[Ytemp].ImageClickRect.X, items[Ytemp].ImageClickRect.Y - chatVScroll.Value, items[Ytemp].ImageClickRect.Width, items[Ytemp].ImageClickRect.Height));
+                            Invalidate(new Rectangle(items[index].ImageClickRect.X, items[index].ImageClickRect.Y - chatVScroll.Value, items[index].ImageClickRect.Width, items[index].ImageClickRect.Height));
                         }
                     }
-                    else if (items[Ytemp].ItemState == GroupDetailItemState.Exit)
+                    else if (items[index].ItemState == GroupDetailItemState.Exit)
                     {
-                        items[Ytemp].ImageClick = DuanKai1;
-                        items[Ytemp].col = ExitFont1;
-                        Invalidate(new Rectangle(items[Ytemp].Bounds.X, items[Ytemp].Bounds.Y - chatVScroll.Value, items[Ytemp].Bounds.Width, items[Ytemp].Bounds.Height));
+                        items[index].ImageClick = DuanKai1;
+                        items[index].col = ExitFont1;
+                        Invalidate(new Rectangle(items[index].Bounds.X, items[index].Bounds.Y - chatVScroll.Value, items[index].Bounds.Width, items[index].Bounds.Height));
                     }
                     else if (m_mouseOnItem.ItemState == GroupDetailItemState.SearchBox)
                     {
@@ -595,7 +594,7 @@ namespace _ChatPanel.ChatSet
                 }
             }
 
-            catch (Exception e)
+            catch (Exception)
             {
             }
         }
@@ -613,7 +612,7 @@ namespace _ChatPanel.ChatSet
                 }
             }
 
-            catch (Exception ex)
+            catch (Exception)
             {
             }
         }
@@ -657,14 +656,13 @@ namespace _ChatPanel.ChatSet
         /// <param name="g">GDI绘图面</param>
         /// <param name="rectItem">项目区域</param>
         /// <param name="item">项目对象</param>
-        protected virtual void DrawListItem(Graphics g, GroupDetailItem item, Rectangle rectItem, int LeftMargin11, int imagesize, int rightmargin)
+        protected virtual void DrawListItem(Graphics g, GroupDetailItem item, Rectangle rectItem, int leftmargin, int imagesize, int rightmargin)
         {
             // rectItem is in content coordinates. Every ImageClickRect set here is the hit area
             // that the mouse handlers test.
-            Color fontColor1 = Color.FromArgb(Convert.ToInt32("aa", 16), Convert.ToInt32("aa", 16), Convert.ToInt32("aa", 16));
-            SolidBrush mybrush = new SolidBrush(fontColor1);
+            SolidBrush mybrush = new SolidBrush(Color.FromArgb(Convert.ToInt32("aa", 16), Convert.ToInt32("aa", 16), Convert.ToInt32("aa", 16)));
             SizeF sf = g.MeasureString(item.text, item.ContentFont);
-            PointF pf1 = new PointF(LeftMargin11, rectItem.Location.Y + (rectItem.Height - sf.Height) / 2);
+            PointF pf1 = new PointF(leftmargin, rectItem.Location.Y + (rectItem.Height - sf.Height) / 2);
             mybrush = new SolidBrush(item.col);
             if (item.ItemState == GroupDetailItemState.SearchBox)
             {
@@ -723,7 +721,7 @@ namespace _ChatPanel.ChatSet
             }
             // Right-aligned texts are pushed 2 px right. The department title reuses this as a 6
             // px gap before the edit icon.
-            int Ytemp3 = 2;
+            int offsetX = 2;
 
             if (item.ItemState == GroupDetailItemState.QunZhu)
             {
@@ -731,14 +729,14 @@ namespace _ChatPanel.ChatSet
                 string nicknName = "群主:" + m_QunZhuName;
                 // sf still holds the size of item.text, so the owner line is centred using that
                 // text's height.
-                pf1 = new PointF(LeftMargin11, rectItem.Location.Y + (rectItem.Height - sf.Height) / 2);
+                pf1 = new PointF(leftmargin, rectItem.Location.Y + (rectItem.Height - sf.Height) / 2);
 
                 g.DrawString(nicknName, item.ContentFont, mybrush, pf1);
                 // Only admins get the transfer link and its hit area.
                 if (IsGuanLiYuan)
                 {
                     sf = g.MeasureString("转让群主", item.ContentFont);
-                    pf1 = new PointF(rectItem.Location.X + rectItem.Width - sf.Width - rightmargin + Ytemp3, rectItem.Location.Y + (rectItem.Height - sf.Height) / 2);
+                    pf1 = new PointF(rectItem.Location.X + rectItem.Width - sf.Width - rightmargin + offsetX, rectItem.Location.Y + (rectItem.Height - sf.Height) / 2);
                     mybrush.Color = Color.FromArgb(Convert.ToInt32("1e", 16), Convert.ToInt32("c9", 16), Convert.ToInt32("d5", 16));
                     item.ImageClickRect = new Rectangle((int)pf1.X, (int)pf1.Y, (int)sf.Width, (int)sf.Height);
                     g.DrawString("转让群主", item.ContentFont, mybrush, pf1);//转让群主
@@ -746,7 +744,7 @@ namespace _ChatPanel.ChatSet
             }
             if (item.ItemState == GroupDetailItemState.MyNickName)
             {
-                pf1 = new PointF(LeftMargin11, rectItem.Location.Y + (rectItem.Height - sf.Height) / 2);
+                pf1 = new PointF(leftmargin, rectItem.Location.Y + (rectItem.Height - sf.Height) / 2);
                 g.DrawString(item.text, item.ContentFont, mybrush, pf1);
 
                 // While the nickname is being edited (state 0), neither the value nor the edit
@@ -754,7 +752,7 @@ namespace _ChatPanel.ChatSet
                 if (item.Selectedstate != 0)
                 {
                     sf = g.MeasureString(m_MyNickName, ContentFont);
-                    pf1 = new PointF(rectItem.Location.X + rectItem.Width - sf.Width - rightmargin + Ytemp3, rectItem.Location.Y + (rectItem.Height - sf.Height) / 2);
+                    pf1 = new PointF(rectItem.Location.X + rectItem.Width - sf.Width - rightmargin + offsetX, rectItem.Location.Y + (rectItem.Height - sf.Height) / 2);
                     mybrush.Color = Color.FromArgb(Convert.ToInt32("99", 16), Convert.ToInt32("99", 16), Convert.ToInt32("99", 16));
                     g.DrawString(m_MyNickName, item.ContentFont, mybrush, pf1);
 
@@ -775,7 +773,7 @@ namespace _ChatPanel.ChatSet
                 // Only this row uses a 13 px right margin for its add-member link.
                 rightmargin = 13;
                 sf = g.MeasureString("添加新成员", ContentFont);
-                pf1 = new PointF(rectItem.Location.X + rectItem.Width - sf.Width - rightmargin + Ytemp3, rectItem.Location.Y + 2);
+                pf1 = new PointF(rectItem.Location.X + rectItem.Width - sf.Width - rightmargin + offsetX, rectItem.Location.Y + 2);
                 mybrush.Color = Color.FromArgb(Convert.ToInt32("1e", 16), Convert.ToInt32("c9", 16), Convert.ToInt32("d5", 16));
                 item.ImageClickRect = new Rectangle((int)pf1.X, (int)pf1.Y, (int)sf.Width, (int)sf.Height);
                 g.DrawString("添加新成员", ContentFont, mybrush, pf1);
@@ -791,16 +789,16 @@ namespace _ChatPanel.ChatSet
                 RectangleF rectangle = new RectangleF(rectItem.Location.X + 13, rectItem.Location.Y, 38, 38);
                 // m_GroupImage must be set before a QunTitle row is painted. Rounded corners go
                 // onto a clone.
-                Image temp4 = (Image)m_GroupImage.Clone();
+                Image roundedImage = (Image)m_GroupImage.Clone();
 
                 Color radiuscolor = Color.White;
-                temp4 = ImageOperation.CreateRoundedCorner(temp4, ImageOperation.RoundRectanglePosition.TopLeft, 1, radiuscolor);
-                temp4 = ImageOperation.CreateRoundedCorner(temp4, ImageOperation.RoundRectanglePosition.TopRight, 1, radiuscolor);
-                temp4 = ImageOperation.CreateRoundedCorner(temp4, ImageOperation.RoundRectanglePosition.BottomLeft, 1, radiuscolor);
-                temp4 = ImageOperation.CreateRoundedCorner(temp4, ImageOperation.RoundRectanglePosition.BottomRight, 1, radiuscolor);
-                if (temp4 != null)
+                roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.TopLeft, 1, radiuscolor);
+                roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.TopRight, 1, radiuscolor);
+                roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.BottomLeft, 1, radiuscolor);
+                roundedImage = ImageOperation.CreateRoundedCorner(roundedImage, ImageOperation.RoundRectanglePosition.BottomRight, 1, radiuscolor);
+                if (roundedImage != null)
                 {
-                    g.DrawImage(temp4, rectangle);
+                    g.DrawImage(roundedImage, rectangle);
                 }
                 else
                 {
@@ -816,7 +814,7 @@ namespace _ChatPanel.ChatSet
                     PointF ptitle;
                     if (item.Selectedstate != 0)
                     {
-                        Ytemp3 = 6;
+                        offsetX = 6;
                         PointF pt2 = new PointF(13 + rectItem.Location.X + 38 + 12, rectItem.Location.Y + (20 - sfc.Height) / 2);
                         mybrush.Color = Color.Black;
 
@@ -826,9 +824,9 @@ namespace _ChatPanel.ChatSet
                         {
                             // The edit icon is vertically centred in the 20 px band, 6 px after
                             // the name.
-                            item.ImageClickRect = new Rectangle((int)(rectangle.Location.X + Ytemp3), rectItem.Location.Y + (20 - EditSize.Height) / 2, EditSize.Width, EditSize.Height);
+                            item.ImageClickRect = new Rectangle((int)(rectangle.Location.X + offsetX), rectItem.Location.Y + (20 - EditSize.Height) / 2, EditSize.Width, EditSize.Height);
                             g.DrawImage(Edit1, item.ImageClickRect);
-                            rectangle.Location = new PointF(rectangle.Location.X + Ytemp3 + EditSize.Width + 8, rectangle.Location.Y);
+                            rectangle.Location = new PointF(rectangle.Location.X + offsetX + EditSize.Width + 8, rectangle.Location.Y);
                         }
                         else
                         {
@@ -843,19 +841,19 @@ namespace _ChatPanel.ChatSet
                         rectangle = new RectangleF(rectangle.Location.X, rectangle.Location.Y + (20 - DepartMentEditSize.Height) / 2, DepartMentEditSize.Width, DepartMentEditSize.Height);
                         g.DrawImage(m_DepartMentImage, rectangle);
                         mybrush.Color = Color.White;
-                        sfc = g.MeasureString("部门", this.CompanyNmaeFont);
+                        sfc = g.MeasureString("部门", this.CompanyNameFont);
                         pt2 = new PointF(rectangle.Location.X + (rectangle.Width - sfc.Width) / 2, rectangle.Location.Y + (rectangle.Height - sfc.Height) / 2);
-                        g.DrawString("部门", this.CompanyNmaeFont, mybrush, pt2);
+                        g.DrawString("部门", this.CompanyNameFont, mybrush, pt2);
                     }
 
 
                     mybrush.Color = Color.FromArgb(Convert.ToInt32("99", 16), Convert.ToInt32("99", 16), Convert.ToInt32("99", 16));
-                    sfc = g.MeasureString(m_Companyname, CompanyNmaeFont);
+                    sfc = g.MeasureString(m_Companyname, CompanyNameFont);
                     // The company line sits at the row's bottom, 2 px lower than its measured
                     // height.
                     ptitle = new PointF(13 + rectItem.Location.X + 38 + 12, rectItem.Location.Y + item.ListItemHight - (sfc.Height) + 2);
 
-                    g.DrawString(m_Companyname, CompanyNmaeFont, mybrush, ptitle);
+                    g.DrawString(m_Companyname, CompanyNameFont, mybrush, ptitle);
                 }
                 else
                 {
@@ -903,7 +901,7 @@ namespace _ChatPanel.ChatSet
                         }
                         else
                         {
-                            DrawListItem(myGraphics, items[i], rect, 50, 18, 50);
+                            DrawListItem(myGraphics, items[i], rect, LeftMargin, 18, 50);
                         }
                         items[i].Bounds = new Rectangle(rect.Location, rect.Size);
                         if (i + 1 < items.Count)
@@ -970,7 +968,7 @@ namespace _ChatPanel.ChatSet
                     if (chatVScroll.ShouldBeDraw)
                         chatVScroll.ReDrawScroll(myGraphics);
                 }
-                catch (Exception b)
+                catch (Exception)
                 {
 
                 }
@@ -986,14 +984,14 @@ namespace _ChatPanel.ChatSet
         {
             // One wheel notch moves by an eighth of the content height, so a VirtualHeight of 800
             // scrolls 100 px. Only the sign of Delta is used, not its size.
-            int zoom = Convert.ToInt32(this.chatVScroll.VirtualHeight / 8);
+            int step = this.chatVScroll.VirtualHeight / 8;
             if (e.Delta > 0)
             {
-                chatVScroll.Value = chatVScroll.Value - zoom;
+                chatVScroll.Value = chatVScroll.Value - step;
             }
             if (e.Delta < 0)
             {
-                chatVScroll.Value = chatVScroll.Value + zoom;
+                chatVScroll.Value = chatVScroll.Value + step;
             }
             this.Invalidate();
             base.OnMouseWheel(e);
@@ -1327,47 +1325,47 @@ namespace _ChatPanel.ChatSet
         {
             if (e.Button == MouseButtons.Left)
                 chatVScroll.IsMouseDown = false;
-            int Ytemp2 = 0;
-            while (Ytemp2 < items.Count)
+            int index = 0;
+            while (index < items.Count)
             {
                 // The do/while(false) lets "break" skip a null entry and still fall through to the
                 // index increment.
                 do
                 {
-                    if (items[Ytemp2] == null)
+                    if (items[index] == null)
                         break;
-                    if (items[Ytemp2].ItemState == GroupDetailItemState.HeadImage || items[Ytemp2].ItemState == GroupDetailItemState.Exit)
+                    if (items[index].ItemState == GroupDetailItemState.HeadImage || items[index].ItemState == GroupDetailItemState.Exit)
                     {
 
 
-                        if (items[Ytemp2].Equals(selectItem))
+                        if (items[index].Equals(selectItem))
                         {
                             // The selection is dropped before the event is raised, so at most one
                             // item can match per release.
                             ClearItemSelected(true);
-                            GroupDetailItemClickEventArgs eh = new GroupDetailItemClickEventArgs(GroupImageClickType.ClickCard, items[Ytemp2].Memid, items[Ytemp2].Nickname);
+                            GroupDetailItemClickEventArgs eh = new GroupDetailItemClickEventArgs(GroupImageClickType.ClickCard, items[index].Memid, items[index].Nickname);
                             // Events fire only if the pointer is still inside the pressed item's
                             // bounds. Releasing outside it cancels the click.
-                            if (items[Ytemp2].Bounds.Contains(m_ptMousePos))
+                            if (items[index].Bounds.Contains(m_ptMousePos))
                             {
-                                if (items[Ytemp2].ItemState == GroupDetailItemState.HeadImage)
+                                if (items[index].ItemState == GroupDetailItemState.HeadImage)
                                 {
                                     if (IsGuanLiYuan)
                                     {
                                         // For an admin, releasing on the 12 x 12 corner asks to
                                         // remove the member (ClickQingChu). Anywhere else on the
                                         // avatar opens the member card.
-                                        if (items[Ytemp2].ImageClickRect.Contains(m_ptMousePos))
+                                        if (items[index].ImageClickRect.Contains(m_ptMousePos))
                                         {
                                             eh.clicktype = GroupImageClickType.ClickQingChu;
-                                            eh.memid = items[Ytemp2].Memid;
+                                            eh.memid = items[index].Memid;
                                             eh.GroupID = this.GroupID;
-                                            items[Ytemp2].ImageClick = m_QingChuStatus1;
+                                            items[index].ImageClick = m_QingChuStatus1;
                                         }
                                         else
                                         {
                                             eh.clicktype = GroupImageClickType.ClickCard;
-                                            eh.memid = items[Ytemp2].Memid;
+                                            eh.memid = items[index].Memid;
                                             eh.GroupID = this.GroupID;
                                         }
 
@@ -1375,7 +1373,7 @@ namespace _ChatPanel.ChatSet
                                     else
                                     {
                                         eh.clicktype = GroupImageClickType.ClickCard;
-                                        eh.memid = items[Ytemp2].Memid;
+                                        eh.memid = items[index].Memid;
                                         eh.GroupID = this.GroupID;
                                     }
                                     if (null != ClickVScroll)
@@ -1386,14 +1384,14 @@ namespace _ChatPanel.ChatSet
 
                                 }
 
-                                if (items[Ytemp2].ItemState == GroupDetailItemState.Exit)
+                                if (items[index].ItemState == GroupDetailItemState.Exit)
                                 {
-                                    if (items[Ytemp2].ImageClickRect.Contains(m_ptMousePos))
+                                    if (items[index].ImageClickRect.Contains(m_ptMousePos))
                                     {
-                                        items[Ytemp2].ImageClick = DuanKai1;
-                                        items[Ytemp2].col = ExitFont1;
+                                        items[index].ImageClick = DuanKai1;
+                                        items[index].col = ExitFont1;
                                         eh.GroupID = this.GroupID;
-                                        Invalidate(new Rectangle(items[Ytemp2].Bounds.X, items[Ytemp2].Bounds.Y - chatVScroll.Value, items[Ytemp2].Bounds.Width, items[Ytemp2].Bounds.Height));
+                                        Invalidate(new Rectangle(items[index].Bounds.X, items[index].Bounds.Y - chatVScroll.Value, items[index].Bounds.Width, items[index].Bounds.Height));
 
                                         eh.clicktype = GroupImageClickType.Exit;
                                         if (null != ClickVScroll)
@@ -1407,7 +1405,7 @@ namespace _ChatPanel.ChatSet
                     }
                 }
                 while (false);
-                Ytemp2++;
+                index++;
             }
          
 
@@ -1521,17 +1519,16 @@ namespace _ChatPanel.ChatSet
                                         Invalidate(new Rectangle(items[i].ImageClickRect.X, items[i].ImageClickRect.Y - chatVScroll.Value, items[i].ImageClickRect.Width, items[i].ImageClickRect.Height));
                                     }
                                 }
-                                string texttemp = items[i].text;
-                                string tempstring2 = "0";
+                                string checkState = "0";
                                 if (items[i].Selectedstate >= 4)
                                 {
-                                    tempstring2 = "1";
+                                    checkState = "1";
                                 }
 
                                 // The arguments built above are replaced. The event carries
                                 // ClickCheck, the group id, the row text, and "1" when the option
                                 // is now on or "0" when it is off, passed in the memid slot.
-                                eh = new GroupDetailItemClickEventArgs(GroupImageClickType.ClickCheck, this.GroupID, texttemp, tempstring2);
+                                eh = new GroupDetailItemClickEventArgs(GroupImageClickType.ClickCheck, this.GroupID, items[i].text, checkState);
                             }
                             if (ClickVScroll != null)
                             {
@@ -1654,9 +1651,9 @@ namespace _ChatPanel.ChatSet
                     m_arrItem = new GroupDetailItem[Math.Max(elements, 4)];
                 else if (count + elements > m_arrItem.Length)
                 {
-                    GroupDetailItem[] temp = new GroupDetailItem[Math.Max(count + elements, m_arrItem.Length * 2)];
-                    m_arrItem.CopyTo(temp, 0);
-                    m_arrItem = temp;
+                    GroupDetailItem[] newItems = new GroupDetailItem[Math.Max(count + elements, m_arrItem.Length * 2)];
+                    m_arrItem.CopyTo(newItems, 0);
+                    m_arrItem = newItems;
                 }
             }
             public int IndexOf(GroupDetailItem item)
