@@ -326,7 +326,7 @@ namespace _ChatPanel.Chatpanel11 {
         int TextWidth = 10;
         Font ContentFont = new Font("微软雅黑", 10);
         string m_messageContent = "";
-        string memdid = "";
+        string memid = "";
         string nickname = "智能机器人";
         Image headImage = null;
         public string[] m_SubContent = null;
@@ -479,10 +479,9 @@ namespace _ChatPanel.Chatpanel11 {
                     }
                     // The row array is sized from the estimate plus 2 spare slots, and grows
                     // when the rows outrun it.
-                    // MessageContent.Length / substrlength is already integer division.
-                    int arrlength = Convert.ToInt32(MessageContent.Length / substrlength) + 2;
+                    int arrlength = MessageContent.Length / substrlength + 2;
                     tempSubContent = new string[arrlength];
-                    string tempstlstr = string.Empty;
+                    string probe = string.Empty;
                     Rows = 0;
                     string tempstring = MessageContent;
                     while (tempstring.Length > 0) {
@@ -493,14 +492,14 @@ namespace _ChatPanel.Chatpanel11 {
                         // over to the next line. The remaining tail is taken whole once the probe
                         // reaches its end. The row array grows when the rows outrun it.
                         while (true) {
-                            tempstlstr = tempstring.Substring(0, lengthtemp);
-                            contentStrSize = g.MeasureString(tempstlstr, font);
+                            probe = tempstring.Substring(0, lengthtemp);
+                            contentStrSize = g.MeasureString(probe, font);
                             if (lengthtemp == tempstring.Length) {
                                 try {
                                     if (Rows >= tempSubContent.Length) {
                                         Array.Resize(ref tempSubContent, Rows + 1);
                                     }
-                                    tempSubContent[Rows] = tempstlstr;
+                                    tempSubContent[Rows] = probe;
                                     Rows++;
                                     tempstring = tempstring.Remove(0, lengthtemp);
                                 }
@@ -514,7 +513,7 @@ namespace _ChatPanel.Chatpanel11 {
                                 }
                                 else {
                                     if (contentStrSize.Width == TextWidth || lengthtemp == 1) {
-                                        tempSubContent[Rows] = tempstlstr;
+                                        tempSubContent[Rows] = probe;
                                         Rows++;
                                         tempstring = tempstring.Remove(0, lengthtemp);
                                     }
@@ -523,7 +522,7 @@ namespace _ChatPanel.Chatpanel11 {
                                         if (Rows >= tempSubContent.Length) {
                                             Array.Resize(ref tempSubContent, Rows + 1);
                                         }
-                                        tempSubContent[Rows] = tempstlstr.Substring(0, tempstlstr.Length - 1);
+                                        tempSubContent[Rows] = probe.Substring(0, probe.Length - 1);
                                         Rows++;
                                     }
                                     break;
@@ -560,15 +559,15 @@ namespace _ChatPanel.Chatpanel11 {
             // In link mode the last row is replaced by the caption string, and Rows-1 text lines
             // are copied in before it.
             if (!string.IsNullOrEmpty(LinkUrl)) {
-                string[] temltr = new string[Rows]; ;
-                Array.Copy(tempSubContent, 0, temltr, 0, Rows - 1);
-                temltr[Rows - 1] = "查看详情";
-                m_SubContent = temltr;
+                string[] lines = new string[Rows]; ;
+                Array.Copy(tempSubContent, 0, lines, 0, Rows - 1);
+                lines[Rows - 1] = "查看详情";
+                m_SubContent = lines;
             }
             else {
-                string[] temltr = new string[Rows]; ;
-                Array.Copy(tempSubContent, 0, temltr, 0, Rows);
-                m_SubContent = temltr;
+                string[] lines = new string[Rows]; ;
+                Array.Copy(tempSubContent, 0, lines, 0, Rows);
+                m_SubContent = lines;
 
 
             }
@@ -625,21 +624,21 @@ namespace _ChatPanel.Chatpanel11 {
                     }
                     // The spare-slot sizing uses the whole message length, not this one line, and
                     // the array grows when this line's rows outrun it.
-                    int arrlength = Convert.ToInt32(MessageContent.Length / substrlength) + 2;
+                    int arrlength = MessageContent.Length / substrlength + 2;
                     string[] tempSubContent = new string[arrlength];
-                    string tempstlstr = string.Empty;
+                    string probe = string.Empty;
                     Rows = 0;
                     string tempstring = subStr;
                     while (tempstring.Length > 0) {
                         int lengthtemp = (tempstring.Length > substrlength) ? substrlength : tempstring.Length;
                         while (true) {
-                            tempstlstr = tempstring.Substring(0, lengthtemp);
-                            contentStrSize = g.MeasureString(tempstlstr, font);
+                            probe = tempstring.Substring(0, lengthtemp);
+                            contentStrSize = g.MeasureString(probe, font);
                             if (lengthtemp == tempstring.Length) {
                                 if (Rows >= tempSubContent.Length) {
                                     Array.Resize(ref tempSubContent, Rows + 1);
                                 }
-                                tempSubContent[Rows] = tempstlstr;
+                                tempSubContent[Rows] = probe;
                                 Rows++;
                                 tempstring = tempstring.Remove(0, lengthtemp);
 
@@ -651,7 +650,7 @@ namespace _ChatPanel.Chatpanel11 {
                                 }
                                 else {
                                     if (contentStrSize.Width == TextWidth || lengthtemp == 1) {
-                                        tempSubContent[Rows] = tempstlstr;
+                                        tempSubContent[Rows] = probe;
                                         Rows++;
                                         tempstring = tempstring.Remove(0, lengthtemp);
 
@@ -661,7 +660,7 @@ namespace _ChatPanel.Chatpanel11 {
                                         if (Rows >= tempSubContent.Length) {
                                             Array.Resize(ref tempSubContent, Rows + 1);
                                         }
-                                        tempSubContent[Rows] = tempstlstr.Substring(0, tempstlstr.Length - 1);
+                                        tempSubContent[Rows] = probe.Substring(0, probe.Length - 1);
                                         Rows++;
 
                                     }
@@ -684,38 +683,38 @@ namespace _ChatPanel.Chatpanel11 {
             controlwidth = maxwidth;
             // The line height comes from a fixed sample that mixes a Latin letter with wide
             // characters, so every row uses the same height however mixed its text is.
-            SizeF size111 = g.MeasureString("A查看详情", font);
-            OneLineHeight = Convert.ToInt32(size111.Height);
+            SizeF lineSize = g.MeasureString("A查看详情", font);
+            OneLineHeight = Convert.ToInt32(lineSize.Height);
             if (string.IsNullOrEmpty(LinkUrl)) {
                 if (type == MessageType.Send) {
-                    controlHeight = Convert.ToInt32(size111.Height * Rows + topcontentmargin * 2);
+                    controlHeight = Convert.ToInt32(lineSize.Height * Rows + topcontentmargin * 2);
                 }
                 else {
-                    controlHeight = Convert.ToInt32(size111.Height * Rows + topcontentmargin * 2) + nicknameheight;
+                    controlHeight = Convert.ToInt32(lineSize.Height * Rows + topcontentmargin * 2) + nicknameheight;
                 }
             }
             else {
                 if (type == MessageType.Send) {
-                    controlHeight = Convert.ToInt32(size111.Height * Rows + topcontentmargin * 2) + LinkHeight1;
+                    controlHeight = Convert.ToInt32(lineSize.Height * Rows + topcontentmargin * 2) + LinkHeight1;
                 }
                 else {
-                    controlHeight = Convert.ToInt32(size111.Height * Rows + topcontentmargin * 2) + nicknameheight + LinkHeight1;
+                    controlHeight = Convert.ToInt32(lineSize.Height * Rows + topcontentmargin * 2) + nicknameheight + LinkHeight1;
                 }
                 // The caption row is counted after the height, the same as in GetSubString1.
                 Rows++;
             }
 
-            string[] testltr = newstrlist.ToArray();
+            string[] allLines = newstrlist.ToArray();
             if (!string.IsNullOrEmpty(LinkUrl)) {
-                string[] temltr = new string[Rows]; ;
-                Array.Copy(testltr, 0, temltr, 0, Rows - 1);
-                temltr[Rows - 1] = "查看详情";
-                m_SubContent = temltr;
+                string[] lines = new string[Rows]; ;
+                Array.Copy(allLines, 0, lines, 0, Rows - 1);
+                lines[Rows - 1] = "查看详情";
+                m_SubContent = lines;
             }
             else {
-                string[] temltr = new string[Rows]; ;
-                Array.Copy(testltr, 0, temltr, 0, Rows);
-                m_SubContent = temltr;
+                string[] lines = new string[Rows]; ;
+                Array.Copy(allLines, 0, lines, 0, Rows);
+                m_SubContent = lines;
             }
         }
 
@@ -771,21 +770,21 @@ namespace _ChatPanel.Chatpanel11 {
                     if (substrlength <= 0) {
                         substrlength = 1;
                     }
-                    int arrlength = Convert.ToInt32(MessageContent.Length / substrlength) + 2;
+                    int arrlength = MessageContent.Length / substrlength + 2;
                     string[] tempSubContent = new string[arrlength];
-                    string tempstlstr = string.Empty;
+                    string probe = string.Empty;
                     Rows = 0;
                     string tempstring = subStr;
                     while (tempstring.Length > 0) {
                         int lengthtemp = (tempstring.Length > substrlength) ? substrlength : tempstring.Length;
                         while (true) {
-                            tempstlstr = tempstring.Substring(0, lengthtemp);
-                            contentStrSize = g.MeasureString(tempstlstr, NoticeFont);
+                            probe = tempstring.Substring(0, lengthtemp);
+                            contentStrSize = g.MeasureString(probe, NoticeFont);
                             if (lengthtemp == tempstring.Length) {
                                 if (Rows >= tempSubContent.Length) {
                                     Array.Resize(ref tempSubContent, Rows + 1);
                                 }
-                                tempSubContent[Rows] = tempstlstr;
+                                tempSubContent[Rows] = probe;
                                 Rows++;
                                 tempstring = tempstring.Remove(0, lengthtemp);
 
@@ -797,7 +796,7 @@ namespace _ChatPanel.Chatpanel11 {
                                 }
                                 else {
                                     if (contentStrSize.Width == TextWidth || lengthtemp == 1) {
-                                        tempSubContent[Rows] = tempstlstr;
+                                        tempSubContent[Rows] = probe;
                                         Rows++;
                                         tempstring = tempstring.Remove(0, lengthtemp);
 
@@ -807,7 +806,7 @@ namespace _ChatPanel.Chatpanel11 {
                                         if (Rows >= tempSubContent.Length) {
                                             Array.Resize(ref tempSubContent, Rows + 1);
                                         }
-                                        tempSubContent[Rows] = tempstlstr.Substring(0, tempstlstr.Length - 1);
+                                        tempSubContent[Rows] = probe.Substring(0, probe.Length - 1);
                                         Rows++;
                                     }
                                     break;
@@ -825,13 +824,13 @@ namespace _ChatPanel.Chatpanel11 {
             }
             Rows = newstrlist.Count;
             controlwidth = maxwidth;
-            SizeF size111 = g.MeasureString("A查看详情", NoticeFont);
-            OneLineHeight = Convert.ToInt32(size111.Height);
-            controlHeight = Convert.ToInt32(size111.Height * Rows + topcontentmargin * 2);
-            string[] testltr = newstrlist.ToArray();
-            string[] temltr = new string[Rows]; ;
-            Array.Copy(testltr, 0, temltr, 0, Rows);
-            m_SubContent = temltr;
+            SizeF lineSize = g.MeasureString("A查看详情", NoticeFont);
+            OneLineHeight = Convert.ToInt32(lineSize.Height);
+            controlHeight = Convert.ToInt32(lineSize.Height * Rows + topcontentmargin * 2);
+            string[] allLines = newstrlist.ToArray();
+            string[] lines = new string[Rows]; ;
+            Array.Copy(allLines, 0, lines, 0, Rows);
+            m_SubContent = lines;
 
         }
 
@@ -858,7 +857,7 @@ namespace _ChatPanel.Chatpanel11 {
                                 controlHeight += nicknameheight;
                             }
                         }
-                        controlwidth = Convert.ToInt32(ImageSize.Width + bordwidth + 2 * ImageMargin);
+                        controlwidth = ImageSize.Width + bordwidth + 2 * ImageMargin;
                         TextWidth = controlwidth - bordwidth;
 
                     }
@@ -965,18 +964,18 @@ namespace _ChatPanel.Chatpanel11 {
                     if (substrlength <= 0) {
                         substrlength = 1;
                     }
-                    int arrlength = Convert.ToInt32(m_CardName.Length / substrlength) + 2;
+                    int arrlength = m_CardName.Length / substrlength + 2;
                     string[] tempSubContent = new string[arrlength];
-                    string tempstlstr = string.Empty;
+                    string probe = string.Empty;
                     Rows = 0;
                     string tempstring = CardStr;
                     while (tempstring.Length > 0) {
                         int lengthtemp = (tempstring.Length > substrlength) ? substrlength : tempstring.Length;
                         while (true) {
-                            tempstlstr = tempstring.Substring(0, lengthtemp);
-                            contentStrSize = g.MeasureString(tempstlstr, ContentFont);
+                            probe = tempstring.Substring(0, lengthtemp);
+                            contentStrSize = g.MeasureString(probe, ContentFont);
                             if (lengthtemp == tempstring.Length) {
-                                tempSubContent[Rows] = tempstlstr;
+                                tempSubContent[Rows] = probe;
                                 Rows++;
                                 tempstring = tempstring.Remove(0, lengthtemp);
 
@@ -988,7 +987,7 @@ namespace _ChatPanel.Chatpanel11 {
                                 }
                                 else {
                                     if (contentStrSize.Width == TextWidth) {
-                                        tempSubContent[Rows] = tempstlstr;
+                                        tempSubContent[Rows] = probe;
                                         Rows++;
                                         tempstring = tempstring.Remove(0, lengthtemp);
                                     }
@@ -997,7 +996,7 @@ namespace _ChatPanel.Chatpanel11 {
                                         if (Rows >= tempSubContent.Length) {
                                             m_SubContent = tempSubContent;
                                         }
-                                        tempSubContent[Rows] = tempstlstr.Substring(0, tempstlstr.Length - 1);
+                                        tempSubContent[Rows] = probe.Substring(0, probe.Length - 1);
                                         Rows++;
                                     }
                                     break;
@@ -1020,12 +1019,12 @@ namespace _ChatPanel.Chatpanel11 {
                         for (int k = 0; k < 1; k++) {
                             Title[k] = newstrlist[k];
                         }
-                        string str = "...";
+                        string ellipsis = "...";
                         for (int t = 0; t < newstrlist[1].Length; t++) {
-                            string te = newstrlist[1].Substring(0, t) + str;
-                            ContentStr = g.MeasureString(te, ContentFont);
+                            string trimmed = newstrlist[1].Substring(0, t) + ellipsis;
+                            ContentStr = g.MeasureString(trimmed, ContentFont);
                             if (ContentStr.Width >= TextWidth) {
-                                Title[1] = te;
+                                Title[1] = trimmed;
                                 break;
                             }
                             else if (t == newstrlist[1].Length - 1) {
@@ -1034,10 +1033,10 @@ namespace _ChatPanel.Chatpanel11 {
                         }
                     }
                     else {
-                        string[] testltr = newstrlist.ToArray();
-                        string[] temltr = new string[Rows]; ;
-                        Array.Copy(testltr, 0, temltr, 0, Rows);
-                        Title = temltr;
+                        string[] allLines = newstrlist.ToArray();
+                        string[] lines = new string[Rows]; ;
+                        Array.Copy(allLines, 0, lines, 0, Rows);
+                        Title = lines;
 
                     }
                 }
@@ -1073,18 +1072,18 @@ namespace _ChatPanel.Chatpanel11 {
                     if (substrlength <= 0) {
                         substrlength = 1;
                     }
-                    int arrlength = Convert.ToInt32(MessageContent.Length / substrlength) + 2;
+                    int arrlength = MessageContent.Length / substrlength + 2;
                     string[] tempSubContent = new string[arrlength];
-                    string tempstlstr = string.Empty;
+                    string probe = string.Empty;
                     Rows = 0;
                     string tempstring = CardStr;
                     while (tempstring.Length > 0) {
                         int lengthtemp = (tempstring.Length > substrlength) ? substrlength : tempstring.Length;
                         while (true) {
-                            tempstlstr = tempstring.Substring(0, lengthtemp);
-                            contentStrSize = g.MeasureString(tempstlstr, shareContentFont);
+                            probe = tempstring.Substring(0, lengthtemp);
+                            contentStrSize = g.MeasureString(probe, shareContentFont);
                             if (lengthtemp == tempstring.Length) {
-                                tempSubContent[Rows] = tempstlstr;
+                                tempSubContent[Rows] = probe;
                                 Rows++;
                                 tempstring = tempstring.Remove(0, lengthtemp);
 
@@ -1096,7 +1095,7 @@ namespace _ChatPanel.Chatpanel11 {
                                 }
                                 else {
                                     if (contentStrSize.Width == Width) {
-                                        tempSubContent[Rows] = tempstlstr;
+                                        tempSubContent[Rows] = probe;
                                         Rows++;
                                         tempstring = tempstring.Remove(0, lengthtemp);
 
@@ -1106,7 +1105,7 @@ namespace _ChatPanel.Chatpanel11 {
                                         if (Rows >= tempSubContent.Length) {
                                             m_SubContent = tempSubContent;
                                         }
-                                        tempSubContent[Rows] = tempstlstr.Substring(0, tempstlstr.Length - 1);
+                                        tempSubContent[Rows] = probe.Substring(0, probe.Length - 1);
                                         Rows++;
 
                                     }
@@ -1133,12 +1132,12 @@ namespace _ChatPanel.Chatpanel11 {
                 for (int k = 0; k < 3; k++) {
                     m_SubContent[k] = newstrlist[k];
                 }
-                string str = "...";
+                string ellipsis = "...";
                 for (int t = 0; t < m_SubContent[2].Length; t++) {
-                    string te = m_SubContent[2].Substring(0, t) + str;
-                    ContentStr = g.MeasureString(te, shareContentFont);
+                    string trimmed = m_SubContent[2].Substring(0, t) + ellipsis;
+                    ContentStr = g.MeasureString(trimmed, shareContentFont);
                     if (ContentStr.Width >= Width) {
-                        m_SubContent[2] = te;
+                        m_SubContent[2] = trimmed;
                         break;
                     }
                 }
@@ -1146,10 +1145,10 @@ namespace _ChatPanel.Chatpanel11 {
 
             }
             else {
-                string[] testltr = newstrlist.ToArray();
-                string[] temltr = new string[Rows]; ;
-                Array.Copy(testltr, 0, temltr, 0, Rows);
-                m_SubContent = temltr;
+                string[] allLines = newstrlist.ToArray();
+                string[] lines = new string[Rows]; ;
+                Array.Copy(allLines, 0, lines, 0, Rows);
+                m_SubContent = lines;
 
             }
         }
@@ -1165,10 +1164,10 @@ namespace _ChatPanel.Chatpanel11 {
         }
         public string Memid {
             get {
-                return memdid;
+                return memid;
             }
             set {
-                memdid = value;
+                memid = value;
             }
         }
         public string Nickname {
@@ -1478,7 +1477,7 @@ namespace _ChatPanel.Chatpanel11 {
                 controlHeight = 12;
             }
             m_ContentType = SendOrReceiveContentType.TextContent;
-            memdid = memdid1;
+            memid = memdid1;
             nickname = nickanme1;
         }
         public ChatListItem11( MessageType messageType1, string noticeconent, Image HeadImage1, string memdid1, SendOrReceiveContentType type1, string nickname1 ) {
@@ -1486,7 +1485,7 @@ namespace _ChatPanel.Chatpanel11 {
             MessageContent = noticeconent;
             HeadImage = HeadImage1;
             m_ContentType = type1;
-            memdid = memdid1;
+            memid = memdid1;
             nickname = nickname1;
         }
 
@@ -1502,7 +1501,7 @@ namespace _ChatPanel.Chatpanel11 {
             contentimg = img1;
             int width = img1.Width;
             int height = img1.Height;
-            memdid = memdid1;
+            memid = memdid1;
             int maxlength = width;
             int direction = 0;//0表示宽度大，1表示高度大
             if (height > width) {
@@ -1546,7 +1545,7 @@ namespace _ChatPanel.Chatpanel11 {
             contentimg = img1;
             int width = img1.Width;
             int height = img1.Height;
-            memdid = memdid1;
+            memid = memdid1;
             int maxlength = width;
             int direction = 0;//0表示宽度大，1表示高度大
             if (height > width) {
@@ -1589,7 +1588,7 @@ namespace _ChatPanel.Chatpanel11 {
             HeadImage = HeadImage1;
             m_ContentType = SendOrReceiveContentType.Card;
             contentimg = img1Card;
-            memdid = memdid1;
+            memid = memdid1;
             ImageSize = new Size(52, 52);
             m_CardMemid = cardmemid;
             m_CardName = cardname;
@@ -1606,7 +1605,7 @@ namespace _ChatPanel.Chatpanel11 {
             HeadImage = HeadImage1;
             m_ContentType = SendOrReceiveContentType.ContentShare;
             contentimg = img1content;
-            memdid = memdid1;
+            memid = memdid1;
             ImageSize = new Size(52, 52);
             m_CardMemid = url;
             m_CardName = title;
@@ -1627,7 +1626,7 @@ namespace _ChatPanel.Chatpanel11 {
             WeiDuYuanDian = WeiDuYuanDian1;
             m_YuYinYiDu = read;
             voicepath = voicepath1;
-            memdid = memdid1;
+            memid = memdid1;
             nickname = nickname1;
         }
     }
