@@ -102,12 +102,12 @@ namespace _ChatPanel.HistoryMessage
             img = img1;
             int width = img1.Width;
             int height = img1.Height;
-            int bigbili = width;
+            int maxlength = width;
             int bigisheight = 0;
 
             if (height > width)
             {
-                bigbili = height;
+                maxlength = height;
                 bigisheight = 1;
             }
 
@@ -115,26 +115,26 @@ namespace _ChatPanel.HistoryMessage
             // gives 200. Example: 300x120 becomes 200x80, and 60x30 becomes 100x50.
             int maxshow = 50;
 
-            if (bigbili < 50)
+            if (maxlength < 50)
             {
                 maxshow = 50;
             }
-            if (bigbili >= 50 && bigbili < 100)
+            if (maxlength >= 50 && maxlength < 100)
             {
                 maxshow = 100;
             }
 
-            if (bigbili >= 100 && bigbili < 150)
+            if (maxlength >= 100 && maxlength < 150)
             {
                 maxshow = 150;
             }
 
-            if (bigbili >= 150 && bigbili < 200)
+            if (maxlength >= 150 && maxlength < 200)
             {
                 maxshow = 200;
             }
 
-            if (bigbili >= 200)
+            if (maxlength >= 200)
             {
                 maxshow = 200;
             }
@@ -166,37 +166,37 @@ namespace _ChatPanel.HistoryMessage
             int height = img1.Height;
             m_LocatuionPos = pos1;
             m_LocationName = LocationName1;
-            int bigbili = width;
+            int maxlength = width;
             int bigisheight = 0;
 
             if (height > width)
             {
-                bigbili = height;
+                maxlength = height;
                 bigisheight = 1;
             }
 
             int maxshow = 50;
 
-            if (bigbili < 50)
+            if (maxlength < 50)
             {
                 maxshow = 50;
             }
-            if (bigbili >= 50 && bigbili < 100)
+            if (maxlength >= 50 && maxlength < 100)
             {
                 maxshow = 100;
             }
 
-            if (bigbili >= 100 && bigbili < 150)
+            if (maxlength >= 100 && maxlength < 150)
             {
                 maxshow = 150;
             }
 
-            if (bigbili >= 150 && bigbili < 200)
+            if (maxlength >= 150 && maxlength < 200)
             {
                 maxshow = 200;
             }
 
-            if (bigbili >= 200)
+            if (maxlength >= 200)
             {
                 maxshow = 200;
             }
@@ -246,23 +246,23 @@ namespace _ChatPanel.HistoryMessage
         {
             // Wraps text with no line breaks into Substring, one element per display line, and
             // sets RowNum. Any exception inside is swallowed.
-            string[] substringsz = null;
+            string[] rows = null;
             try
             {
 
-                SizeF s1 = g.MeasureString(content, font);
+                SizeF size = g.MeasureString(content, font);
 
                 // Taken before the fallback below, so a zero measured height stays in
                 // ActualOneLineHeight.
-                ActualOneLineHeight = Convert.ToInt32(s1.Height);
+                ActualOneLineHeight = Convert.ToInt32(size.Height);
 
-                if (s1.Height == 0)
+                if (size.Height == 0)
                 {
-                    s1 = g.MeasureString("我", font);
+                    size = g.MeasureString("我", font);
                 }
 
                 // The whole text fits, so it becomes one line with no splitting.
-                if (s1.Width < _maxcontrolwidth)
+                if (size.Width < _maxcontrolwidth)
                 {
 
                     RowNum = 1;
@@ -273,45 +273,45 @@ namespace _ChatPanel.HistoryMessage
                     return;
                 }
 
-                s1 = g.MeasureString("好", font);
+                size = g.MeasureString("好", font);
 
                 // Starting guess of characters per line: the width divided by one wide glyph,
                 // minus 10, and at least 1. Example: width 300 and glyph 15 give 20 - 10 = 10. The
                 // margin keeps the guess under what fits, because a remainder no longer than the
                 // guess is taken without measuring.
-                int oneReadRow = Convert.ToInt32(_maxcontrolwidth / s1.Width) - 10;
+                int oneReadRow = Convert.ToInt32(_maxcontrolwidth / size.Width) - 10;
                 if (oneReadRow <= 0)
                 {
                     oneReadRow = 1;
                 }
 
-                int asaa = Convert.ToInt32(content.Length / oneReadRow) + 2;
-                substringsz = new string[asaa];
+                int arrayLength = content.Length / oneReadRow + 2;
+                rows = new string[arrayLength];
                 string showstring = string.Empty;
                 RowNum = 0;
 
-                string sssss = content;
+                string rest = content;
 
-                while (sssss.Length > 0)
+                while (rest.Length > 0)
                 {
-                    int qq = sssss.Length > oneReadRow ? oneReadRow : sssss.Length;
+                    int length = rest.Length > oneReadRow ? oneReadRow : rest.Length;
 
                     while (true)
                     {
-                        showstring = sssss.Substring(0, qq);
-                        s1 = g.MeasureString(showstring, font);
+                        showstring = rest.Substring(0, length);
+                        size = g.MeasureString(showstring, font);
 
                         // Checked before the width test. When the rest is no longer than the
                         // current try, it becomes the last line.
-                        if (qq == sssss.Length)
+                        if (length == rest.Length)
                         {
                             try
                             {
-                                if (RowNum >= substringsz.Length)
-                                    Array.Resize(ref substringsz, RowNum + 1);
-                                substringsz[RowNum] = showstring;
+                                if (RowNum >= rows.Length)
+                                    Array.Resize(ref rows, RowNum + 1);
+                                rows[RowNum] = showstring;
                                 RowNum++;
-                                sssss = sssss.Remove(0, qq);
+                                rest = rest.Remove(0, length);
                             }
                             catch
                             {
@@ -322,29 +322,29 @@ namespace _ChatPanel.HistoryMessage
 
                         // Grow by one character at a time until the measured width reaches the
                         // limit.
-                        if (s1.Width < _maxcontrolwidth)
+                        if (size.Width < _maxcontrolwidth)
                         {
-                            qq++;
+                            length++;
                         }
                         else
                         {
                             // An exact fit, or a single character wider than the limit, keeps all
-                            // qq characters. Otherwise the last character overflowed and goes back
+                            // length characters. Otherwise the last character overflowed and goes back
                             // to the rest.
-                            if (s1.Width == _maxcontrolwidth || qq == 1)
+                            if (size.Width == _maxcontrolwidth || length == 1)
                             {
-                                substringsz[RowNum] = showstring;
+                                rows[RowNum] = showstring;
                                 RowNum++;
-                                sssss = sssss.Remove(0, qq);
+                                rest = rest.Remove(0, length);
                                 break;
                             }
 
 
                             //需要退后
-                            sssss = sssss.Remove(0, qq - 1);
-                            if (RowNum >= substringsz.Length)
-                                Array.Resize(ref substringsz, RowNum + 1);
-                            substringsz[RowNum] = showstring.Substring(0, qq - 1);
+                            rest = rest.Remove(0, length - 1);
+                            if (RowNum >= rows.Length)
+                                Array.Resize(ref rows, RowNum + 1);
+                            rows[RowNum] = showstring.Substring(0, length - 1);
                             RowNum++;
                             break;
                         }
@@ -353,9 +353,9 @@ namespace _ChatPanel.HistoryMessage
 
                 // Trim to the lines actually produced.
                 Substring = new string[RowNum];
-                for (int qqqq = 0; qqqq < RowNum; qqqq++)
+                for (int i = 0; i < RowNum; i++)
                 {
-                    Substring[qqqq] = substringsz[qqqq];
+                    Substring[i] = rows[i];
                 }
             }
             catch
@@ -372,9 +372,9 @@ namespace _ChatPanel.HistoryMessage
             // blank lines.
             string[] allcontent = content.Split(new char[] { '\n' });
 
-            string orie = "";
+            string paragraph = "";
 
-            List<string> asaa = new List<string>();
+            List<string> lines = new List<string>();
             if (allcontent == null)
             {
                 return;
@@ -382,49 +382,49 @@ namespace _ChatPanel.HistoryMessage
 
             for (int i = 0; i < allcontent.Length; i++)
             {
-                orie = allcontent[i];
+                paragraph = allcontent[i];
 
-                SizeF s1 = new SizeF(0, 0);
-                if (string.IsNullOrEmpty(orie))
+                SizeF size = new SizeF(0, 0);
+                if (string.IsNullOrEmpty(paragraph))
                 {
-                    asaa.Add("");
+                    lines.Add("");
                     continue;
                 }
-                int fffffff = 0;
+                int row = 0;
                 // This measures the whole paragraph in a fixed 10pt font, not one glyph. The guess
                 // below therefore usually comes out at or under zero and is clamped to 1, so each
                 // line grows from a single character.
-                s1 = g.MeasureString(orie, new Font("微软雅黑", 10F));
+                size = g.MeasureString(paragraph, new Font("微软雅黑", 10F));
 
-                int oneReadRow = Convert.ToInt32(_maxcontrolwidth / s1.Width) - 10;
+                int oneReadRow = Convert.ToInt32(_maxcontrolwidth / size.Width) - 10;
                 if (oneReadRow <= 0)
                 {
                     oneReadRow = 1;
                 }
 
 
-                int asaaa = Convert.ToInt32(content.Length / oneReadRow) + 2;
-                string[] qqqqqq = new string[asaaa];
+                int arrayLength = content.Length / oneReadRow + 2;
+                string[] rows = new string[arrayLength];
                 string showstring = string.Empty;
 
-                string sssssss = orie;
+                string rest = paragraph;
 
-                while (sssssss.Length > 0)
+                while (rest.Length > 0)
                 {
-                    int qq = sssssss.Length > oneReadRow ? oneReadRow : sssssss.Length;
+                    int length = rest.Length > oneReadRow ? oneReadRow : rest.Length;
 
                     while (true)
                     {
-                        showstring = sssssss.Substring(0, qq);
-                        s1 = g.MeasureString(showstring, font);
+                        showstring = rest.Substring(0, length);
+                        size = g.MeasureString(showstring, font);
 
-                        if (qq == sssssss.Length)
+                        if (length == rest.Length)
                         {
                             try
                             {
-                                qqqqqq[fffffff] = showstring;
+                                rows[row] = showstring;
                                 RowNum++;
-                                sssssss = sssssss.Remove(0, qq);
+                                rest = rest.Remove(0, length);
                             }
                             catch
                             {
@@ -432,25 +432,25 @@ namespace _ChatPanel.HistoryMessage
                             break;
                         }
 
-                        if (s1.Width < _maxcontrolwidth)
+                        if (size.Width < _maxcontrolwidth)
                         {
-                            qq++;
+                            length++;
                         }
                         else
                         {
-                            if (s1.Width == _maxcontrolwidth)
+                            if (size.Width == _maxcontrolwidth)
                             {
-                                qqqqqq[fffffff] = showstring;
-                                fffffff++;
-                                sssssss = sssssss.Remove(0, qq);
+                                rows[row] = showstring;
+                                row++;
+                                rest = rest.Remove(0, length);
                                 break;
                             }
 
 
                             //需要退后
-                            sssssss = sssssss.Remove(0, qq - 1);
-                            qqqqqq[fffffff] = showstring.Substring(0, qq - 1);
-                            fffffff++;
+                            rest = rest.Remove(0, length - 1);
+                            rows[row] = showstring.Substring(0, length - 1);
+                            row++;
                             break;
                         }
                     }
@@ -458,23 +458,23 @@ namespace _ChatPanel.HistoryMessage
                 
 
                 // Only non-empty slots are copied, so unused spare slots add no lines.
-                for (int wwwww = 0; wwwww < qqqqqq.Length; wwwww++)
+                for (int j = 0; j < rows.Length; j++)
                 {
-                    if (!string.IsNullOrEmpty(qqqqqq[wwwww]))
+                    if (!string.IsNullOrEmpty(rows[j]))
                     {
-                        asaa.Add(qqqqqq[wwwww]);
+                        lines.Add(rows[j]);
                     }
                 }
 
             }
             // Recomputed from the list, replacing any count gathered while wrapping.
-            RowNum = asaa.Count;
+            RowNum = lines.Count;
 
 
             Substring = new string[RowNum];
-            for (int qqqq = 0; qqqq < RowNum; qqqq++)
+            for (int k = 0; k < RowNum; k++)
             {
-                Substring[qqqq] = asaa[qqqq];
+                Substring[k] = lines[k];
             }
         }
 
@@ -501,19 +501,19 @@ namespace _ChatPanel.HistoryMessage
         {
             int _maxcontrolwidth = 218;
 
-            int asasa = 0;
-            Font MyFont = new Font("微软雅黑", 10F);
-            SizeF oneWord = g.MeasureString("1", MyFont);
-            SizeF s1 = g.MeasureString("好", MyFont);
+            int rowCount = 0;
+            Font titleFont = new Font("微软雅黑", 10F);
+            SizeF oneWord = g.MeasureString("1", titleFont);
+            SizeF size = g.MeasureString("好", titleFont);
 
-            List<string> allc = new List<string>();
+            List<string> lines = new List<string>();
             string showvalue = "";
             if (!string.IsNullOrEmpty(voicename))
             {
                 showvalue = voicename.Replace("\n", "");
-                s1 = g.MeasureString(voicename, MyFont);
+                size = g.MeasureString(voicename, titleFont);
 
-                if (s1.Width > _maxcontrolwidth)
+                if (size.Width > _maxcontrolwidth)
                 {
                     // The starting guess here uses the width of a digit rather than a wide glyph.
                     int oneReadRow = Convert.ToInt32(_maxcontrolwidth / oneWord.Width) - 10;
@@ -522,96 +522,96 @@ namespace _ChatPanel.HistoryMessage
                         oneReadRow = 1;
                     }
 
-                    int asaa = Convert.ToInt32(voicename.Length / oneReadRow) + 2;
-                    string[] substringsz = new string[asaa];
+                    int arrayLength = voicename.Length / oneReadRow + 2;
+                    string[] rows = new string[arrayLength];
                     string showstring = string.Empty;
-                    asasa = 0;
+                    rowCount = 0;
 
-                    string sssss = showvalue;
+                    string rest = showvalue;
 
-                    while (sssss.Length > 0)
+                    while (rest.Length > 0)
                     {
-                        int qq = sssss.Length > oneReadRow ? oneReadRow : sssss.Length;
+                        int length = rest.Length > oneReadRow ? oneReadRow : rest.Length;
 
                         while (true)
                         {
-                            showstring = sssss.Substring(0, qq);
-                            s1 = g.MeasureString(showstring, MyFont);
+                            showstring = rest.Substring(0, length);
+                            size = g.MeasureString(showstring, titleFont);
 
-                            if (qq == sssss.Length)
+                            if (length == rest.Length)
                             {
-                                substringsz[asasa] = showstring;
-                                asasa++;
-                                sssss = sssss.Remove(0, qq);
+                                rows[rowCount] = showstring;
+                                rowCount++;
+                                rest = rest.Remove(0, length);
                                 break;
                             }
 
-                            if (s1.Width < _maxcontrolwidth)
+                            if (size.Width < _maxcontrolwidth)
                             {
-                                qq++;
+                                length++;
                             }
                             else
                             {
-                                if (s1.Width == _maxcontrolwidth)
+                                if (size.Width == _maxcontrolwidth)
                                 {
-                                    substringsz[asasa] = showstring;
-                                    asasa++;
-                                    sssss = sssss.Remove(0, qq);
+                                    rows[rowCount] = showstring;
+                                    rowCount++;
+                                    rest = rest.Remove(0, length);
                                     break;
                                 }
 
 
                                 //需要退后
-                                sssss = sssss.Remove(0, qq - 1);
+                                rest = rest.Remove(0, length - 1);
 
                                 // Drops the last character of the try, the one that overflowed.
-                                substringsz[asasa] = showstring.Substring(0, showstring.Length - 1);
-                                asasa++;
+                                rows[rowCount] = showstring.Substring(0, showstring.Length - 1);
+                                rowCount++;
                                 break;
                             }
                         }
                     }
                     
 
-                    for (int wwwww = 0; wwwww < substringsz.Length; wwwww++)
+                    for (int j = 0; j < rows.Length; j++)
                     {
-                        if (!string.IsNullOrEmpty(substringsz[wwwww]))
+                        if (!string.IsNullOrEmpty(rows[j]))
                         {
-                            allc.Add(substringsz[wwwww]);
+                            lines.Add(rows[j]);
                         }
                     }
 
 
-                    asasa = allc.Count;
+                    rowCount = lines.Count;
                     // More than two lines: keep the first line and end the second with "...".
                     // Shortening stops at the first prefix whose text plus "..." reaches 218; if
                     // none does, the whole second line gets "...".
-                    if (asasa > 2)
+                    if (rowCount > 2)
                     {
                         Title = new string[2];
-                        for (int wwwwww = 0; wwwwww < 1; wwwwww++)
+                        for (int k = 0; k < 1; k++)
                         {
-                            Title[wwwwww] = allc[wwwwww];
+                            Title[k] = lines[k];
                         }
 
-                        string dduu = "...";
+                        string ellipsis = "...";
 
-                        for (int ii = 0; ii < allc[1].Length; ii++)
+                        for (int ii = 0; ii < lines[1].Length; ii++)
                         {
-                            string stmp = allc[1].Substring(0, ii) + dduu;
+                            string trimmed = lines[1].Substring(0, ii) + ellipsis;
 
-                            oneWord = g.MeasureString(stmp, MyFont);
+                            oneWord = g.MeasureString(trimmed, titleFont);
 
                             if (oneWord.Width >= _maxcontrolwidth)
                             {
-                                Title[1] = stmp;
+                                Title[1] = trimmed;
                                 break;
                             }
                             else
                             {
-                                if (ii == allc[1].Length - 1)
+                                if (ii == lines[1].Length - 1)
                                 {
-                                    Title[1] = allc[1] + "...";
+                                    Title[1] = lines[1] + "...";
                                 }
                             }
                         }
@@ -619,9 +619,9 @@ namespace _ChatPanel.HistoryMessage
                     else
                     {
                         // Two lines or fewer are used as wrapped.
-                        string[] trances = allc.ToArray();
-                        string[] myNewArray = new String[asasa];
-                        Array.Copy(trances, 0, myNewArray, 0, asasa);
+                        string[] allLines = lines.ToArray();
+                        string[] myNewArray = new String[rowCount];
+                        Array.Copy(allLines, 0, myNewArray, 0, rowCount);
                         Title = myNewArray;
                     }
                 }
@@ -642,80 +642,80 @@ namespace _ChatPanel.HistoryMessage
 
 
 
-            allc = new List<string>();
+            lines = new List<string>();
             showvalue = Message.Replace("\n", "");
 
-            s1 = new SizeF(0, 0);
-            int _maxcontrolwidth1 = 152;
+            size = new SizeF(0, 0);
+            int _maxsummarywidth = 152;
 
-            Font MyFont1 = new Font("微软雅黑", 9F);
+            Font summaryFont = new Font("微软雅黑", 9F);
             // An empty summary still yields one empty line, so Substring is never empty.
             if (string.IsNullOrEmpty(showvalue))
             {
-                allc.Add("");
+                lines.Add("");
             }
             else
             {
-                s1 = g.MeasureString(showvalue, MyFont1);
+                size = g.MeasureString(showvalue, summaryFont);
 
-                if (s1.Width < _maxcontrolwidth1)
+                if (size.Width < _maxsummarywidth)
                 {
-                    allc.Add(showvalue);
+                    lines.Add(showvalue);
                 }
                 else
                 {
-                    s1 = g.MeasureString("好", MyFont1);
+                    size = g.MeasureString("好", summaryFont);
 
-                    int oneReadRow = Convert.ToInt32(_maxcontrolwidth1 / s1.Width) - 10;
+                    int oneReadRow = Convert.ToInt32(_maxsummarywidth / size.Width) - 10;
                     if (oneReadRow <= 0)
                     {
                         oneReadRow = 1;
                     }
 
-                    int asaa = Convert.ToInt32(Message.Length / oneReadRow) + 2;
-                    string[] substringsz = new string[asaa];
+                    int arrayLength = Message.Length / oneReadRow + 2;
+                    string[] rows = new string[arrayLength];
                     string showstring = string.Empty;
-                    asasa = 0;
+                    rowCount = 0;
 
-                    string sssss = showvalue;
+                    string rest = showvalue;
 
-                    while (sssss.Length > 0)
+                    while (rest.Length > 0)
                     {
-                        int qq = sssss.Length > oneReadRow ? oneReadRow : sssss.Length;
+                        int length = rest.Length > oneReadRow ? oneReadRow : rest.Length;
 
                         while (true)
                         {
-                            showstring = sssss.Substring(0, qq);
-                            s1 = g.MeasureString(showstring, MyFont1);
+                            showstring = rest.Substring(0, length);
+                            size = g.MeasureString(showstring, summaryFont);
 
-                            if (qq == sssss.Length)
+                            if (length == rest.Length)
                             {
-                                substringsz[asasa] = showstring;
-                                asasa++;
-                                sssss = sssss.Remove(0, qq);
+                                rows[rowCount] = showstring;
+                                rowCount++;
+                                rest = rest.Remove(0, length);
                                 break;
                             }
 
-                            if (s1.Width < _maxcontrolwidth1)
+                            if (size.Width < _maxsummarywidth)
                             {
-                                qq++;
+                                length++;
                             }
                             else
                             {
-                                if (s1.Width == _maxcontrolwidth1)
+                                if (size.Width == _maxsummarywidth)
                                 {
-                                    substringsz[asasa] = showstring;
-                                    asasa++;
-                                    sssss = sssss.Remove(0, qq);
+                                    rows[rowCount] = showstring;
+                                    rowCount++;
+                                    rest = rest.Remove(0, length);
                                     break;
                                 }
 
 
                                 //需要退后
-                                sssss = sssss.Remove(0, qq - 1);
+                                rest = rest.Remove(0, length - 1);
 
-                                substringsz[asasa] = showstring.Substring(0, showstring.Length - 1);
-                                asasa++;
+                                rows[rowCount] = showstring.Substring(0, showstring.Length - 1);
+                                rowCount++;
                                 break;
                             }
                         }
@@ -723,50 +723,50 @@ namespace _ChatPanel.HistoryMessage
 
                     
 
-                    for (int wwwww = 0; wwwww < substringsz.Length; wwwww++)
+                    for (int j = 0; j < rows.Length; j++)
                     {
-                        if (!string.IsNullOrEmpty(substringsz[wwwww]))
+                        if (!string.IsNullOrEmpty(rows[j]))
                         {
-                            allc.Add(substringsz[wwwww]);
+                            lines.Add(rows[j]);
                         }
                     }
                 }
             }
-            asasa = allc.Count;
+            rowCount = lines.Count;
             // More than three lines: the first two are kept, and the third is built from a prefix
             // of the third wrapped line followed by "...".
-            if (asasa > 3)
+            if (rowCount > 3)
             {
                 Substring = new string[3];
-                for (int wwwwww = 0; wwwwww < 2; wwwwww++)
+                for (int k = 0; k < 2; k++)
                 {
-                    Substring[wwwwww] = allc[wwwwww];
+                    Substring[k] = lines[k];
                 }
 
-                string dduu = "...";
+                string ellipsis = "...";
 
-                for (int ii = 0; ii < allc[2].Length; ii++)
+                for (int ii = 0; ii < lines[2].Length; ii++)
                 {
-                    string stmp = allc[2].Substring(0, ii) + dduu;
+                    string trimmed = lines[2].Substring(0, ii) + ellipsis;
 
-                    oneWord = g.MeasureString(stmp, MyFont1);
+                    oneWord = g.MeasureString(trimmed, summaryFont);
 
-                    if (oneWord.Width >= _maxcontrolwidth1)
+                    if (oneWord.Width >= _maxsummarywidth)
                     {
-                        Substring[2] = stmp;
+                        Substring[2] = trimmed;
                         break;
                     }
                 }
             }
             else
             {
-                string[] trances = allc.ToArray();
-                string[] myNewArray = new String[asasa];
-                Array.Copy(trances, 0, myNewArray, 0, asasa);
+                string[] allLines = lines.ToArray();
+                string[] myNewArray = new String[rowCount];
+                Array.Copy(allLines, 0, myNewArray, 0, rowCount);
                 Substring = myNewArray;
             }
-            MyFont.Dispose();
-            MyFont1.Dispose();
+            titleFont.Dispose();
+            summaryFont.Dispose();
 
             #endregion
         }
@@ -781,8 +781,6 @@ namespace _ChatPanel.HistoryMessage
         public int GetHeight(Font font, Graphics g, int actualmaxwidth, string name,int onerowheight)
         {
 
-            int Width = 0;
-
             // Date separators are only as tall as their measured text.
             if (MessageType == HistoryMessageType.DateTime)
             {
@@ -792,7 +790,7 @@ namespace _ChatPanel.HistoryMessage
 
             if (MaeeageContentType == ContentType.Text)
             {
-                NameHeight = Width;
+                NameHeight = 0;
                 GetSubString(g,Message, font, actualmaxwidth);
                 // One row more than the wrapped lines. Example: 3 lines at 20 gives 80.
                 itemheight = (RowNum + 1) * (onerowheight);
