@@ -121,31 +121,31 @@ namespace _ChatPanel.HaveSelectedItem
             huanhang = false;
             if (!string.IsNullOrEmpty(_name))
             {
-                SizeF s1 = g.MeasureString(_name, FontContent);
+                SizeF size = g.MeasureString(_name, FontContent);
 
                 //表示无法放下
-                if (LeftMargin + s1.Width + qingchuwidth  > restwidth)
+                if (LeftMargin + size.Width + qingchuwidth  > restwidth)
                 {
                     huanhang = true;
                     //没法放下
-                    if (LeftMargin + s1.Width + qingchuwidth > _maxcontrolwidth)
+                    if (LeftMargin + size.Width + qingchuwidth > _maxcontrolwidth)
                     {
-                        string moreqq = "...";
+                        string ellipsis = "...";
 
-                        int waa = _maxcontrolwidth - LeftMargin - qingchuwidth;
+                        int room = _maxcontrolwidth - LeftMargin - qingchuwidth;
 
-                        // Stops at the first prefix whose text plus "..." is wider than waa and
+                        // Stops at the first prefix whose text plus "..." is wider than room and
                         // shows the prefix one character shorter, with "...". The whole name plus
                         // "..." is always wider, so the loop always ends here.
-                        for (int qq = 1; qq <= _name.Length; qq++)
+                        for (int length = 1; length <= _name.Length; length++)
                         {
-                            string qq11 = _name.Substring(0, qq) + moreqq;
+                            string candidate = _name.Substring(0, length) + ellipsis;
 
-                            s1 = g.MeasureString(qq11, FontContent);
+                            size = g.MeasureString(candidate, FontContent);
 
-                            if (s1.Width > waa)
+                            if (size.Width > room)
                             {
-                                m_showContent = _name.Substring(0, qq - 1) + moreqq;
+                                m_showContent = _name.Substring(0, length - 1) + ellipsis;
                                 break;
                             }
                         }
@@ -156,7 +156,7 @@ namespace _ChatPanel.HaveSelectedItem
 
                         // Fits on a new row. The width is rounded down here but rounded up in the
                         // same-row case below, and both subtract 3.
-                        ControlWidth = Convert.ToInt32(Math.Floor(LeftMargin + s1.Width + qingchuwidth));
+                        ControlWidth = Convert.ToInt32(Math.Floor(LeftMargin + size.Width + qingchuwidth));
                         ControlWidth -= 3;
                         m_showContent = _name;
                     }
@@ -165,7 +165,7 @@ namespace _ChatPanel.HaveSelectedItem
                 {
                     // Example: LeftMargin 5, text 40.4 and qingchuwidth 16 give 61.4, which rounds
                     // up to 62; minus 3 gives 59.
-                    ControlWidth = Convert.ToInt32(Math.Ceiling(LeftMargin + s1.Width + qingchuwidth));
+                    ControlWidth = Convert.ToInt32(Math.Ceiling(LeftMargin + size.Width + qingchuwidth));
                     ControlWidth -= 3;
                     m_showContent = _name;
                 }

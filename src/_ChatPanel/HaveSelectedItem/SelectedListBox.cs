@@ -142,11 +142,11 @@ namespace _ChatPanel.HaveSelectedItem
         {
             if (istitle)
             {
-                float rectItemHeight1 = g.MeasureString(item.Name, this.FontContent).Height;
+                float textHeight = g.MeasureString(item.Name, this.FontContent).Height;
                 Color textcolor = System.Drawing.Color.FromArgb(Convert.ToInt32("bb", 16), Convert.ToInt32("bb", 16), Convert.ToInt32("bb", 16));
-                SolidBrush sb1 = new SolidBrush(textcolor);
-                PointF textloc = new PointF(rectItem.Location.X + TitleLeftMargin, rectItem.Location.Y + (ItemHeight - rectItemHeight1) / 2);
-                g.DrawString(item.Name, FontContent, sb1, textloc);
+                SolidBrush titleBrush = new SolidBrush(textcolor);
+                PointF textloc = new PointF(rectItem.Location.X + TitleLeftMargin, rectItem.Location.Y + (ItemHeight - textHeight) / 2);
+                g.DrawString(item.Name, FontContent, titleBrush, textloc);
             }
             else
             {
@@ -158,10 +158,10 @@ namespace _ChatPanel.HaveSelectedItem
                 g.DrawRectangle(myPen, rectItem);
                 myPen.Dispose();
 
-                float rectItemHeight = g.MeasureString(item.Name, this.FontContent).Height;
+                float textHeight = g.MeasureString(item.Name, this.FontContent).Height;
 
                 SolidBrush textbrush = new SolidBrush(Color.Black);
-                PointF textloc = new PointF(rectItem.Location.X + this.LeftMargin, rectItem.Location.Y + (ItemHeight - rectItemHeight) / 2);
+                PointF textloc = new PointF(rectItem.Location.X + this.LeftMargin, rectItem.Location.Y + (ItemHeight - textHeight) / 2);
                 g.DrawString(item.ShowContent, FontContent, textbrush, textloc);
                 textbrush.Dispose();
 
@@ -357,7 +357,7 @@ namespace _ChatPanel.HaveSelectedItem
                 // 300 - 10 - 6 = 284.
                 int maxWidth = this.Width - 10 - MiddleMargin;
                 int restWidth = maxWidth;
-                bool isRedraw = false;
+                bool newRow = false;
 
                 try
                 {
@@ -366,13 +366,13 @@ namespace _ChatPanel.HaveSelectedItem
                     {
                         // The first tag always starts a row at MiddleMargin from the left edge.
                         // Its width is the ControlWidth left after GetSubString.
-                        items[0].GetSubString(g, maxWidth, LeftMargin, restWidth, qingchuwidth, ref isRedraw);
+                        items[0].GetSubString(g, maxWidth, LeftMargin, restWidth, qingchuwidth, ref newRow);
                         rectItem = new Rectangle(MiddleMargin, 0, items[0].ControlWidth, ItemHeight);
                     }
                     #endregion 计算绘制A
 
                     #region 绘制
-                    for (int i = 0, cout = items.Count; i < cout; i++)
+                    for (int i = 0, count = items.Count; i < count; i++)
                     {
                         this.DrawListItem(g, items[i], rectItem, sb, false);
                         items[i].Bounds = new Rectangle(rectItem.Location, rectItem.Size);
@@ -383,11 +383,11 @@ namespace _ChatPanel.HaveSelectedItem
                         restWidth = maxWidth - rectItem.Location.X - rectItem.Width - MiddleMargin;
                         if (i + 1 < items.Count)
                         {
-                            items[i + 1].GetSubString(g, maxWidth, LeftMargin, restWidth, qingchuwidth, ref isRedraw);
-                            // When GetSubString sets isRedraw, the next tag starts a new row at
+                            items[i + 1].GetSubString(g, maxWidth, LeftMargin, restWidth, qingchuwidth, ref newRow);
+                            // When GetSubString sets newRow, the next tag starts a new row at
                             // MiddleMargin. That row is ItemHeight + topmargin lower, e.g. Y 0
                             // becomes 34.
-                            if (isRedraw)
+                            if (newRow)
                             {
                                 rectItem.Location = new Point(MiddleMargin, rectItem.Location.Y + ItemHeight + topmargin);
                             }
@@ -481,7 +481,7 @@ namespace _ChatPanel.HaveSelectedItem
             #region 清除图标action
             if (e.Button == MouseButtons.Left)
             {
-                for (int i = 0, cout = items.Count; i < cout; i++)
+                for (int i = 0, count = items.Count; i < count; i++)
                 {
                     // These hit tests use the last point stored by OnMouseMove, already in content
                     // coordinates, not e.Location.
@@ -517,7 +517,7 @@ namespace _ChatPanel.HaveSelectedItem
             {
                 // Any left release ends a slider drag, wherever the pointer is.
                 chatVScroll.IsMouseDown = false;
-                for (int i = 0, cout = items.Count; i < cout; i++)
+                for (int i = 0, count = items.Count; i < count; i++)
                 {
                     if (items[i].Bounds.Contains(m_ptMousePos))
                     {
@@ -592,7 +592,7 @@ namespace _ChatPanel.HaveSelectedItem
                 // scroll value. OnMouseDown and OnMouseUp hit-test with this stored point rather
                 // than their own event location, so they depend on this conversion.
                 m_ptMousePos.Y = m_ptMousePos.Y + chatVScroll.Value;
-                for (int i = 0, cout = items.Count; i < cout; i++)
+                for (int i = 0, count = items.Count; i < count; i++)
                 {
                     if (items[i].Bounds.Contains(m_ptMousePos))
                     {
@@ -661,11 +661,11 @@ namespace _ChatPanel.HaveSelectedItem
                 // Each wheel event moves by an eighth of the content height, whatever the size of
                 // the delta. For example, VirtualHeight 800 gives 100 pixels. A positive delta
                 // scrolls up.
-                int value_plus = Convert.ToInt32(chatVScroll.VirtualHeight / 8);
+                int step = chatVScroll.VirtualHeight / 8;
                 if (e.Delta > 0)
-                    chatVScroll.Value -= value_plus;
+                    chatVScroll.Value -= step;
                 if (e.Delta < 0)
-                    chatVScroll.Value += value_plus;
+                    chatVScroll.Value += step;
 
                 Invalidate();
             }
