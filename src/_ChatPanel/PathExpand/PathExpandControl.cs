@@ -111,8 +111,7 @@ namespace _ChatPanel.PathExpand
         {
             try
             {
-                string departmentid = "";
-                departmentid = items[items.Count - 1].DepartmentID;
+                string departmentid = items[items.Count - 1].DepartmentID;
                 name = items[items.Count - 1].DepartmentName;
                 parentid = items[items.Count - 1].ParentID;
                 Companyid = this.Companyid;
@@ -131,8 +130,7 @@ namespace _ChatPanel.PathExpand
         {
             try
             {
-                string departmentid = "";
-                departmentid = items[items.Count - 1].DepartmentID;
+                string departmentid = items[items.Count - 1].DepartmentID;
                 parentid = items[items.Count - 1].ParentID;
                 name = items[items.Count - 1].DepartmentName;
                 return departmentid;
@@ -308,31 +306,31 @@ namespace _ChatPanel.PathExpand
                                 items[i].EndPos = new PointF(rf.Location.X + nameSize.Width, rf.Location.Y);
                             }
 
-                            RectangleF rec = new RectangleF(0, 0, 0, 0);
-                            float ypos = 0;
+                            RectangleF arrowRect = new RectangleF(0, 0, 0, 0);
+                            float rowY = 0;
                             // The arrow goes right after the text if it fits within Width.
-                            // Otherwise it starts the next row at LeftMargin. ypos follows
+                            // Otherwise it starts the next row at LeftMargin. rowY follows
                             // whichever row the arrow ends up on.
                             if (rf.Location.X + rf.Width + MiddleWidth + ImageSize.Width <= Width)
                             {
-                                rec = new RectangleF(rf.Location.X + rf.Width + MiddleWidth, rf.Location.Y + (ListHeight - ImageSize.Height) / 2, ImageSize.Width, ImageSize.Height);
-                                ypos = rf.Location.Y;
+                                arrowRect = new RectangleF(rf.Location.X + rf.Width + MiddleWidth, rf.Location.Y + (ListHeight - ImageSize.Height) / 2, ImageSize.Width, ImageSize.Height);
+                                rowY = rf.Location.Y;
                             }
                             else
                             {
-                                ypos = ListHeight + rf.Location.Y;
-                                rec = new RectangleF(LeftMargin, (ListHeight - ImageSize.Height) / 2 + ListHeight + rf.Location.Y, ImageSize.Width, ImageSize.Height);
+                                rowY = ListHeight + rf.Location.Y;
+                                arrowRect = new RectangleF(LeftMargin, (ListHeight - ImageSize.Height) / 2 + ListHeight + rf.Location.Y, ImageSize.Width, ImageSize.Height);
                             }
-                            g.DrawImage(ImageNext, rec);
+                            g.DrawImage(ImageNext, arrowRect);
 
                             // i is not the last index in this branch, so items[i + 1] exists.
                             nameSize = g.MeasureString(items[i + 1].DepartmentName, FontContent);
                             // If the whole next name fits after the arrow, it becomes a single
                             // row. This also discards any split left over from an earlier,
                             // narrower paint.
-                            if (rec.Width + rec.Location.X + nameSize.Width + RightMargin + MiddleWidth < Width)
+                            if (arrowRect.Width + arrowRect.Location.X + nameSize.Width + RightMargin + MiddleWidth < Width)
                             {
-                                rf = new RectangleF(rec.Width + rec.Location.X + MiddleWidth, ypos, nameSize.Width, ListHeight);
+                                rf = new RectangleF(arrowRect.Width + arrowRect.Location.X + MiddleWidth, rowY, nameSize.Width, ListHeight);
 
 
                                 items[i + 1].m_SubContent = new string[1];
@@ -343,7 +341,7 @@ namespace _ChatPanel.PathExpand
 
                                 // leftsize is the room left on the arrow's row. The first piece is
                                 // cut to fit it, and later pieces use the full width.
-                                float leftsize = Width - (rec.Width + rec.Location.X + RightMargin + MiddleWidth);
+                                float leftsize = Width - (arrowRect.Width + arrowRect.Location.X + RightMargin + MiddleWidth);
                                 items[i + 1].SplitStringSize(g, _maxcontrolwidth, leftsize,FontContent);
                                 nameSize = g.MeasureString(items[i + 1].m_SubContent[0], FontContent);
                                 // If not even one character fits after the arrow, the level starts
@@ -351,12 +349,12 @@ namespace _ChatPanel.PathExpand
                                 // computed for leftsize.
                                 if (leftsize >= nameSize.Width)
                                 {
-                                    rf = new RectangleF(rec.Width + rec.Location.X + MiddleWidth, ypos, leftsize, ListHeight);
+                                    rf = new RectangleF(arrowRect.Width + arrowRect.Location.X + MiddleWidth, rowY, leftsize, ListHeight);
                                 }
                                 else
                                 {
-                                    ypos = ypos + ListHeight;
-                                    rf = new RectangleF(LeftMargin, ypos, _maxcontrolwidth, ListHeight);
+                                    rowY = rowY + ListHeight;
+                                    rf = new RectangleF(LeftMargin, rowY, _maxcontrolwidth, ListHeight);
                                 }
                             }
 
@@ -409,10 +407,10 @@ namespace _ChatPanel.PathExpand
                                     
                                 //画分割线
                                 BrushDefault.Color = Color.FromArgb(Convert.ToInt32("ee", 16), Convert.ToInt32("ee", 16), Convert.ToInt32("ee", 16));
-                                Pen mypen1 = new Pen(BrushDefault);
-                                mypen1.Width = 1f;
-                                g.DrawLine(mypen1, new Point(0, ControlHeight - 1), new Point(Width, ControlHeight - 1));
-                                mypen1.Dispose();
+                                Pen splitPen = new Pen(BrushDefault);
+                                splitPen.Width = 1f;
+                                g.DrawLine(splitPen, new Point(0, ControlHeight - 1), new Point(Width, ControlHeight - 1));
+                                splitPen.Dispose();
                                 }
                         
                             else
@@ -593,9 +591,8 @@ namespace _ChatPanel.PathExpand
                     // Only deeper levels were removed, so _selectedindex is still valid and is now
                     // the last item. Clicking the deepest level removes nothing but still raises
                     // the event.
-                    PathExpandClickEventArgs _e = new PathExpandClickEventArgs(items[_selectedindex].DepartmentID, items[_selectedindex].DepartmentName, items[_selectedindex].ParentID, this.Companyid);
                     //响应触发事件
-                    ClickVScroll(this, _e);
+                    ClickVScroll(this, new PathExpandClickEventArgs(items[_selectedindex].DepartmentID, items[_selectedindex].DepartmentName, items[_selectedindex].ParentID, this.Companyid));
                 }
             }
         }

@@ -180,19 +180,19 @@ namespace _ChatPanel.PathExpand
                 Font TempFont = new Font("微软雅黑", 10);
                 SizeF TempSize = g.MeasureString("好", TempFont);
                 TempFont.Dispose();
-                int _falglen = Convert.ToInt32(_maxcontrolwidth / TempSize.Width) - 10;
-                if (_falglen <= 0)
+                int _chunklen = Convert.ToInt32(_maxcontrolwidth / TempSize.Width) - 10;
+                if (_chunklen <= 0)
                 {
-                    _falglen = 1;
+                    _chunklen = 1;
                 }
 
-                string ss = "";
+                string chunk = "";
                 while (OtherSplitString.Length > 0)
                 {
                     int len = 1;
-                    if (OtherSplitString.Length > _falglen)
+                    if (OtherSplitString.Length > _chunklen)
                     {
-                        len = _falglen;
+                        len = _chunklen;
                     }
                     else
                     {
@@ -203,13 +203,13 @@ namespace _ChatPanel.PathExpand
                     // of the text, the remainder is taken whole.
                     while (true)
                     {
-                        ss = OtherSplitString.Substring(0, len);
-                        TempSize = g.MeasureString(ss, font);
+                        chunk = OtherSplitString.Substring(0, len);
+                        TempSize = g.MeasureString(chunk, font);
                         if (len >= OtherSplitString.Length)
                         {
                             try
                             {
-                                li_SplitString.Add(ss);
+                                li_SplitString.Add(chunk);
                                 OtherSplitString = OtherSplitString.Remove(0, len);
                             }
                             catch
@@ -229,7 +229,7 @@ namespace _ChatPanel.PathExpand
 
                         else if (TempSize.Width == _maxcontrolwidth || len == 1)
                         {
-                            li_SplitString.Add(ss);
+                            li_SplitString.Add(chunk);
                             OtherSplitString = OtherSplitString.Remove(0, len);
                             break;
                         }
@@ -238,7 +238,7 @@ namespace _ChatPanel.PathExpand
                         {
                             OtherSplitString = OtherSplitString.Remove(0, (len - 1));
 
-                            li_SplitString.Add(ss.Substring(0, ss.Length - 1));
+                            li_SplitString.Add(chunk.Substring(0, chunk.Length - 1));
                             break;
                         }
                     }
