@@ -733,7 +733,6 @@ namespace _ChatPanel.PhoneCombox
             foreach (ChatListPhoneItem item in this.items)
             {
                 if (item == null) continue;
-                Rectangle firstRec = item.Bounds;
                 if (item.Bounds.Contains(m_ptMousePos))
                 {
                     // Separator rows never raise ClickItem; the event always has a null sender and
@@ -774,10 +773,10 @@ namespace _ChatPanel.PhoneCombox
                     // Separator rows are one pixel high and all others ItemHeight; the height of
                     // row i+1 is set after row i is drawn, so the first row always starts at
                     // ItemHeight.
-                    int FirstHei = 1;
+                    int rowHeight = 1;
                     if (items[0].ComType != ChatListPhoneItem.ComboxType.FenGexian)
                     {
-                        FirstHei = this.ItemHeight;
+                        rowHeight = this.ItemHeight;
                     }
 
                     Rectangle rectItem = new Rectangle(0, 0, this.Width - chatVScroll.Bounds.Width - 1, ItemHeight);
@@ -797,15 +796,15 @@ namespace _ChatPanel.PhoneCombox
                         {
                             if (items[i + 1].ComType == _CustomChatPanel.ChatListPhoneItem.ComboxType.FenGexian)
                             {
-                                FirstHei = 1;
+                                rowHeight = 1;
                             }
                             else
                             {
-                                FirstHei = this.ItemHeight;
+                                rowHeight = this.ItemHeight;
                             }
                         }
 
-                        rectItem.Height = FirstHei;
+                        rectItem.Height = rowHeight;
                         rectItem.Width = this.Width - chatVScroll.Bounds.Width - 1;
                         if (m_ShowVscroll == false)
                         {
@@ -870,9 +869,6 @@ namespace _ChatPanel.PhoneCombox
         {
             string strReturn = "";
             Size tempsize = TextRenderer.MeasureText(content, font);
-            //计算字符串的高度
-            int strHeight = Convert.ToInt32(tempsize.Height * 1.0 / 2);
-
             //处理余下的字符串的截取
             int tempWidth = rect.Width - LeftMargin - RightMargin - 10;
             // Text that fits in the row width minus both margins and 10 pixels is returned
@@ -884,13 +880,13 @@ namespace _ChatPanel.PhoneCombox
             else//截取字符串...
             {
                 //文字不够的情况下开始截取后面的省略号
-                Size TempDot = TextRenderer.MeasureText("好", font);
+                Size glyphSize = TextRenderer.MeasureText("好", font);
                 int DotWidth = TextRenderer.MeasureText("...", font).Width;
                 tempWidth -= DotWidth;
                 // The search starts from how many "好" glyphs fit, taking that as a width no
                 // character exceeds, and grows the prefix until it reaches or passes the space
                 // left after the ellipsis.
-                int len = Convert.ToInt32(Math.Floor(tempWidth * 1.0 / TempDot.Width));
+                int len = Convert.ToInt32(Math.Floor(tempWidth * 1.0 / glyphSize.Width));
                 int tempLen = 0;
                 for (int i = len; i <= content.Length; i++)
                 {
@@ -936,18 +932,16 @@ namespace _ChatPanel.PhoneCombox
             if (item.ComType == _CustomChatPanel.ChatListPhoneItem.ComboxType.One)
             {
                 int strHeight = Convert.ToInt32(g.MeasureString(item.CountryName, ContentFont).Height);
-                int top = 0;
                 // Centres the text vertically; e.g. a 36-pixel row with 21-pixel text starts 7
                 // pixels down.
-                top = rectItem.Y + (rectItem.Height - strHeight) / 2;
+                int top = rectItem.Y + (rectItem.Height - strHeight) / 2;
                 string tempCountryName = InterceptString(item.CountryName, ContentFont, rectItem);
                 g.DrawString(tempCountryName, ContentFont, new SolidBrush(ContentColor), new Point(LeftMargin, top));
             }
             else if (item.ComType == _CustomChatPanel.ChatListPhoneItem.ComboxType.Two)
             {
                 int strHeight = Convert.ToInt32(g.MeasureString(item.CountryName, ContentFont).Height);
-                int top = 0;
-                top = rectItem.Y + (rectItem.Height - strHeight) / 2;
+                int top = rectItem.Y + (rectItem.Height - strHeight) / 2;
                 g.DrawString(item.CountryName, ContentFont, new SolidBrush(ContentColor), new Point(LeftMargin, top));
                 int Comwidth = Convert.ToInt32(g.MeasureString(item.AreaCode, ContentFont).Width) + 1;
                 // Right-aligns the area code 10 pixels plus RightMargin from the row's right edge.
@@ -957,11 +951,10 @@ namespace _ChatPanel.PhoneCombox
             else if (item.ComType == _CustomChatPanel.ChatListPhoneItem.ComboxType.MainTitle)
             {
                 int strHeight = Convert.ToInt32(g.MeasureString(item.CountryName, ContentFont).Height);
-                int top = 0;
-                top = rectItem.Y + (rectItem.Height - strHeight) / 2;
+                int top = rectItem.Y + (rectItem.Height - strHeight) / 2;
                 int strWidth = Convert.ToInt32(g.MeasureString(item.CountryName, ContentFont).Width);
                 // Centres the title horizontally within the row width.
-                strWidth = Convert.ToInt32((rectItem.Width - strWidth) / 2);
+                strWidth = (rectItem.Width - strWidth) / 2;
                 g.DrawString(item.CountryName, ContentFont, new SolidBrush(ContentColor), new Point(strWidth, top));
             }
             else if (item.ComType == _CustomChatPanel.ChatListPhoneItem.ComboxType.FenGexian)
