@@ -101,27 +101,25 @@ namespace _ChatPanel.RelatedIssues
                         maxrowstrnum = 1;
                     }
                     // 总的行数=总字符数/每一行能显示的最大的字数+2
-                    int totalrow = Convert.ToInt32(content.Length / maxrowstrnum) + 2;
+                    int totalrow = content.Length / maxrowstrnum + 2;
                     arraysubstr = new string[totalrow];
-                    //开始的字符数
-                    int subindex = 0;
                     //截取的字符串
                     string substr = string.Empty;
                     //行数
                     RowNum = 0;
 
-                    string m_Content = content;
-                    while (m_Content.Length > 0)
+                    string rest = content;
+                    while (rest.Length > 0)
                     {
-                        int length = m_Content.Length > maxrowstrnum ? maxrowstrnum : m_Content.Length;
+                        int length = rest.Length > maxrowstrnum ? maxrowstrnum : rest.Length;
 
                         while (true)
                         {
-                            substr = m_Content.Substring(0, length);
+                            substr = rest.Substring(0, length);
                             //测量一行的宽度
                             size = g.MeasureString(substr, font);
                             //如果一次性就能截取到所有的字符的话，下面的总的宽度就一定比上面的长度要大
-                            if (length == m_Content.Length)
+                            if (length == rest.Length)
                             {
                                 // When the candidate is the whole remainder, it becomes the last
                                 // row without being measured.
@@ -131,7 +129,7 @@ namespace _ChatPanel.RelatedIssues
                                         Array.Resize(ref arraysubstr, RowNum + 1);
                                     arraysubstr[RowNum] = substr;
                                     RowNum++;
-                                    m_Content = m_Content.Remove(0, length);
+                                    rest = rest.Remove(0, length);
                                 }
                                 catch
                                 {
@@ -147,15 +145,14 @@ namespace _ChatPanel.RelatedIssues
                             {
                                 arraysubstr[RowNum] = substr;
                                 RowNum++;
-                                m_Content = m_Content.Remove(0, length);
+                                rest = rest.Remove(0, length);
                                 break;
                             }
                             else
                             {
-                                m_Content = m_Content.Remove(0, length - 1);
+                                rest = rest.Remove(0, length - 1);
                                 arraysubstr[RowNum] = substr.Substring(0, length - 1);
                                 RowNum++;
-                                subindex = subindex + length - 1;
                                 break;
                             }
                         }

@@ -80,7 +80,7 @@ namespace _ChatPanel.RelatedIssues
         private Color QuestionColor2 = Color.FromArgb(Convert.ToInt32("4b", 16), Convert.ToInt32("d3", 16), Convert.ToInt32("dd", 16));
         private Color QuestionColor3 = Color.FromArgb(Convert.ToInt32("1a", 16), Convert.ToInt32("b4", 16), Convert.ToInt32("c1", 16));
         private int imageWidth = 6;
-        private int contentleftMarhin = 5;
+        private int contentleftmargin = 5;
         private int contentrightmargin = 5;
         private Color TitleColor = Color.FromArgb(Convert.ToInt32("99", 16), Convert.ToInt32("99", 16), Convert.ToInt32("99", 16));
 
@@ -190,8 +190,7 @@ namespace _ChatPanel.RelatedIssues
 
                 CurrentHeight = 0;
 
-                Rectangle ri = new Rectangle();
-                ri = new Rectangle(0, 0, 0, 0);
+                Rectangle ri = new Rectangle(0, 0, 0, 0);
 
                 if (items != null && items.Count > 0)
                 {
@@ -223,8 +222,8 @@ namespace _ChatPanel.RelatedIssues
                     if (idx + 1 < items.Count)
                     {
                         //计算接下来的string的行数
-                        int leftwidth = this.Width - this.imageWidth - LeftMargin - contentleftMarhin - contentrightmargin-11;
-                        int firstleft = imageWidth + LeftMargin + contentleftMarhin;
+                        int leftwidth = this.Width - this.imageWidth - LeftMargin - contentleftmargin - contentrightmargin-11;
+                        int firstleft = imageWidth + LeftMargin + contentleftmargin;
                         items[idx + 1].GetSubString(e.Graphics, leftwidth, imageWidth, firstleft, QuestionFont);
 
                         ri.Height = items[idx + 1].RowNum * QuestionHeight;
@@ -443,7 +442,7 @@ namespace _ChatPanel.RelatedIssues
                     // Each wrapped row sits QuestionHeight below the one before. It is centred
                     // using the height of the whole unwrapped string. item.Substring must hold at
                     // least RowNum entries.
-                    rowLocation = new Point(LeftMargin + imageWidth + contentleftMarhin, rectItem.Location.Y + (int)(QuestionHeight - contentSize.Height) / 2 + row * QuestionHeight);
+                    rowLocation = new Point(LeftMargin + imageWidth + contentleftmargin, rectItem.Location.Y + (int)(QuestionHeight - contentSize.Height) / 2 + row * QuestionHeight);
                     g.DrawString(item.Substring[row], QuestionFont, contentBrush, rowLocation);
                 }
             }
