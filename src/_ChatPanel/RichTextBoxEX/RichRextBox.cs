@@ -237,32 +237,29 @@ namespace _ChatPanel.RichTextBoxEX
                         maxrowstrnum = 1;
                     }
                     //总的行数=总字符数/每一行能显示的最大的字数+2
-                    int totalrow = Convert.ToInt32(MessageContent.Length / maxrowstrnum) + 2;
+                    int totalrow = MessageContent.Length / maxrowstrnum + 2;
                     arraysubstr = new string[totalrow];
-                    //开始的字符数
-                    int subindex = 0;
                     //截取的字符串
                     string substr = string.Empty;
                     //行数
                     Rows = 0;
 
-                    string m_Content = MessageContent;
+                    string rest = MessageContent;
 
-                    while (m_Content.Length > 0)
+                    while (rest.Length > 0)
                     {
                         //每次能从给定的字符串中截取的最大的字符数
-                        int length = m_Content.Length > maxrowstrnum ? maxrowstrnum : m_Content.Length;
-                        int width = _maxcontrolwidth;
+                        int length = rest.Length > maxrowstrnum ? maxrowstrnum : rest.Length;
 
                         // Each pass grows the candidate row until its measured width reaches the
                         // limit, then stores it and removes it from the remainder.
                         while (true)
                         {
-                            substr = m_Content.Substring(0, length);
+                            substr = rest.Substring(0, length);
                             //测量一行的宽度
                             size = g.MeasureString(substr, MessageFont);
                             //如果一次性就能截取到所有的字符的话，下面的总的宽度就一定比上面的长度要大
-                            if (length == m_Content.Length)
+                            if (length == rest.Length)
                             {
                                 // When the candidate is the whole remainder, it becomes the last
                                 // row without being measured against the limit.
@@ -274,7 +271,7 @@ namespace _ChatPanel.RichTextBoxEX
                                     }
                                     arraysubstr[Rows] = substr;
                                     Rows++;
-                                    m_Content = m_Content.Remove(0, length);
+                                    rest = rest.Remove(0, length);
                                 }
                                 catch
                                 {
@@ -282,16 +279,16 @@ namespace _ChatPanel.RichTextBoxEX
                                 break;
                             }
 
-                            if (size.Width < width)
+                            if (size.Width < _maxcontrolwidth)
                             {
                                 length++;
                             }
-                            else if (size.Width == width)
+                            else if (size.Width == _maxcontrolwidth)
                             {
                                 // An exact fit keeps every character of the candidate.
                                 arraysubstr[Rows] = substr;
                                 Rows++;
-                                m_Content = m_Content.Remove(0, length);
+                                rest = rest.Remove(0, length);
                                 break;
                             }
                             else
@@ -306,19 +303,17 @@ namespace _ChatPanel.RichTextBoxEX
                                 // larger overshoot drops the last character back into the
                                 // remainder. For example, with a limit of 290, a row measuring 294
                                 // stays whole, but one measuring 300 loses its last character.
-                                if (size.Width - width < 6 || length == 1)
+                                if (size.Width - _maxcontrolwidth < 6 || length == 1)
                                 {
-                                    m_Content = m_Content.Remove(0, length);
-                                    arraysubstr[Rows] = substr.Substring(0, substr.Length);
+                                    rest = rest.Remove(0, length);
+                                    arraysubstr[Rows] = substr;
                                     Rows++;
-                                    subindex += length;
                                 }
                                 else
                                 {
-                                    m_Content = m_Content.Remove(0, length - 1);
+                                    rest = rest.Remove(0, length - 1);
                                     arraysubstr[Rows] = substr.Substring(0, substr.Length - 1);
                                     Rows++;
-                                    subindex = subindex + length - 1;
                                 }
                                 break;
                             }
@@ -333,18 +328,18 @@ namespace _ChatPanel.RichTextBoxEX
 
             // This drops the spare null or empty slots so that m_SubContent holds only real rows.
             // The i-- keeps the index on the element that moved into the removed slot.
-            List<string> lst = arraysubstr.ToList();
+            List<string> rows = arraysubstr.ToList();
 
-            for (int i = 0; i < lst.Count; i++)
+            for (int i = 0; i < rows.Count; i++)
             {
-                if (string.IsNullOrEmpty(lst[i]))
+                if (string.IsNullOrEmpty(rows[i]))
                 {
-                    lst.RemoveAt(i);
+                    rows.RemoveAt(i);
                     i--;
                 }
             }
 
-            m_SubContent = lst.ToArray();         
+            m_SubContent = rows.ToArray();         
         }
         #endregion
 
@@ -534,11 +529,9 @@ namespace _ChatPanel.RichTextBoxEX
             try
             {
                 Graphics g = e.Graphics;
-                int m_Start = chatVScroll.Value;//控制滚动条的滚动
-                int yOffset = -m_Start; //设置一个偏移量
                 // Rows are drawn at content Y and shifted up by the scroll value. For example,
                 // with Value 30 the second row (Y 22) appears at -8.
-                g.TranslateTransform(0, yOffset);
+                g.TranslateTransform(0, -chatVScroll.Value);
 
                 int maxcontrolwidth = Width - 10;
                 // Wrapping is redone on every paint, so a change in width or text takes effect at
@@ -615,28 +608,28 @@ namespace _ChatPanel.RichTextBoxEX
                 return content;
             }
 
-            Size sizezi = TextRenderer.MeasureText("好", font);
+            Size glyphSize = TextRenderer.MeasureText("好", font);
 
-            int threedwidth = TextRenderer.MeasureText("...", font).Width;
+            int ellipsisWidth = TextRenderer.MeasureText("...", font).Width;
 
-            maxcontrolwidth -= threedwidth;
+            maxcontrolwidth -= ellipsisWidth;
 
             // The search starts at the number of wide characters that surely fit and grows until
             // the width is reached. An overshoot drops one character before "..." is appended.
-            int maxrowstrnum = Convert.ToInt32(Math.Floor(maxcontrolwidth * 1.0 / sizezi.Width));
+            int maxrowstrnum = Convert.ToInt32(Math.Floor(maxcontrolwidth * 1.0 / glyphSize.Width));
 
-            int ccpos = 0;
+            int substrWidth = 0;
 
             for (int i = maxrowstrnum; i <= content.Length; i++)
             {
                 string substr = content.Substring(0, i);
-                ccpos = TextRenderer.MeasureText(substr, font).Width;
-                if (ccpos == maxcontrolwidth)
+                substrWidth = TextRenderer.MeasureText(substr, font).Width;
+                if (substrWidth == maxcontrolwidth)
                 {
                     strInterception = substr + "...";
                     return strInterception;
                 }
-                else if (ccpos > maxcontrolwidth)
+                else if (substrWidth > maxcontrolwidth)
                 {
 
                     substr = content.Substring(0, i - 1);
@@ -660,21 +653,21 @@ namespace _ChatPanel.RichTextBoxEX
 
             if (item.ComType == ChatListPhoneItem.ComboxType.One)
             {
-                int halfsize_Name = Convert.ToInt32(g.MeasureString(item.CountryName, ContentFont).Height);
-                // Despite its name, x is the top Y that centres the text vertically in the row.
-                int x = rectItem.Y + (rectItem.Height - halfsize_Name) / 2;
+                int nameHeight = Convert.ToInt32(g.MeasureString(item.CountryName, ContentFont).Height);
+                // top is the Y that centres the text vertically in the row.
+                int top = rectItem.Y + (rectItem.Height - nameHeight) / 2;
 
                 string strintercption = InterceptString(item.CountryName, ContentFont, rectItem);
 
-                g.DrawString(strintercption, ContentFont, new SolidBrush(ContentColor), new Point(LeftMargin, x));
+                g.DrawString(strintercption, ContentFont, new SolidBrush(ContentColor), new Point(LeftMargin, top));
 
             }
             else if (item.ComType == ChatListPhoneItem.ComboxType.Two)
             {
-                int halfsize_Name = Convert.ToInt32(g.MeasureString(item.CountryName, ContentFont).Height);
-                int x = rectItem.Y + (rectItem.Height - halfsize_Name) / 2;
+                int nameHeight = Convert.ToInt32(g.MeasureString(item.CountryName, ContentFont).Height);
+                int top = rectItem.Y + (rectItem.Height - nameHeight) / 2;
                 g.DrawString(item.CountryName, ContentFont, new SolidBrush(ContentColor),
-                    new Point(LeftMargin, x));
+                    new Point(LeftMargin, top));
  
 
  
@@ -684,20 +677,20 @@ namespace _ChatPanel.RichTextBoxEX
                 halfsize_AreaCode = rectItem.Width - 10 - RightMargin - halfsize_AreaCode;
 
                 g.DrawString(item.AreaCode, ContentFont, new SolidBrush(ContentColor),
-                    new Point(halfsize_AreaCode, x));
+                    new Point(halfsize_AreaCode, top));
 
 	        
             }
             else if (item.ComType == ChatListPhoneItem.ComboxType.MainTitle)
             {
-                int halfsize_Name = Convert.ToInt32(g.MeasureString(item.CountryName, ContentFont).Height);
-                halfsize_Name = rectItem.Y + (rectItem.Height - halfsize_Name) / 2;
+                int nameHeight = Convert.ToInt32(g.MeasureString(item.CountryName, ContentFont).Height);
+                nameHeight = rectItem.Y + (rectItem.Height - nameHeight) / 2;
 
                 int width = Convert.ToInt32(g.MeasureString(item.CountryName, ContentFont).Width);
                 // The title is centred horizontally on the row width.
-                width = Convert.ToInt32((rectItem.Width - width) / 2);
+                width = (rectItem.Width - width) / 2;
                 g.DrawString(item.CountryName, ContentFont, new SolidBrush(ContentColor),
-                    new Point(width, halfsize_Name));
+                    new Point(width, nameHeight));
             }
             else if (item.ComType == ChatListPhoneItem.ComboxType.FenGexian)
             {
