@@ -60,10 +60,10 @@ namespace _CustomChatPanel
             // before the adds below.
             this.Items.Clear();
             int keyIndex = 0;
-            foreach (var menunames in Menufirst1.Keys)
+            foreach (var menuname in Menufirst1.Keys)
             {
 
-                MenuItem11 item1 = new MenuItem11(menunames);
+                MenuItem11 item = new MenuItem11(menuname);
                 // keyIndex counts the keys already seen, so only the first key's tab gets sub-entries.
                 if (keyIndex == 0)
                 {
@@ -73,14 +73,14 @@ namespace _CustomChatPanel
                         for (int j = 0; j < Secondmenuname.Count; j++)
                         {
                             MenuSubItem11 subItem = new MenuSubItem11(Secondmenuname[j]);
-                            item1.SubItems.Add(subItem);
+                            item.SubItems.Add(subItem);
                         }
                     }
                 }
 
                 keyIndex++;
 
-                this.Items.Add(item1);
+                this.Items.Add(item);
             }
         }
         /// <summary>
