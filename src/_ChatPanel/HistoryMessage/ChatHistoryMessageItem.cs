@@ -328,9 +328,9 @@ namespace _ChatPanel.HistoryMessage
                         }
                         else
                         {
-                            // An exact fit, or a single character wider than the limit, keeps all
-                            // length characters. Otherwise the last character overflowed and goes back
-                            // to the rest.
+                            // An exact fit, or a single character wider than the limit, keeps every
+                            // character of the try. Otherwise the last character overflowed and goes
+                            // back to the rest.
                             if (size.Width == _maxcontrolwidth || length == 1)
                             {
                                 rows[RowNum] = showstring;
